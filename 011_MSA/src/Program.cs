@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+namespace MSA
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Must run before any window is created, or it has no effect.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+        }
+    }
+}
