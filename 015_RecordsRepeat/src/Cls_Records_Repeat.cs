@@ -263,6 +263,57 @@ namespace Records_Repeat
             }
         }
 
+        /// <summary>
+        /// 從開啟的Excel檔案中讀取記錄的命令：每個"#"列是標題，其後的"&amp;"列是命令
+        /// </summary>
+        /// <param name="path"></param>
+        /// <returns></returns>
+        public static int ReadCommand(string path)
+        {
+            try
+            {
+                XmlEle = (XmlElement)XmlNL_WorkSheet[int_tab_index];
+                System.Collections.Generic.List<string> title = new System.Collections.Generic.List<string>();
+                System.Collections.Generic.List<string> command = new System.Collections.Generic.List<string>();
+                foreach (XmlNode node in XmlEle.ChildNodes[0].ChildNodes)
+                {
+                    if (node.Name == "Row" && node.ChildNodes.Count > 0)
+                    {
+                        // Cell 0 is the "#" or "&" marker; the other cells are joined with ','
+                        // as the ConfigUI_* builders wrote them.
+                        string str_row = "";
+                        for (int i = 1; i < node.ChildNodes.Count; i++)
+                        {
+                            str_row += node.ChildNodes[i].InnerText.Trim() + ",";
+                        }
+                        str_row = str_row.TrimEnd(',');
+                        if (node.ChildNodes[0].InnerText.Trim() == "#")
+                        {
+                            title.Add(str_row);
+                        }
+                        else if (node.ChildNodes[0].InnerText.Trim() == "&")
+                        {
+                            command.Add(str_row);
+                        }
+                    }
+                }
+
+                if (title.Count != command.Count)
+                {
+                    MessageBox.Show("Row Counts Wrong\r\nPlease Check the File you select! ", "File format Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return 0;
+                }
+                StrArr_Title = title.ToArray();
+                StrArr_Command = command.ToArray();
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Read Failed!\r\n" + ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return 0;
+            }
+        }
+
         public static void Close(string path)
         {
             // Calling this twice is harmless; the second call does nothing once the document is

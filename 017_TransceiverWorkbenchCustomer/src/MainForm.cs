@@ -3017,7 +3017,7 @@ namespace Transceiver_Workbench_Customer
             dockPaneStripToolWindowGradient1.InactiveTabGradient = tabGradient7;
             dockPaneStripSkin1.ToolWindowGradient = dockPaneStripToolWindowGradient1;
             dockPanelSkin1.DockPaneStripSkin = dockPaneStripSkin1;
-            this.dockPanel1.Skin = dockPanelSkin1;
+            this.dockPanel1.Theme = new DockPanelTheme(dockPanelSkin1);
             this.dockPanel1.TabIndex = 20;
             // 
             // MainForm
