@@ -10,9 +10,8 @@ using System.Reflection;
 using System.Resources;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using eDriverIO;
+using eDriver_IO;
 using FileIO;
-using Dalbero.Common.MapDef;
 using Utility;
 
 namespace Module_Setup
@@ -263,7 +262,7 @@ namespace Module_Setup
             
             // For FCC02, the A0 password written above is all the back door needs, so the key
             // register is left untouched.
-            if (Globals.uPselect == (int)eMod_type.FCC02)                   // FCC02 - A0 password allows back door access
+            if (Globals.uPselect == (int)Globals.uPtypes.FCC02)                   // FCC02 - A0 password allows back door access
             {
                 Tslb_Status.Text = "FCC02 A0 password entered  " + I2C.I2C_comm_msg;
                 Tslb_Status.BackColor = System.Drawing.Color.LawnGreen;
@@ -377,8 +376,8 @@ namespace Module_Setup
             
             switch (Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     if ((status = WriteE0HaltPW()) >= 0)
                     {
                         if ((status = OpenBackDoor()) >= 0)
@@ -386,8 +385,8 @@ namespace Module_Setup
                     }
                     break;
 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     if ((status = WriteE0HaltPW()) >= 0)
                     {
                         if ((status = OpenBackDoor()) >= 0)
@@ -395,8 +394,8 @@ namespace Module_Setup
                     }
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR:
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR:
                     if ((status = WriteE0HaltPW()) >= 0)
                     {
                         if ((status = OpenBackDoor()) >= 0)
@@ -919,8 +918,8 @@ namespace Module_Setup
 
             switch (Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     if ((status = WriteE0HaltPW()) >= 0)
                     {
                         if ((status = OpenBackDoor()) >= 0)
@@ -928,8 +927,8 @@ namespace Module_Setup
                     }
                     break;
 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     if ((status = WriteE0HaltPW()) >= 0)
                     {
                         if ((status = OpenBackDoor()) >= 0)
@@ -937,8 +936,8 @@ namespace Module_Setup
                     }
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR:
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR:
                                         
                     if ((status = WriteE0HaltPW()) >= 0)
                     {
@@ -1630,15 +1629,15 @@ namespace Module_Setup
             Func<int, int, int> ReadRAM_uP;
             switch (Globals.uPselect)
             {
-                case (int) eMod_type.FCC02:
-                case (int) eMod_type.FCC03:
+                case (int) Globals.uPtypes.FCC02:
+                case (int) Globals.uPtypes.FCC03:
                     ReadRAM_uP = ReadRAM_FCC0203;
                     break;
 
-                case (int) eMod_type.FCC04_iCDR:
-                case (int) eMod_type.FCC04_smartLDPA:
-                case (int) eMod_type.FCC05_qCDR:
-                case (int) eMod_type.FCC05_i32XCDR:
+                case (int) Globals.uPtypes.iCDR:
+                case (int) Globals.uPtypes.Sldpa:
+                case (int) Globals.uPtypes.qCDR:
+                case (int) Globals.uPtypes.i32XCDR:
                     ReadRAM_uP = ReadRAM_FCC0405;
                     break;
 
@@ -1972,23 +1971,23 @@ namespace Module_Setup
 
             switch(Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     // FCC02/03 run control is at 0x104B: 1 runs the cores, 0 halts them.
                     ModImage.setSCRimage(0x104B, 1);
                     I2C.setBytes(ModImage.SCRimage, 0x104B, 1, false);
                     break;
 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     // FCC04 uses 0x10056 and FCC05 uses 0x100A1; 0x44 runs both cores and 0x33
                     // halts both.
                     ModImage.setSCRimage(0x10056, RunBothCPU); // run both cores
                     I2C.setBytes(ModImage.SCRimage, 0x10056, 1, false);
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR:  
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR:  
                     ModImage.setSCRimage(0x100A1, RunBothCPU);
                     I2C.setBytes(ModImage.SCRimage, 0x100A1, 1, false);
                     break;
@@ -2020,20 +2019,20 @@ namespace Module_Setup
 
             switch (Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     ModImage.setSCRimage(0x104B, 0);
                     I2C.setBytes(ModImage.SCRimage, 0x104B, 1, false);
                     break;
 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     ModImage.setSCRimage(0x10056, 0x33);  // halt both cores
                     I2C.setBytes(ModImage.SCRimage, 0x10056, 1, false);
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR: 
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR: 
                     ModImage.setSCRimage(0x100A1, 0x33);
                     I2C.setBytes(ModImage.SCRimage, 0x100A1, 1, false);
                     break;
@@ -2067,20 +2066,20 @@ namespace Module_Setup
 
             switch (Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     ModImage.setSCRimage(0x109F, 0x01);
                     I2C.setBytes(ModImage.SCRimage, 0x109F, 1, false);
                     break;
 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     ModImage.setSCRimage(0x10078, 0x01);
                     I2C.setBytes(ModImage.SCRimage, 0x10078, 1, false);
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR: 
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR: 
                     ModImage.setSCRimage(0x100BF, 0x01);
                     I2C.setBytes(ModImage.SCRimage, 0x100BF, 1, false);
                     break;
@@ -2123,18 +2122,18 @@ namespace Module_Setup
             // addresses, FCC05 with 2-byte addresses.
             switch (Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     ReadAllSCR_FrontDoor();
                     break;
                 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     ReadAllSCR_BackDoor(1);
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR: 
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR: 
                     ReadAllSCR_BackDoor(2);
                     break;
 
@@ -2245,18 +2244,18 @@ namespace Module_Setup
         {
             switch (Globals.uPselect)
             {
-                case (int)eMod_type.FCC02:
-                case (int)eMod_type.FCC03:
+                case (int)Globals.uPtypes.FCC02:
+                case (int)Globals.uPtypes.FCC03:
                     ReadSCRpage_FrontDoor(imageIndex, 256);
                     break;
 
-                case (int)eMod_type.FCC04_iCDR:
-                case (int)eMod_type.FCC04_smartLDPA:
+                case (int)Globals.uPtypes.iCDR:
+                case (int)Globals.uPtypes.Sldpa:
                     ReadSCRpage_BackDoor(imageIndex, 256, 1);
                     break;
 
-                case (int)eMod_type.FCC05_qCDR:
-                case (int)eMod_type.FCC05_i32XCDR:
+                case (int)Globals.uPtypes.qCDR:
+                case (int)Globals.uPtypes.i32XCDR:
                     ReadSCRpage_BackDoor(imageIndex, 256, 2);
                     break;
 
@@ -2523,7 +2522,7 @@ namespace Module_Setup
                         for (i = 0; i < 32768; i++)
                         {
                             // 32768 entries are copied, whatever EEPROM size is selected.
-                            ModImage.EEPROMimage[i] = (short)csvFile.get_EEP_image((long)i);
+                            ModImage.EEPROMimage[i] = csvFile[i];
                             // For the readback check, EEPROMcompare must hold the file, not the
                             // module.
                             ModImage.EEPROMcompare[i] = ModImage.EEPROMimage[i];
@@ -2640,7 +2639,7 @@ namespace Module_Setup
 
                         for (i = 0; i < size; i++)
                         {
-                            fileobj.set_EEP_image((long)i, ModImage.EEPROMimage[i]);
+                            fileobj[i] = ModImage.EEPROMimage[i];
                         }
 
                         fileobj.WriteFile(txtCodeFilePath.Text, size, 0);
@@ -3220,7 +3219,7 @@ namespace Module_Setup
 
                                 for (j = 0; j < n; j++)
                                 {
-                                    x = csvFile.get_TopName(j);
+                                    x = csvFile[j];
                                     E = csvFile.get_ElementName(j);
                                     A = csvFile.get_DataValue(j);
                                     U = csvFile.get_Units(j);
@@ -3510,7 +3509,7 @@ namespace Module_Setup
 
                                 for (i = 0; i < n; i++)
                                 {
-                                    top = fileobj.get_TopName(i);
+                                    top = fileobj[i];
                                     name = fileobj.get_ElementName(i);
                                     // Tags every byte of each model entry; no values change here.
                                     address = MapDef.GetAddress(top, name);
@@ -3581,7 +3580,7 @@ namespace Module_Setup
 
                                     for (i = 0; i < n; i++)
                                     {
-                                        top = fileobj.get_TopName(i);
+                                        top = fileobj[i];
                                         name = fileobj.get_ElementName(i);
                                         units = fileobj.get_Units(i);
 
@@ -3714,12 +3713,12 @@ namespace Module_Setup
 
 
                 // setCompareBuf runs after the setup file is parsed, so the snapshot holds the
-                // values about to be written. Types up to FCC04_iCDR in the enum are halted next;
+                // values about to be written. Types up to iCDR in uPtypes are halted next;
                 // later types only get the back door opened.
                 ModImage.setCompareBuf();
 
                 // halt the chip for write later
-                if (Globals.uPselect <= (int)eMod_type.FCC04_iCDR)
+                if (Globals.uPselect <= (int)Globals.uPtypes.iCDR)
                     this.btHaltUp_Click(sender, e);
                 else
                     this.OpenBackDoor();
@@ -3741,7 +3740,7 @@ namespace Module_Setup
                         {
 
                             // Only the types halted above are run again here.
-                            if (Globals.uPselect <= (int)eMod_type.FCC04_iCDR)
+                            if (Globals.uPselect <= (int)Globals.uPtypes.iCDR)
                                 this.btRunUp_Click(sender, e);
 
                             // Compare what was written to what was read back

@@ -1,10 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using FileIO_dll;
-using Bulb_dll;
-using Utility_dll;
-using TWControl_dll2;
+using FileIO;
+using Bulb;
+using Utility;
+using TWControl;
 using eDriver_IO;
 
 namespace Module_Setup
@@ -13,6 +13,7 @@ namespace Module_Setup
     {
         public const string AppNameString = "P4_Tester";
         public const string RevisionString = "  2015 01 12";
+        public const string VersionString = AppNameString + RevisionString;
 
         //variables to select type of uP in chip
         //uPselect is changed by tester software using module connector to reset screen object properties and switch image

@@ -38,7 +38,7 @@ namespace Module_Setup
         /// compare result is set.
         /// </summary>
         public const uint Image_Tag_COMPARE_MASK = Image_Tag_COMPARE_OK | Image_Tag_COMPARE_NE;
-        public const uint Image_Tag_undef_020 = 1u << 5;   /*0010 0000*/
+        public const uint TAG_SET = 1u << 5;   /*0010 0000  This location is marked to be written to the module*/
         public const uint Image_Tag_undef_040 = 1u << 6;   /*0100 0000 */
         public const uint Image_Tag_undef_080 = 1u << 7;   /*1000 0000  */
         public const uint Image_Tag_undef_100 = 1u << 8;   /*0001 0000 0000 */

@@ -11,7 +11,6 @@ using MapDef_MemMap_IO;
 using CSV_IO;
 using System.Text;
 using System.Diagnostics;
-using Xml_File_Operation;
 using Utility;
 using System.Security.Principal;
 namespace Module_Setup
@@ -973,7 +972,7 @@ namespace Module_Setup
                 lbl_sts.Invoke(new displayStatusDelegate(displayStatus), status);                
                 // This step needs a positive return. The version call only needs a non-negative
                 // one, and the update calls accept zero as well.
-                ret2 = Cls_edriver_fw_dll.Edriver_Fw_BootLoader_En(device_addr, Int_Comm_Frame, (int)bl_en.MemAddr, (int)bl_en.DataLength, (int)bl_en.DataFormat, 15, 16, (int)bl_en.Delay, (int)bl_en.DataValue, out ByteArr_Error, ByteArr_Error.Length);
+                ret2 = Cls_edriver_fw_dll.Edriver_Fw_BootLoader_En(device_addr, Int_Comm_Frame, (int)bl_en.MemAddr, (int)bl_en.DataLength, (int)bl_en.DataFormat, 15, 16, (int)bl_en.Delay, bl_en.DataValue, out ByteArr_Error, ByteArr_Error.Length);
 
                 if (ret2 <= 0)
                 {
