@@ -20,11 +20,13 @@ namespace Module_Setup
         public Show_Memmap()
         {
             Clb_Items = new CheckedListBox();
+            Clb_Items.Name = "Clb_Items";
             Clb_Items.CheckOnClick = true;
             Clb_Items.Dock = DockStyle.Fill;
             Clb_Items.Font = new Font("Consolas", 9F);
 
             Bt_OK = new Button();
+            Bt_OK.Name = "Bt_OK";
             Bt_OK.Text = "OK";
             Bt_OK.Dock = DockStyle.Right;
             Bt_OK.Click += new EventHandler(Bt_OK_Click);
