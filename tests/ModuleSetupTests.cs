@@ -140,7 +140,8 @@ namespace Workbench.Tests
                 });
                 Assert.Contains(boxes, b => b.Contains("Bootloader processes complete successfully!"));
                 Assert.NotEqual(0, Ctl<DataGridView>(ms, "dataGridView_BL_Info").Rows.Count);
-                Assert.Equal(0xEF, Read(0xA0, 0x0203));
+                // The stand-in keeps the flash behind device A0 as device 1A0.
+                Assert.Equal(0xEF, Read(0x1A0, 0x0203));
             }
             finally { ms.Close(); File.Delete(hex); }
         }
