@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -151,6 +150,7 @@ namespace Workbench.Tests
         {
             var ms = OpenModuleSetup();
             string csv = Path.Combine(Path.GetTempPath(), "ms_" + Guid.NewGuid().ToString("N").Substring(0, 8) + "_setup.csv");
+            byte txDisable = Read(0xA0, 86);
             try
             {
                 Choose(() => Click(ms, "Bt_MemMap_Browse"), Path.Combine(GlobalPaths.TxtMemMapFolderFullPath, "QSFP28_MemMap.txt"));
@@ -181,7 +181,7 @@ namespace Workbench.Tests
                 Assert.Equal(0x05, Read(0xA0, 86));
                 Assert.Equal(0x4B, Read(0xA0, 0x0380));
             }
-            finally { ms.Close(); File.Delete(csv); }
+            finally { ms.Close(); File.Delete(csv); Write(0xA0, 86, txDisable); }
         }
 
         [Fact]
