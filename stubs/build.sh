@@ -6,7 +6,7 @@ set -euo pipefail
 out="${1:?usage: build.sh <outdir>}"
 here="$(cd "$(dirname "$0")" && pwd)"
 mkdir -p "$out"
-gcc -shared -fPIC -O2 -Wall -Wno-format-truncation -o "$out/libedriverdll.so" "$here/edriver/edriver.c" -lm
+gcc -shared -fPIC -O2 -Wall -Wno-format-truncation -pthread -o "$out/libedriverdll.so" "$here/edriver/edriver.c" -lm
 for name in edriver_msa_dll edriver_mem_dll edriver_security_dll edriver_module_setup_dll edriver_fw_dll eui; do
   ln -sf libedriverdll.so "$out/lib$name.so"
 done

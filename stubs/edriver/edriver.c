@@ -22,10 +22,11 @@
  * page * 0x100 + offset (0x0380 is page 03h byte 80h). Reading or writing 80h-FFh of a device
  * goes to the page selected by its byte 7Fh, as a module does. Bytes never written read 00.
  *
- * Text the callers pass: numbers are hex ("0x22" or "22"); lists are comma separated. The
- * callers pass text arrays without a terminating NUL, so text ends at the first byte that is not
- * printable ASCII, the last field of a list is taken as far as its kind allows (one bit digit, a
- * known format word), and a file name is the longest existing file its text starts with.
+ * Text the callers pass: addresses, registers and bits are hex ("0x22" or "22"), byte counts
+ * decimal; lists are comma separated. The callers pass text arrays without a terminating NUL, so
+ * text ends at the first byte that is not printable ASCII, the last field of a list is taken as
+ * far as its kind allows (one bit digit, a known format word), and a file name is the longest
+ * existing file its text starts with.
  *
  * MSA formats (16-bit values, high byte first, as SFF-8472/SFF-8636 diagnostics):
  *    MSA_TEMP  signed, 1/256 degC     MSA_VCC  100 uV -> V      MSA_BIAS  2 uA -> mA
@@ -39,6 +40,7 @@
 #include <fcntl.h>
 #include <libgen.h>
 #include <math.h>
+#include <pthread.h>
 #include <stdarg.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -270,6 +272,7 @@ static Line *mem;
 static int nmem, capmem;
 static char files[MAX_FILES][TEXT_MAX];
 static int fds[MAX_FILES], nfiles, changed;
+static pthread_mutex_t busy = PTHREAD_MUTEX_INITIALIZER;
 
 static Line *mem_line(int dev, int base, int create, int file)
 {
@@ -364,13 +367,16 @@ static void unload(void)
     nfiles = nmem = changed = 0;
 }
 
+static int save(int result);
+
 /* Opens and locks the files that hold the module (the simulation memory files or
    module_memory.txt) and reads them. */
 static int load(char *err)
 {
     Config c;
-    if (!link_ok(&c, err)) return 0;
+    pthread_mutex_lock(&busy);
     unload();
+    if (!link_ok(&c, err)) return save(0);
     if (simulation()) {
         char path[TEXT_MAX], product[64];
         snprintf(product, sizeof product, "%s", c.product);
@@ -378,7 +384,7 @@ static int load(char *err)
         if (cut) *cut = 0;
         snprintf(path, sizeof path, "%s/../Data/%s/Simulation_Backup/simulation_mem.ini", lib_dir(), product);
         char *text = read_all(path);
-        if (!text) return fail(err, "Simulation: Data/%s/Simulation_Backup/simulation_mem.ini not found", product);
+        if (!text) return save(fail(err, "Simulation: Data/%s/Simulation_Backup/simulation_mem.ini not found", product));
         int count = -1;
         for (char *line = strtok(text, "\r\n"); line; line = strtok(NULL, "\r\n")) {
             char *hash = strchr(line, '#'), *eq = strchr(line, '=');
@@ -393,7 +399,7 @@ static int load(char *err)
             }
         }
         free(text);
-        if (nfiles == 0) return fail(err, "Simulation: simulation_mem.ini names no memory file");
+        if (nfiles == 0) return save(fail(err, "Simulation: simulation_mem.ini names no memory file"));
     } else {
         snprintf(files[0], TEXT_MAX, "%s/module_memory.txt", lib_dir());
         nfiles = 1;
@@ -402,19 +408,13 @@ static int load(char *err)
     nfiles = 0;
     for (int i = 0; i < opened; i++) {
         fds[i] = open(files[i], O_RDWR);
-        if (fds[i] < 0) {
-            unload();
-            return fail(err, "No module: %s not found", base_name(files[i]));
-        }
+        if (fds[i] < 0) return save(fail(err, "No module: %s not found", base_name(files[i])));
         nfiles++;
         flock(fds[i], LOCK_EX);
         char *text = read_all(files[i]);
         int ok = parse_memory(text ? text : "", base_name(files[i]), put_state, &i, err);
         free(text);
-        if (!ok) {
-            unload();
-            return 0;
-        }
+        if (!ok) return save(0);
     }
     return 1;
 }
@@ -444,6 +444,7 @@ static int save(int result)
         fclose(f);
     }
     unload();
+    pthread_mutex_unlock(&busy);
     return result;
 }
 
@@ -666,7 +667,6 @@ int dll_edriver_mem_eui_usb_ini(unsigned char *num, char *err) { return usb_ini(
 int dll_edriver_msa_eui_usb_ini(unsigned char *num, char *err) { return usb_ini(num, err); }
 int dll_edriver_security_eui_usb_ini(unsigned char *num, char *err) { return usb_ini(num, err); }
 int dll_edriver_module_setup_eui_usb_ini(unsigned char *num, char *err) { return usb_ini(num, err); }
-int dll_edriver_fw_eui_usb_ini(unsigned char *num, char *err) { return usb_ini(num, err); }
 
 /* "index:address:name:vid:pid:bcd:sn" per adapter, comma separated, 100 bytes each. */
 int dll_eui_usb_devices(char *info, char *err)
@@ -703,7 +703,6 @@ int dll_edriver_mem_eui_usb_select_en(int index, char *err) { return usb_select(
 int dll_edriver_msa_eui_usb_select_en(int index, char *err) { return usb_select(index, err); }
 int dll_edriver_security_eui_usb_select_en(int index, char *err) { return usb_select(index, err); }
 int dll_edriver_module_setup_eui_usb_select_en(int index, char *err) { return usb_select(index, err); }
-int dll_edriver_fw_eui_usb_select_en(int index, char *err) { return usb_select(index, err); }
 int dll_eui_usb_verify(int index, char *err) { return usb_find(index, err); }
 int dll_eui_usb_reset(int index, char *err) { return usb_find(index, err); }
 
@@ -1084,10 +1083,6 @@ int dll_edriver_fw_bootloader_update(int dev, int frame, int size, const unsigne
     free(text);
     if (ok && size > 0 && count > size) ok = fail(err, "%s: the file holds %d bytes, more than %d", kind, count, size);
     if (ok && count == 0) ok = fail(err, "%s: the file holds no data", kind);
-    if (!ok) {
-        unload();
-        return 0;
-    }
-    changed = 1;
-    return save(1);
+    changed = ok;
+    return save(ok);
 }
