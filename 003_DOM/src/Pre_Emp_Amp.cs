@@ -2,13 +2,13 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using eDriver_IO;
-using ObroVik;
+using TWControl;
 using System.ComponentModel;
 using System.Reflection;
 
 namespace DOM
 {
-    public partial class Pre_Emp_Amp : ObroVik.ObroVik
+    public partial class Pre_Emp_Amp : TWControl.TWControl
     {
         //Variable initialization area
         private byte[] Byte_Error = new byte[200];
@@ -86,7 +86,7 @@ namespace DOM
             this.Disposed += new EventHandler(Pre_Emp_Amp_Disposed);
 
             //事件註冊
-            this.I2CChanged += new ObroVik.ObroVik.I2CAddrChangedEvent(Pre_Emp_Amp_I2CChanged);
+            this.I2CChanged += new TWControl.TWControl.I2CAddrChangedEvent(Pre_Emp_Amp_I2CChanged);
         }
 
         /// <summary>
