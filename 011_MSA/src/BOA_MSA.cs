@@ -436,6 +436,75 @@ namespace MSA
             }
         }
         /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateModPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Mod, Pl_Mod, info);
+
+            // Docked first, so the module part stays above the lanes part built before it.
+            Grb_Mod.SendToBack();
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadBOAMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Mod, Pl_Mod, str_arr_func_list, Cls_ReadBOAMSAXmlFile.Str_DOM_Name, Cls_ReadBOAMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadBOAMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadBOAMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadBOAMSAXmlFile.Str_DOM_Attrib, Cls_ReadBOAMSAXmlFile.Str_DOM_Dev, Cls_ReadBOAMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl_Mod, str_arr_func_list, Cf_Mod_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateLanesPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Lanes, Pl_Lanes, info);
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadBOAMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Lanes, Pl_Lanes, str_arr_func_list, Cls_ReadBOAMSAXmlFile.Str_DOM_Name, Cls_ReadBOAMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadBOAMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadBOAMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadBOAMSAXmlFile.Str_DOM_Attrib, Cls_ReadBOAMSAXmlFile.Str_DOM_Dev, Cls_ReadBOAMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Lanes = Normal.Create<MultiLanes>(Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadBOAMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Lanes, Pl_Lanes, str_arr_func_list, Cf_Lanes_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
         /// info is "addr,frame,a,b,len". addr and frame are hex, a and b are joined back into one
         /// text, and len is decimal. Fields 0 and 1 must still parse even when the global address
         /// or frame replaces them.
@@ -488,7 +557,7 @@ namespace MSA
                     int int_read_value = Convert.ToInt32(Convert.ToChar(byte_read[0]).ToString());
                     if (return_code > 0)
                     {
-                        Utility.UpdateCfModValues(info, int_read_value, Cf_Mod);
+                        Cls_Utility.UpdateCfModValues(info, int_read_value, Cf_Mod);
                     }
                 }
                 catch (Exception)
@@ -538,7 +607,7 @@ namespace MSA
                     int int_read_value = Convert.ToInt32(Convert.ToChar(ByteArr_Read[0]).ToString());
                     if (return_code > 0)
                     {
-                        Utility.UpdateCfLanesValues(info, int_read_value, Cf_Lanes);
+                        Cls_Utility.UpdateCfLanesValues(info, int_read_value, Cf_Lanes);
                     }
                 }
                 catch (Exception)
@@ -707,6 +776,16 @@ namespace MSA
             base.Doing(text);
         }
         #region eDriver Module Control
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+
+        public int Read_Lanes_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Lanes);
+        }
+
         /// <summary>
         /// Returns GetDOM's code unchanged, and callers treat 1 as success.
         /// </summary>

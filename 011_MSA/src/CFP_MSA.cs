@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Edit;
-using Control_FAWS;
 using Utility;
 using DOM;
 using eDriver_IO;
@@ -446,6 +444,120 @@ namespace MSA
         }
         #endregion
 
+        #region Create_CFP_MSA_Parts
+        /// <summary>
+        /// The module tab holds the module DOM and controls, the host-lane controls and the host
+        /// PRBS; info is the tab title.
+        /// </summary>
+        void CreateModPart(String info, String func_info, String prbs_info, String host_info)
+        {
+            CreateTab(Tp_Mod, Pl_Mod, info);
+            CreateFunc(Pl_Mod, Dom_Mod, func_info + "#" + host_info);
+            CreatePRBS(PRBS_Host, Tp_Mod, prbs_info, "Host", Cf_Host_Lanes);
+        }
+
+        /// <summary>
+        /// The network-lane tab holds the lane DOM, the lane controls and the network PRBS.
+        /// </summary>
+        void CreateLanesPart(String info, String func_info, String prbs_info)
+        {
+            CreateTab(Tp_Lanes, Pl_Lanes, info);
+            CreateFunc(Pl_Lanes, Dom_Lanes, func_info);
+            CreatePRBS(PRBS_Lanes, Tp_Lanes, prbs_info, "Network", Cf_Lanes);
+        }
+
+        void CreateTab(TabPage Tp, Panel Pl, String info)
+        {
+            string[] separator = { "---" };
+            Tp.BackColor = Color.White;
+            Tp.ForeColor = Color.Black;
+            Tp.Text = info.Split(separator, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
+            Tab.TabPages.Add(Tp);
+            Tab.SelectedTab = Tp;
+
+            Pl.AutoScroll = true;
+            Pl.BackColor = Color.White;
+            Pl.Dock = DockStyle.Fill;
+            Tp.Controls.Add(Pl);
+        }
+
+        /// <summary>
+        /// Each entry names a DOM or a Ctrl_FAWS workbook ("Host..." for host lanes, "...Lane..."
+        /// for network lanes, else module) followed by the part's settings.
+        /// </summary>
+        void CreateFunc(Panel Pl, DOM_new Dom, String func_info)
+        {
+            string[] separator = { "---" };
+            String[] sArray_Func = func_info.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < sArray_Func.Length; i++)
+            {
+                String[] sArray_Set = sArray_Func[i].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                if (Cls_ReadCFPMSAXmlFile.ReadXml(sArray_Set[0].Trim()) != 1)
+                {
+                    continue;
+                }
+                if (sArray_Set[0].IndexOf("DOM") != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom, Pl, sArray_Set, Cls_ReadCFPMSAXmlFile.Str_DOM_Name, Cls_ReadCFPMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadCFPMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadCFPMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadCFPMSAXmlFile.Str_DOM_Attrib, Cls_ReadCFPMSAXmlFile.Str_DOM_Dev, Cls_ReadCFPMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else if (sArray_Set[0][0] == 'H')
+                {
+                    Cf_Host_Lanes = Normal.Create<MultiLanes>(Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Host_Lanes, Pl, sArray_Set, Cf_Lanes_CheckedChanged);
+                }
+                else if (sArray_Set[0].IndexOf("Lane") != -1)
+                {
+                    Cf_Lanes = Normal.Create<MultiLanes>(Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Lanes, Pl, sArray_Set, Cf_Lanes_CheckedChanged);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadCFPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl, sArray_Set, Cf_Mod_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The PRBS entry naming host or network ("prbs xml---size mode---w,h---type---active
+        /// lanes---..."), laid out under the lanes of its tab.
+        /// </summary>
+        void CreatePRBS(PRBS Prbs, TabPage Tp, String prbs_info, String host_or_network, MultiLanes[] Cf)
+        {
+            string[] separator = { "---" };
+            foreach (String str_func in prbs_info.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                String[] sArray_Set = str_func.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                if (sArray_Set[0].IndexOf(host_or_network, StringComparison.OrdinalIgnoreCase) == -1)
+                {
+                    continue;
+                }
+                Prbs.HostOrNetwork = host_or_network;
+                Prbs.Title = host_or_network + " Lane PRBS";
+                if ((Cf != null) && (Cf[0] != null))
+                {
+                    Prbs.Init_Col_Num = Cf[0].Int_Init_Col_Num;
+                    Prbs.Col_Num = Cf[0].Int_Col_Num;
+                }
+                Prbs.Str_SizeMode = sArray_Set[1].Trim();
+                if (sArray_Set[1].Trim() != "Auto")
+                {
+                    Prbs.Size_Control = new Size(Convert.ToInt32(sArray_Set[2].Trim().Split(',')[0]), Convert.ToInt32(sArray_Set[2].Trim().Split(',')[1]));
+                }
+                if (Cls_ReadCFPMSAXmlFile.ReadXml(sArray_Set[0].Trim()) == 1)
+                {
+                    Prbs.Active_Col_Num = Cls_ReadCFPMSAXmlFile.Int_PRBS_Lane;
+                    Prbs.Pattern = Cls_ReadCFPMSAXmlFile.Str_Pattern;
+                    Prbs.EN = Cls_ReadCFPMSAXmlFile.Str_EN;
+                    Prbs.ERRC = Cls_ReadCFPMSAXmlFile.Str_ERRC;
+                    Prbs.BitCount = Cls_ReadCFPMSAXmlFile.Str_BitCount;
+                    Prbs.Dock = DockStyle.Bottom;
+                    Tp.Controls.Add(Prbs);
+                }
+            }
+        }
+        #endregion
+
         #region Create_CFP_MSA_Table
         void CreateMSATable(String info, String func_info)
         {
@@ -522,6 +634,18 @@ namespace MSA
                 }
             }
             return ret;
+        }
+        int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+        int Read_Host_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Host_Lanes);
+        }
+        int Read_Lanes_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Lanes);
         }
         #endregion
         #region Read_DOM

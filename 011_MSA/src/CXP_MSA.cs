@@ -9,6 +9,7 @@ using TWControl;
 using Utility;
 using eDriver_IO;
 using DOM;
+using Control_FAWS_new;
 using MSA_Table_128Word;
 using MSA_Table_256Byte;
 
@@ -364,6 +365,75 @@ namespace MSA
         }
 
         /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateModPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Mod, Pl_Mod, info);
+
+            // Docked first, so the module part stays above the lanes part built before it.
+            Grb_Mod.SendToBack();
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadCXPMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Mod, Pl_Mod, str_arr_func_list, Cls_ReadCXPMSAXmlFile.Str_DOM_Name, Cls_ReadCXPMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadCXPMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadCXPMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadCXPMSAXmlFile.Str_DOM_Attrib, Cls_ReadCXPMSAXmlFile.Str_DOM_Dev, Cls_ReadCXPMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl_Mod, str_arr_func_list, Cf_Mod_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateLanesPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Lanes, Pl_Lanes, info);
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadCXPMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Lanes, Pl_Lanes, str_arr_func_list, Cls_ReadCXPMSAXmlFile.Str_DOM_Name, Cls_ReadCXPMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadCXPMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadCXPMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadCXPMSAXmlFile.Str_DOM_Attrib, Cls_ReadCXPMSAXmlFile.Str_DOM_Dev, Cls_ReadCXPMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Lanes = Normal.Create<MultiLanes>(Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadCXPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Lanes, Pl_Lanes, str_arr_func_list, Cf_Lanes_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
         /// info is comma-separated: hex address, hex frame, two fields sent as ASCII text joined by
         /// a comma, then a decimal length. The global address and frame override the first two when
         /// their flags are set.
@@ -524,6 +594,16 @@ namespace MSA
         #endregion
 
         #region Read Data Functions
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+
+        public int Read_Lanes_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Lanes);
+        }
+
         public int Read_Mod_DOM()
         {
             int iRet = 0;

@@ -1,4 +1,3 @@
-using eDriver.IO;
 using System;
 using System.Xml;
 using System.Windows.Forms;

@@ -148,53 +148,53 @@ namespace MSA
                 {
                     CFP_MSA cfp = new CFP_MSA();
                     this.Size = new Size(850, 750);
-                    connectedModule = TWControl.TWControl.Module.CFP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.CFP;
                     return cfp;
                 }
                 else if (str_product.IndexOf("XFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     XFP_MSA xfp = new XFP_MSA();
                     this.Size = new Size(850, 760);
-                    connectedModule = TWControl.TWControl.Module.XFP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.XFP;
                     return xfp;
                 }
                 else if (str_product.IndexOf("QSFP28", StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     QSFP28_MSA qsfp = new QSFP28_MSA();
                     this.Size = new Size(850, 760);
-                    connectedModule = TWControl.TWControl.Module.QSFP28_MODULE;
+                    connectedModule = TWControl.TWControl.Module.QSFP28;
                     return qsfp;
                 }
                 else if (str_product.IndexOf("QSFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     TOPAZ_MSA topaz = new TOPAZ_MSA();
                     this.Size = new Size(860, 775);
-                    connectedModule = TWControl.TWControl.Module.TOPAZ_MODULE;
+                    connectedModule = TWControl.TWControl.Module.QSFP;
                     return topaz;
                 }
                 else if (str_product.IndexOf("CXP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     CXP_MSA cxp = new CXP_MSA();
                     this.Size = new Size(850, 775);
-                    connectedModule = TWControl.TWControl.Module.CXP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.CXP;
                     return cxp;
                 }
                 else if ((str_product.IndexOf("SFP_PLUS_GENERIC", StringComparison.OrdinalIgnoreCase) != -1))
                 {
                     SFP_PLUS_GENERIC_MSA plusgen = new SFP_PLUS_GENERIC_MSA();
-                    connectedModule = TWControl.TWControl.Module.PLUSGEN_MODULE;
+                    connectedModule = TWControl.TWControl.Module.SFP_PLUS_GENERIC;
                     return plusgen;
                 }
                 else if (((str_product.IndexOf("SFP_PLUS", StringComparison.OrdinalIgnoreCase) != -1) || (str_product.IndexOf("SFP28", StringComparison.OrdinalIgnoreCase) != -1)))
                 {
                     SFP_PLUS_MSA plus = new SFP_PLUS_MSA();
-                    connectedModule = TWControl.TWControl.Module.SFPPLUS_MODULE;
+                    connectedModule = TWControl.TWControl.Module.SFP_PLUS;
                     return plus;
                 }
                 else if (str_product.IndexOf("SFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
                     SFP_MSA sfp = new SFP_MSA();
-                    connectedModule = TWControl.TWControl.Module.SFP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.SFP;
                     return sfp;
                 }
                 else if (str_product.IndexOf("BOA", StringComparison.OrdinalIgnoreCase) != -1)
@@ -248,35 +248,35 @@ namespace MSA
                 // mismatch throws an InvalidCastException, which MSARefreshPage turns into -1.
                 if (str_product.IndexOf("CFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
-                    connectedModule = TWControl.TWControl.Module.CFP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.CFP;
                 }
                 else if (str_product.IndexOf("XFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
-                    connectedModule = TWControl.TWControl.Module.XFP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.XFP;
                 }
                 else if (str_product.IndexOf("QSFP28", StringComparison.OrdinalIgnoreCase) != -1)
                 {
-                    connectedModule = TWControl.TWControl.Module.QSFP28_MODULE;
+                    connectedModule = TWControl.TWControl.Module.QSFP28;
                 }
                 else if (str_product.IndexOf("QSFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
-                    connectedModule = TWControl.TWControl.Module.TOPAZ_MODULE;
+                    connectedModule = TWControl.TWControl.Module.QSFP;
                 }
                 else if (str_product.IndexOf("CXP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
-                    connectedModule = TWControl.TWControl.Module.CXP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.CXP;
                 }
                 else if ((str_product.IndexOf("SFP_PLUS_GENERIC", StringComparison.OrdinalIgnoreCase) != -1))
                 {
-                    connectedModule = TWControl.TWControl.Module.PLUSGEN_MODULE;
+                    connectedModule = TWControl.TWControl.Module.SFP_PLUS_GENERIC;
                 }
                 else if (((str_product.IndexOf("SFP_PLUS", StringComparison.OrdinalIgnoreCase) != -1) || (str_product.IndexOf("SFP28", StringComparison.OrdinalIgnoreCase) != -1)))
                 {
-                    connectedModule = TWControl.TWControl.Module.SFPPLUS_MODULE;
+                    connectedModule = TWControl.TWControl.Module.SFP_PLUS;
                 }
                 else if (str_product.IndexOf("SFP", StringComparison.OrdinalIgnoreCase) != -1)
                 {
-                    connectedModule = TWControl.TWControl.Module.SFP_MODULE;
+                    connectedModule = TWControl.TWControl.Module.SFP;
                 }
                 else if (str_product.IndexOf("BOA", StringComparison.OrdinalIgnoreCase) != -1)
                 {
@@ -299,19 +299,19 @@ namespace MSA
                 // module returns -1, which also ends the UnitTest1 loop after its first scenario.
                 switch (connectedModule)
                 {
-                    case TWControl.TWControl.Module.QSFP28_MODULE:
+                    case TWControl.TWControl.Module.QSFP28:
                         QSFP28_MSA qConn = (QSFP28_MSA)msaConn;
                         ret = qConn.MSARefreshPage();
                         qConn.Refresh();
                         break;
 
-                    case TWControl.TWControl.Module.SFPPLUS_MODULE:
+                    case TWControl.TWControl.Module.SFP_PLUS:
                         SFP_PLUS_MSA spConn = (SFP_PLUS_MSA)msaConn;
                         spConn.Bt_Refresh_MSA_Click(null, null);
                         spConn.Refresh();
                         break;
 
-                    case TWControl.TWControl.Module.PLUSGEN_MODULE:
+                    case TWControl.TWControl.Module.SFP_PLUS_GENERIC:
                         SFP_PLUS_GENERIC_MSA gpConn = (SFP_PLUS_GENERIC_MSA)msaConn;
                         gpConn.Bt_Refresh_MSA_Click(null, null);
                         gpConn.Refresh();

@@ -14,6 +14,23 @@ namespace MSA
             // Must run before any window is created, or it has no effect.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(CreateForm());
+        }
+
+        /// <summary>
+        /// The "MSA" window: the MSA control, which shows the page of the module type named in
+        /// edriver_config.ini.
+        /// </summary>
+        static Form CreateForm()
+        {
+            Form form = new Form();
+            MSA msa = new MSA();
+            form.Text = msa.Text;
+            form.Icon = Properties.Resources.form_icon;
+            form.ClientSize = msa.Size;
+            msa.Dock = DockStyle.Fill;
+            form.Controls.Add(msa);
+            return form;
         }
     }
 }

@@ -456,6 +456,42 @@ namespace MSA
 
         #region Create Module
         /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateModPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Mod, Pl_Mod, info);
+
+            // Docked first, so the module part stays above the lanes part built before it.
+            Grb_Mod.SendToBack();
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadQSFP28MSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Mod, Pl_Mod, str_arr_func_list, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Name, Cls_ReadQSFP28MSAXmlFile.Int_DOM_Channel_Num, Cls_ReadQSFP28MSAXmlFile.Str_DOM_TH_Addr, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Val_Addr, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Attrib, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Dev, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl_Mod, str_arr_func_list, Cf_Mod_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
         /// Info is "addr,frame,d1,d2,count" with addr and frame in hex; the global address and
         /// frame, when enabled, override the values in the string.
         /// </summary>
@@ -484,6 +520,39 @@ namespace MSA
         #endregion
 
         #region Create Lanes
+        /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateLanesPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Lanes, Pl_Lanes, info);
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadQSFP28MSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Lanes, Pl_Lanes, str_arr_func_list, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Name, Cls_ReadQSFP28MSAXmlFile.Int_DOM_Channel_Num, Cls_ReadQSFP28MSAXmlFile.Str_DOM_TH_Addr, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Val_Addr, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Attrib, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Dev, Cls_ReadQSFP28MSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Lanes = Normal.Create<MultiLanes>(Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadQSFP28MSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Lanes, Pl_Lanes, str_arr_func_list, Cf_Lanes_CheckedChanged);
+                }
+            }
+        }
+
         private void Cf_Lanes_CheckedChanged(string info)
         {
             string[] arr_info = info.Split(',');
@@ -625,7 +694,7 @@ namespace MSA
             {
                 Mt.Location = new Point(Convert.ToInt32(str_arr_func_list[1].Trim().Split(',')[0]), Convert.ToInt32(str_arr_func_list[1].Trim().Split(',')[1]));
             }
-            Mt.connectedModule = TWControl.TWControl.Module.QSFP_28;
+            Mt.connectedModule = TWControl.TWControl.Module.QSFP28;
             // Must run before the table is added so the page tab indexes and page select byte are
             // set before it first lays out.
             InitializeTableParameters();
@@ -651,6 +720,11 @@ namespace MSA
         #region Read Part
 
         #region Read Module 
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+
         public int Read_Mod_DOM()
         {
             int int_faws_result = 0;
@@ -662,6 +736,11 @@ namespace MSA
         #endregion
 
         #region Read Lanes
+        public int Read_Lanes_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Lanes);
+        }
+
         public int Read_Lanes_DOM()
         {
             int int_faws_result = 0;

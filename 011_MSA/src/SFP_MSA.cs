@@ -478,6 +478,16 @@ namespace MSA
             CreateCtrlFAWS(info, func_info);
         }
 
+        private void CreateCtrlFAWS(string info, string func_info)
+        {
+            Cf_Ctrl_FAWS = Cls_Utility.CreateCtrlFAWS(Tp_MSA, Grb_Ctrl_FAWS, Pl_Ctrl, func_info, Cf_Ctrl_FAWS_CheckedChanged);
+        }
+
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Ctrl_FAWS);
+        }
+
         /// <summary>
         /// Info format is "addr(hex),frame(hex),state1,state2,index(decimal)". With a global frame
         /// in use, the frame from the string is ignored.

@@ -547,6 +547,16 @@ namespace MSA
         }
 
 
+        private void CreateCtrlFAWS(string info, string func_info)
+        {
+            Cf_Ctrl_FAWS = Cls_Utility.CreateCtrlFAWS(Tp_MSA, Grb_Ctrl_FAWS, Pl_Ctrl, func_info, Cf_Ctrl_FAWS_CheckedChanged);
+        }
+
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Ctrl_FAWS);
+        }
+
         private void Cf_Ctrl_FAWS_CheckedChanged(String info)
         {
             String Cmd_Item;

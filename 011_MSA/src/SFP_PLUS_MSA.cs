@@ -473,6 +473,16 @@ namespace MSA
         }
 
         //Control-FAWS
+        private void CreateCtrlFAWS(string info, string func_info)
+        {
+            Cf_Ctrl_FAWS = Cls_Utility.CreateCtrlFAWS(Tp_MSA, Grb_Ctrl_FAWS, Pl_Ctrl, func_info, Cf_Ctrl_FAWS_CheckedChanged);
+        }
+
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Ctrl_FAWS);
+        }
+
         void Cf_Ctrl_FAWS_CheckedChanged(string info)
         {
             // The info string is comma-separated: 0 is the slave address in hex, 1 is the

@@ -390,6 +390,75 @@ namespace MSA
 
         #region EVENT METHOD
         /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateModPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Mod, Pl_Mod, info);
+
+            // Docked first, so the module part stays above the lanes part built before it.
+            Grb_Mod.SendToBack();
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadTOPAZMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Mod, Pl_Mod, str_arr_func_list, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Name, Cls_ReadTOPAZMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadTOPAZMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Attrib, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Dev, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl_Mod, str_arr_func_list, Cf_Mod_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateLanesPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Lanes, Pl_Lanes, info);
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadTOPAZMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Lanes, Pl_Lanes, str_arr_func_list, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Name, Cls_ReadTOPAZMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadTOPAZMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Attrib, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Dev, Cls_ReadTOPAZMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Lanes = Normal.Create<MultiLanes>(Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadTOPAZMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Lanes, Pl_Lanes, str_arr_func_list, Cf_Lanes_CheckedChanged);
+                }
+            }
+        }
+
+        /// <summary>
         /// DOM側邊可點選各項設定內容
         /// </summary>
         private void Cf_Mod_CheckedChanged(string info)
@@ -571,6 +640,16 @@ namespace MSA
         {
             this.Doing(text);
         }       
+
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+
+        public int Read_Lanes_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Lanes);
+        }
 
         /// <summary>
         /// 讀取DOM MOD

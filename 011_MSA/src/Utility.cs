@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
+using System.Windows.Forms;
 using Control_FAWS_new;
+using DOM;
+using eDriver_IO;
 
 namespace MSA
 {
-    public static class Utility
+    public static class Cls_Utility
     {
         internal static void UpdateCfModValues(string info, int value, Normal[] Cf_Mod)
         {
@@ -136,6 +140,181 @@ namespace MSA
             string valStr = String.Join(",", act);
             temp[miscIndices[1]] = valStr;
             Cf_Lanes[miscIndices[0]].Values = temp;          
+        }
+
+        /// <summary>
+        /// Adds the page's "DOM and Ctrl_FAWS" tab on first use and docks a part's group box with
+        /// its scrolling panel there. info is "title---x,y---height".
+        /// </summary>
+        internal static void CreatePart(TabControl Tab, TabPage Tp_MSA, GroupBox Grb, Panel Pl, string info)
+        {
+            string[] str_arr_p = { "---" };
+
+            if (!Tab.TabPages.Contains(Tp_MSA))
+            {
+                Tp_MSA.BackColor = Color.White;
+                Tp_MSA.ForeColor = Color.Black;
+                Tp_MSA.Text = "DOM and Ctrl_FAWS";
+                Tab.TabPages.Add(Tp_MSA);
+                Tab.SelectedTab = Tp_MSA;
+            }
+
+            Grb.BackColor = Color.White;
+            Grb.Font = new Font("Tahoma", 8, FontStyle.Bold);
+            Grb.ForeColor = Color.Black;
+            Grb.Text = info.Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
+            Grb.Height = Convert.ToInt32(info.Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb.Dock = DockStyle.Top;
+            Tp_MSA.Controls.Add(Grb);
+
+            Pl.AutoScroll = true;
+            Pl.Dock = DockStyle.Fill;
+            Grb.Controls.Add(Pl);
+        }
+
+        /// <summary>
+        /// A DOM function entry is "xml---size mode---w,h---type---rows---columns---x,y"; the
+        /// reader's lists, read from the xml, are copied in and the DOM joins the panel.
+        /// </summary>
+        internal static void CreateDOM(DOM_new Dom, Panel Pl, string[] setting, string name, int col_num, string th_addr, string val_addr, string attrib, string dev, string comm_frame)
+        {
+            Dom.Ft_Control = new Font("Tahoma", 7);
+            Dom.int_cell_width = 46;
+            Dom.int_name_width = 90;
+            Dom.isLaneZeroBased = false;
+            Dom.Str_SizeMode = setting[1].Trim();
+            if (setting[1].Trim() != "Auto")
+            {
+                Dom.Size_Control = new Size(Convert.ToInt32(setting[2].Trim().Split(',')[0]), Convert.ToInt32(setting[2].Trim().Split(',')[1]));
+            }
+            Dom.DOM_Type = setting[3].Trim();
+            Dom.AddrType = "Page";
+            Dom.Init_Row_Num = Convert.ToInt32(setting[4].Trim());
+            Dom.Init_Col_Num = Convert.ToInt32(setting[5].Trim());
+
+            Dom.DOM_Name = name;
+            Dom.Col_Num = col_num;
+            Dom.Str_DOM_TH_Addr = th_addr;
+            Dom.Str_DOM_Val_Addr = val_addr;
+            Dom.Str_DOM_Attrib = attrib;
+            Dom.Str_DOM_Dev = dev;
+            Dom.Str_DOM_Comm_Frame = comm_frame;
+            Pl.Controls.Add(Dom);
+
+            if (setting[6].Trim() != "" && setting[6].Trim() != "0,0")
+            {
+                Dom.Location = new Point(Convert.ToInt32(setting[6].Trim().Split(',')[0]), Convert.ToInt32(setting[6].Trim().Split(',')[1]));
+            }
+        }
+
+        /// <summary>
+        /// Places the Ctrl_FAWS groups side by side from the entry's "x,y" (field 6, laid out as a
+        /// DOM entry; field 5 is the lanes shown at first) and hands their check boxes to the page.
+        /// </summary>
+        internal static void AddCf(Normal[] Cf, Panel Pl, string[] setting, Normal.CheckedChangedEvent handler)
+        {
+            int x = 0, y = 0;
+            if (setting[6].Trim() != "" && setting[6].Trim() != "0,0")
+            {
+                x = Convert.ToInt32(setting[6].Trim().Split(',')[0]);
+                y = Convert.ToInt32(setting[6].Trim().Split(',')[1]);
+            }
+            for (int i = 0; i < Cf.Length; i++)
+            {
+                if (Cf[i] is MultiLanes)
+                {
+                    ((MultiLanes)Cf[i]).Int_Init_Col_Num = Convert.ToInt32(setting[5].Trim());
+                }
+                Cf[i].Location = new Point(x, y);
+                Cf[i].CheckedChanged += handler;
+                Pl.Controls.Add(Cf[i]);
+                x = Cf[i].Right + 4;
+            }
+        }
+
+        /// <summary>
+        /// Reads every box of the groups through the driver, one "addr,bit" a call as a control
+        /// write is read back (the first byte back is the digit), and shows the values. Groups
+        /// never built count as read. Returns 1, or the first failing code.
+        /// </summary>
+        internal static int ReadCfValues(TWControl.TWControl page, Normal[] Cf)
+        {
+            if (Cf == null)
+            {
+                return 1;
+            }
+            for (int i = 0; i < Cf.Length; i++)
+            {
+                string[] values = new string[Cf[i].strarr_data_info.Length];
+                for (int j = 0; j < values.Length; j++)
+                {
+                    string str_value = "";
+                    foreach (string io in Cf[i].strarr_data_info[j].Split('|'))
+                    {
+                        if (io == "non")
+                        {
+                            continue;
+                        }
+                        string[] arr_io = io.Split(',');
+                        int int_i2c_addr = Convert.ToInt32(Cf[i].I2CAddr[j].Trim(), 16);
+                        int int_comm_frame = Convert.ToInt32(arr_io[1].Trim(), 16);
+                        if (page.bl_use_global_comm_frame)
+                        {
+                            int_comm_frame = page.Comm_Frame;
+                        }
+                        string str_addr = arr_io[2] + "," + arr_io[3];
+                        byte[] ByteArr_Addr = new byte[str_addr.Length];
+                        for (int k = 0; k < ByteArr_Addr.Length; k++)
+                        {
+                            ByteArr_Addr[k] = Convert.ToByte(str_addr[k]);
+                        }
+                        byte[] ByteArr_Read = new byte[2];
+                        int ret = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_i2c_addr, int_comm_frame, 1, ByteArr_Addr, out ByteArr_Read, ByteArr_Read.Length, out page.ByteArr_Error, page.ByteArr_Error.Length);
+                        if (ret != 1)
+                        {
+                            page.ErrorcodeControl("Get Ctrl_FAWS:", ret, page.ByteArr_Error);
+                            return ret;
+                        }
+                        str_value = str_value + Convert.ToChar(ByteArr_Read[0]) + ",";
+                    }
+                    values[j] = str_value.TrimEnd(',');
+                }
+                Cf[i].Values = values;
+            }
+            return 1;
+        }
+
+        /// <summary>
+        /// Ctrl_FAWS part of the SFP family's module tab: filled from the module entry that names a
+        /// Ctrl_FAWS workbook and takes the room the DOM group leaves.
+        /// </summary>
+        internal static Normal[] CreateCtrlFAWS(TabPage Tp_MSA, GroupBox Grb, Panel Pl, string func_info, Normal.CheckedChangedEvent handler)
+        {
+            string[] str_arr_p = { "---" };
+            Normal[] Cf = null;
+
+            Grb.BackColor = Color.White;
+            Grb.Font = new Font("Tahoma", 8, FontStyle.Bold);
+            Grb.ForeColor = Color.Black;
+            Grb.Text = "Ctrl_FAWS";
+            Grb.Dock = DockStyle.Fill;
+            Tp_MSA.Controls.Add(Grb);
+            Grb.BringToFront();
+
+            Pl.AutoScroll = true;
+            Pl.Dock = DockStyle.Fill;
+            Grb.Controls.Add(Pl);
+
+            foreach (string str_func in func_info.Split('#'))
+            {
+                string[] str_arr_func_list = str_func.Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+                if (str_arr_func_list[0].IndexOf("Ctrl_FAWS", StringComparison.OrdinalIgnoreCase) != -1 && Cls_ReadSFPMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) == 1)
+                {
+                    Cf = Normal.Create<Normal>(Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadSFPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    AddCf(Cf, Pl, str_arr_func_list, handler);
+                }
+            }
+            return Cf;
         }
     }
 }

@@ -289,6 +289,39 @@ namespace MSA
             }
         }
 
+        /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateModPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Mod, Pl_Mod, info);
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadXFPMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Mod, Pl_Mod, str_arr_func_list, Cls_ReadXFPMSAXmlFile.Str_DOM_Name, Cls_ReadXFPMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadXFPMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadXFPMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadXFPMSAXmlFile.Str_DOM_Attrib, Cls_ReadXFPMSAXmlFile.Str_DOM_Dev, Cls_ReadXFPMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl_Mod, str_arr_func_list, Cf_Mod_CheckedChanged);
+                }
+            }
+        }
+
         void Cf_Mod_CheckedChanged(string info)
         {
             // The info string must have at least five comma-separated fields, or the indexing
@@ -354,7 +387,7 @@ namespace MSA
             Pl_Tunning.Dock = DockStyle.Fill;
             Grb_Tunning.Controls.Add(Pl_Tunning);
 
-            Tunning tunning_o = new Tunning();
+            WavelengthControl tunning_o = new WavelengthControl();
 
             tunning_o.Location = new Point(0, 0);
             tunning_o.Dock = DockStyle.Fill;
@@ -372,6 +405,11 @@ namespace MSA
             base.Doing(text);
         }
  
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+
         public int Read_Mod_DOM()
         { 
             int intResult = 0;

@@ -123,7 +123,9 @@ namespace TWControl
             CXP,
             QSFP,
             QSFP28,
-            XFP
+            XFP,
+            AOC,
+            MSA
         }
 
         /// <summary>
