@@ -9,7 +9,7 @@ namespace MSA_Table_256Byte
     /// Parses the exports into static fields, so each read overwrites the previous results and the
     /// class is not safe to use from several threads.
     /// </summary>
-    class Cls_ReadTableXmlFile
+    public class Cls_ReadTableXmlFile
     {
         static XmlDocument xmlDoc;
         static XmlElement xe;

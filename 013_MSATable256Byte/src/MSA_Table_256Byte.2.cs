@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Microsoft.Win32.SafeHandles;
 using TWControl;
-using Module_Table;
 
 namespace MSA_Table_256Byte
 {

@@ -3,10 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using WeifenLuo.WinFormsUI.Docking;
-using Basic;
-using FormInstance;
-using IOUtility;
-using Function;
 using Table_Mapping;
 using Module_Setup;
 
@@ -365,7 +361,9 @@ namespace MSA_Table_256Byte
             TabControl tab = (TabControl)sender;
             // The tab control's Name holds its page index as text, so the first index is parsed
             // from it. SelectedIndex is the group. A group with no part_config entry passes null
-            // to LoadTab.
+            // to LoadTab. Mono raises this event already when CreateGroup adds the first group,
+            // before HandleConfigInfo has built part_config; that selection loads nothing.
+            if(part_config != null)
             LoadTab(Convert.ToInt32(tab.Name.Trim()),tab.SelectedIndex,part_config[Convert.ToInt32(tab.Name.Trim()),tab.SelectedIndex]);
         }
         private void Tab_Tables_SelectedIndexChanged(object sender,EventArgs e)    

@@ -648,6 +648,56 @@ namespace MSA_Table_256Byte
         }
 
         /// <summary>
+        /// Reads the text at the address fields stored in the TextBox Name (the same fields SetInfo
+        /// writes) and shows it. An alias Name holds one '#'-joined record per item, each ending
+        /// with its display name, and shows every item as "name: text".
+        /// </summary>
+        private void ReadInfo(TextBox tb)
+        {
+            int ErrorCode = 0;
+            string str_text = "";
+            string[] str_seps = { "---" };
+            string[] str_records = tb.Name.Trim().Split(new char[] { '#' });
+            for (int r = 0; r < str_records.Length; r++)
+            {
+                string[] str_arr1 = str_records[r].Split(str_seps, StringSplitOptions.RemoveEmptyEntries);
+                int i2c_addr = Convert.ToInt32(str_arr1[0].Trim(), 16);
+                int op_hash_code = Convert.ToInt32(str_arr1[1].Trim(), 16);
+                int offset = Convert.ToInt32(str_arr1[2].Trim(), 16);
+                int data_type = Convert.ToInt32(str_arr1[3]);
+                int count = Convert.ToInt32(str_arr1[4]);
+                int eol = Convert.ToInt32(str_arr1[5]);
+                if (bl_use_global_i2c_addr)
+                    i2c_addr = I2C_Addr;
+                if (bl_use_global_comm_frame)
+                    op_hash_code = Comm_Frame;
+                ByteArr_Read = new byte[count * data_type];
+                ErrorCode = Cls_edriver_mem_dll.Edriver_Mem_Read(i2c_addr, op_hash_code, offset, count, data_type, (ByteArr_Read.Length * 8 - 1), ByteArr_Read.Length * 8, eol, out ByteArr_Read, ByteArr_Read.Length, out ByteArr_Error, ByteArr_Error.Length);
+                ErrorcodeControl("Read Info ", ErrorCode, ByteArr_Error);
+                if (ErrorCode != 1)
+                {
+                    break;
+                }
+                // In type 2 each character is the second byte of its pair, as SetInfo writes it.
+                string data = "";
+                for (int i = data_type - 1; i < ByteArr_Read.Length; i += data_type)
+                {
+                    data += Convert.ToChar(ByteArr_Read[i]);
+                }
+                data = data.Trim(new char[] { ' ', '\0' });
+                if (str_records.Length > 1)
+                    str_text += str_arr1[6].Trim() + ": " + data + "  ";
+                else
+                    str_text = data;
+            }
+            bl_read_success = (ErrorCode == 1);
+            if (ErrorCode == 1)
+            {
+                tb.Text = str_text.Trim();
+            }
+        }
+
+        /// <summary>
         /// Writes the TextBox text to the device using the address fields stored in its Name. An
         /// alias Name (one containing '#') is ignored. An empty text writes nothing and shows no
         /// message, because ErrorCode stays 0.

@@ -403,6 +403,70 @@ namespace MSA_Table_256Byte
         }
 
         /// <summary>
+        /// Stores the read bytes as hex strings in the read buffer of the selected group and table,
+        /// one cell per data-format byte count, from the cell of the table's start address on (the
+        /// cells LoadActiveCells enabled), and shows them. With Compare on, a cell that differs
+        /// from a set compare buffer is marked.
+        /// </summary>
+        private void LoadDatatoTable(int index, byte[] data)
+        {
+            string[] filterStr = Tab_Tables[index].SelectedTab.Name.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+            int addr = Convert.ToInt32(filterStr[3].Substring(filterStr[3].Length - 2, 2), 16);
+            int cell_byte = Convert.ToInt32(filterStr[4].Trim());
+            int group_index = Tab_Table_Group[index].SelectedIndex;
+            int table_index = Tab_Tables[index].SelectedIndex;
+
+            for (int i = 0; i < data.Length / cell_byte; i++)
+            {
+                string str = "";
+                for (int j = 0; j < cell_byte; j++)
+                {
+                    str += data[i * cell_byte + j].ToString("X2");
+                }
+                StrArr_Read_Buffer[index, group_index][table_index, addr + i] = str;
+            }
+            ShowReadBuffer(index, group_index, table_index);
+        }
+
+        /// <summary>
+        /// NVR tables hold words: each cell keeps the 4 hex characters of two bytes, the form
+        /// ConvertFormat splits in its NVR branch.
+        /// </summary>
+        private void LoadNVRDatatoTable(int index, byte[] data)
+        {
+            string[] filterStr = Tab_Tables[index].SelectedTab.Name.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+            int addr = Convert.ToInt32(filterStr[3].Substring(filterStr[3].Length - 2, 2), 16);
+            int group_index = Tab_Table_Group[index].SelectedIndex;
+            int table_index = Tab_Tables[index].SelectedIndex;
+
+            for (int i = 0; i < data.Length / 2; i++)
+            {
+                StrArr_Read_Buffer[index, group_index][table_index, addr + i] = data[2 * i].ToString("X2") + data[2 * i + 1].ToString("X2");
+            }
+            ShowReadBuffer(index, group_index, table_index);
+        }
+
+        private void ShowReadBuffer(int index, int group_index, int table_index)
+        {
+            for (int i = 0; i < Tb_Data[index].GetLength(0); i++)
+            {
+                for (int j = 0; j < Tb_Data[index].GetLength(1); j++)
+                {
+                    if (Tb_Data[index][i, j].Enabled)
+                    {
+                        string str_read = StrArr_Read_Buffer[index, group_index][table_index, i * int_column + j];
+                        string str_compare = StrArr_Read_Compare_Buffer[index, group_index][table_index, i * int_column + j];
+                        Tb_Data[index][i, j].Text = str_read;
+                        if (bl_open_compare_buffer && str_compare != "" && str_compare != str_read)
+                            Tb_Data[index][i, j].BackColor = Color.LightSalmon;
+                        else
+                            Tb_Data[index][i, j].BackColor = Color.White;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Editing is allowed only in hex view. Upper casing keeps typed hex consistent with the
         /// displayed values.
         /// </summary>

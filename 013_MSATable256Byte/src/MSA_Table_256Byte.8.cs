@@ -22,9 +22,6 @@ namespace MSA_Table_256Byte
         public static string Str_Info_Delay = "";
         public static string Str_Checksum = "";
 
-        public delegate void ZoomInEvent();
-        public delegate void ZoomOutEvent();
-
         private int ReadandSet(int part_num, int group_num, string config)
         {
             int int_Result = 0;
@@ -81,6 +78,48 @@ namespace MSA_Table_256Byte
             }
             // A null config returns 0.
             return int_Result;
+        }
+
+        /// <summary>
+        /// Reads one table, described by its tab page info (name---dev---frame---addr---format---
+        /// length---des---delay), into the compare buffer as "XX" strings at the cells of its
+        /// address range. Returns the driver result, 1 when read.
+        /// </summary>
+        private int ReadData(int part, int group, int table, string tabInfo)
+        {
+            string[] filterStr = tabInfo.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+
+            int int_I2c_Addr = Convert.ToInt32(filterStr[1].Trim(), 16);
+            if (bl_use_global_i2c_addr)
+                int_I2c_Addr = I2C_Addr;
+            int int_comm_Frame = Convert.ToInt32(filterStr[2].Trim(), 16);
+            if (bl_use_global_comm_frame)
+                int_comm_Frame = Comm_Frame;
+
+            int int_start_bup = Convert.ToInt32(filterStr[3].Trim(), 16);
+            int int_cmd = Convert.ToInt32(filterStr[5].Trim(), 16);
+            int int_data_cnt = Convert.ToInt32(filterStr[4].Trim());
+            int int_port = Convert.ToInt32(filterStr[7].Trim());
+            byte[] ByteArr_Data = new byte[int_cmd * int_data_cnt];
+
+            int intRes = Cls_edriver_mem_dll.Edriver_Mem_Read(int_I2c_Addr, int_comm_Frame, int_start_bup, int_cmd, int_data_cnt,
+                int_cmd * int_data_cnt * 8 - 1, int_cmd * int_data_cnt * 8, int_port, out ByteArr_Data, ByteArr_Data.Length, out ByteArr_Error, ByteArr_Error.Length);
+            ErrorcodeControl("Read Data:", intRes, ByteArr_Error);
+
+            if (intRes == 1)
+            {
+                int addr = Convert.ToInt32(filterStr[3].Substring(filterStr[3].Length - 2, 2), 16);
+                for (int i = 0; i < int_cmd; i++)
+                {
+                    string str = "";
+                    for (int j = 0; j < int_data_cnt; j++)
+                    {
+                        str += ByteArr_Data[i * int_data_cnt + j].ToString("X2");
+                    }
+                    StrArr_Read_Compare_Buffer[part, group][table, addr + i] = str;
+                }
+            }
+            return intRes;
         }
 
         public void RefreshTable()
@@ -453,10 +492,13 @@ namespace MSA_Table_256Byte
 
                             // The write uses the checksum address with the page and bit layout
                             // from the control's name, so the readback below must use the same
-                            // arguments.
-                            int_Result = Cls_edriver_mem_dll.Edriver_Mem_Write(int_I2C_Addr, int_Comm_Frame, int_Addr_C, int_Tab_Location, int_Page_Select_Byte, Bit_Offset, Bit_Length, Delay, Byte_Temp, out ByteArr_Error, ByteArr_Error.Length);
+                            // arguments. It is sent only after the password step succeeded.
+                            if (int_Result == 1)
+                            {
+                                int_Result = Cls_edriver_mem_dll.Edriver_Mem_Write(int_I2C_Addr, int_Comm_Frame, int_Addr_C, int_Tab_Location, int_Page_Select_Byte, Bit_Offset, Bit_Length, Delay, Byte_Temp, out ByteArr_Error, ByteArr_Error.Length);
 
-                            ErrorcodeControl("Write Checksum:", int_Result, ByteArr_Error);
+                                ErrorcodeControl("Write Checksum:", int_Result, ByteArr_Error);
+                            }
 
                             if (int_Result == 1)
                             {
@@ -546,23 +588,24 @@ namespace MSA_Table_256Byte
         {
             switch (this.connectedModule)
             {
-                case Module.SFPPlus:
-                case Module.SFPPlusDualRate:
-                    // On SFP+ tabs, the A2h page select byte is set to the tab index plus 2, so
-                    // index 1 writes "03". The text is read as hex.
+                case Module.SFP_PLUS:
+                case Module.SFP_PLUS_GENERIC:
+                    // On SFP+ tabs, the A2h page select byte is set to the page of the tab, so the
+                    // tab at SfpPlusA2h01TabIndex writes "01". The text is read as hex.
                     if (this.Tab_Tables[index].SelectedIndex >= this.SfpPlusA2h01TabIndex)
                     {
                         int a2h_byte = 0xA2;
-                        this.WriteByteValue(a2h_byte, this.pageSelectByteIndex, string.Format("0{0}", this.Tab_Tables[index].SelectedIndex + 2));
+                        this.WriteByteValue(a2h_byte, this.pageSelectByteIndex, string.Format("0{0}", this.Tab_Tables[index].SelectedIndex - this.SfpPlusA2h01TabIndex + 1));
                     };
                 break;
 
                 case Module.QSFP28:
-                    // On QSFP28 tabs, the A0h page select byte is set to the tab index itself.
+                    // On QSFP28 tabs, the A0h page select byte is set to the page of the tab, so the
+                    // tab at QSFP28Page00TabIndex writes "00".
                     if (this.Tab_Tables[index].SelectedIndex >= this.QSFP28Page00TabIndex)
                     {
                         int a0h_byte = 0xA0;
-                        this.WriteByteValue(a0h_byte, this.pageSelectByteIndex, string.Format("0{0}", this.Tab_Tables[index].SelectedIndex));
+                        this.WriteByteValue(a0h_byte, this.pageSelectByteIndex, string.Format("0{0}", this.Tab_Tables[index].SelectedIndex - this.QSFP28Page00TabIndex));
                     };
                 break;
             }
@@ -635,7 +678,7 @@ namespace MSA_Table_256Byte
 
         private int GetTabIndexFromPageSelectByte(string byteValue)
         {
-            if (this.connectedModule == Module.SFPPlus || this.connectedModule == Module.SFPPlusDualRate)
+            if (this.connectedModule == Module.SFP_PLUS || this.connectedModule == Module.SFP_PLUS_GENERIC)
             {
                 // Unknown values, including the empty string from a failed read, fall to the first
                 // page's tab.

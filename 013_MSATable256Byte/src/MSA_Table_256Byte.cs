@@ -7,9 +7,6 @@ using TWControl;
 using MSA_Table_256Byte;
 using Table_Mapping;
 
-using eDriver.Shares;
-using Utility.Xml;
-
 namespace MSA_Table_256Byte
 {
     //New MSA TableI2C EEPROM Tool - 256Byte
