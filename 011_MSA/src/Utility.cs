@@ -269,10 +269,11 @@ namespace MSA
                             ByteArr_Addr[k] = Convert.ToByte(str_addr[k]);
                         }
                         byte[] ByteArr_Read = new byte[2];
-                        int ret = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_i2c_addr, int_comm_frame, 1, ByteArr_Addr, out ByteArr_Read, ByteArr_Read.Length, out page.ByteArr_Error, page.ByteArr_Error.Length);
+                        byte[] ByteArr_Error = page.ByteArr_Error;
+                        int ret = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_i2c_addr, int_comm_frame, 1, ByteArr_Addr, out ByteArr_Read, ByteArr_Read.Length, out ByteArr_Error, ByteArr_Error.Length);
                         if (ret != 1)
                         {
-                            page.ErrorcodeControl("Get Ctrl_FAWS:", ret, page.ByteArr_Error);
+                            page.ErrorcodeControl("Get Ctrl_FAWS:", ret, ByteArr_Error);
                             return ret;
                         }
                         str_value = str_value + Convert.ToChar(ByteArr_Read[0]) + ",";

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Drawing;
 using System.ComponentModel;
 using eDriver_IO;
+using MSA_Table_256Byte;
 using System.Media;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -367,7 +368,7 @@ namespace MSA_Table_128Word
 
                 #region Checksum
 
-                if (Cls_ReadTableXmlFile.ReadChecksum() == 1)
+                if (Cls_ReadTableXmlFile.ReadChecksum("MSA") == 1)
                 {
                     Str_Checksum = Cls_ReadTableXmlFile.Str_Checksum;
                     if (Str_Checksum != null && Str_Checksum != "")
@@ -1755,6 +1756,156 @@ namespace MSA_Table_128Word
                 }
             }
 
+        }
+        #endregion
+
+        #region Read Info
+        /// <summary>
+        /// Reads the text at the address fields stored in the TextBox Name (the same fields SetInfo
+        /// writes) and shows it. A Name of several '#'-joined records, each ending with its display
+        /// name, shows every item as "name: text".
+        /// </summary>
+        private void ReadInfo(TextBox tb)
+        {
+            int ErrorCode = 0;
+            string str_text = "";
+            string[] str_seps = { "---" };
+            string[] str_records = tb.Name.Trim().Split(new char[] { '#' });
+            for (int r = 0; r < str_records.Length; r++)
+            {
+                string[] element = str_records[r].Split(str_seps, StringSplitOptions.RemoveEmptyEntries);
+                int I2C_Addr = Convert.ToInt32(element[0].Trim(), 16);
+                if (bl_use_global_i2c_addr)
+                {
+                    I2C_Addr = base.I2C_Addr;
+                }
+                int comm_frame = Convert.ToInt32(element[1].Trim(), 16);
+                if (bl_use_global_comm_frame)
+                {
+                    comm_frame = Comm_Frame;
+                }
+                int Page = Convert.ToInt32(element[2].Trim(), 16);
+                int StartOffset = Convert.ToInt32(element[3]);
+                int BitWidth = Convert.ToInt32(element[4]);
+                int ByteLength = Convert.ToInt32(element[5]);
+                ByteArr_Read = new byte[BitWidth * StartOffset];
+                ErrorCode = Cls_edriver_mem_dll.Edriver_Mem_Read(I2C_Addr, comm_frame, Page, BitWidth, StartOffset, ByteArr_Read.Length * 8 - 1, ByteArr_Read.Length * 8, ByteLength, out ByteArr_Read, ByteArr_Read.Length, out ByteArr_Error, ByteArr_Error.Length);
+                ErrorcodeControl("Read Info ", ErrorCode, ByteArr_Error);
+                if (ErrorCode != 1)
+                {
+                    break;
+                }
+                // With StartOffset 2 each character is the second byte of its pair, as SetInfo
+                // writes it.
+                string data = "";
+                for (int i = StartOffset - 1; i < ByteArr_Read.Length; i += StartOffset)
+                {
+                    data += Convert.ToChar(ByteArr_Read[i]);
+                }
+                data = data.Trim(new char[] { ' ', '\0' });
+                if (str_records.Length > 1)
+                {
+                    str_text += element[6].Trim() + ": " + data + "  ";
+                }
+                else
+                {
+                    str_text = data;
+                }
+            }
+            bl_read_success = (ErrorCode == 1);
+            if (ErrorCode == 1)
+            {
+                tb.Text = str_text.Trim();
+            }
+        }
+
+        /// <summary>
+        /// Clears the old text first, so a failed read does not leave the previous value showing.
+        /// </summary>
+        private void ReadFWInfo(TextBox tb)
+        {
+            if (!string.IsNullOrEmpty(tb.Text))
+            {
+                tb.Text = string.Empty;
+            }
+            ReadInfo(tb);
+        }
+        #endregion
+
+        #region Table Data
+        /// <summary>
+        /// Reads one table, described by its tab page info (name---dev---frame---addr---bytes per
+        /// cell---cell count (hex)---des---delay), into the compare buffer, one hex string per
+        /// cell from the cell of its start address on.
+        /// </summary>
+        private int ReadData(int part, int group, int table, string tabInfo)
+        {
+            string[] attri = tabInfo.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+            int I2C_Addr = Convert.ToInt32(attri[1].Trim(), 16);
+            if (bl_use_global_i2c_addr)
+            {
+                I2C_Addr = base.I2C_Addr;
+            }
+            int comm_frame = Convert.ToInt32(attri[2].Trim(), 16);
+            if (bl_use_global_comm_frame)
+            {
+                comm_frame = Comm_Frame;
+            }
+            int Mi = Convert.ToInt32(attri[3].Trim(), 16);
+            int Page = Convert.ToInt32(attri[5].Trim(), 16);
+            int Th = Convert.ToInt32(attri[4].Trim());
+            int Delay = Convert.ToInt32(attri[7].Trim());
+            ByteArr_Read = new byte[Page * Th];
+
+            int ret = Cls_edriver_mem_dll.Edriver_Mem_Read_NVR(I2C_Addr, comm_frame, Mi, Page, Th, Page * Th * 8 - 1,
+                                                        Page * Th * 8, Delay, out ByteArr_Read, ByteArr_Read.Length,
+                                                        out ByteArr_Error, ByteArr_Error.Length);
+            ErrorcodeControl("Read Data:", ret, ByteArr_Error);
+
+            if (ret == 1)
+            {
+                StoreCells(StrArr_Read_Compare_Buffer[part, group], table, Mi, Th, ByteArr_Read);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// Byte tables keep the bytes of each cell as hex, the cell size coming from the table's
+        /// bytes per cell.
+        /// </summary>
+        private void LoadDatatoTable(int index, byte[] data)
+        {
+            string[] attri = Tab_Tables[index].SelectedTab.Name.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+            StoreCells(StrArr_Read_Buffer[index, Tab_Table_Group[index].SelectedIndex], Tab_Tables[index].SelectedIndex, Convert.ToInt32(attri[3].Trim(), 16), Convert.ToInt32(attri[4].Trim()), data);
+            LoadBuffer(Tab_Tables[index]);
+        }
+
+        /// <summary>
+        /// NVR tables hold words: each cell keeps the 4 hex characters of two bytes.
+        /// </summary>
+        private void LoadNVRDatatoTable(int index, byte[] data)
+        {
+            string[] attri = Tab_Tables[index].SelectedTab.Name.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+            StoreCells(StrArr_Read_Buffer[index, Tab_Table_Group[index].SelectedIndex], Tab_Tables[index].SelectedIndex, Convert.ToInt32(attri[3].Trim(), 16), int_cell_byte, data);
+            LoadBuffer(Tab_Tables[index]);
+        }
+
+        /// <summary>
+        /// The 8x16 grid holds one table's 128 cells; a start address picks its cell modulo 128,
+        /// so 0x8000 starts at cell 0 and 0x8010 at cell 16.
+        /// </summary>
+        private void StoreCells(string[,] buffer, int table, int addr, int cell_byte, byte[] data)
+        {
+            int first = addr % (int_row * int_column);
+            for (int i = 0; i < data.Length / cell_byte && first + i < int_row * int_column; i++)
+            {
+                string str = "";
+                for (int j = 0; j < cell_byte; j++)
+                {
+                    str += data[i * cell_byte + j].ToString("X2");
+                }
+                buffer[table, first + i] = str;
+            }
         }
         #endregion
 
