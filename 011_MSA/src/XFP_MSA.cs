@@ -24,6 +24,8 @@ namespace MSA
         TabControl Tab = new TabControl();
         TabPage Tp_MSA = new TabPage();
         TabPage Tp_MSA_Table = new TabPage();
+        Panel Pl_MSA_Table = new Panel();
+        MSA_Table_256Byte.MSA_Table_256Byte Mt = new MSA_Table_256Byte.MSA_Table_256Byte();
 
         GroupBox Grb_Mod = new GroupBox();
         Panel Pl_Mod = new Panel();
@@ -231,6 +233,11 @@ namespace MSA
                             {
                                 CreateTunning(arr_str_frm_component_temp[1].Trim(), str_Func_Tunning);
                             }
+
+                            if ((str_frm_component.IndexOf("MSA Table", StringComparison.OrdinalIgnoreCase) != -1) && (str_Func_MSA != ""))
+                            {
+                                CreateMSATable(arr_str_frm_component_temp[arr_str_frm_component_temp.Length - 1].Trim(), str_Func_MSA);
+                            }
                         }
                         #endregion
 
@@ -393,6 +400,37 @@ namespace MSA
             tunning_o.Dock = DockStyle.Fill;
 
             Pl_Tunning.Controls.Add(tunning_o);
+        }
+
+        /// <summary>
+        /// The table tab; the first table entry's second field is its "x,y" location.
+        /// </summary>
+        void CreateMSATable(string info, string func_info)
+        {
+            string[] sep = { "---" };
+            string[] arr_func = func_info.Split('#')[0].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+
+            Tp_MSA_Table.BackColor = Color.White;
+            Tp_MSA_Table.ForeColor = Color.Black;
+            Tp_MSA_Table.Text = info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
+            Tab.TabPages.Add(Tp_MSA_Table);
+            Tab.SelectedTab = Tp_MSA_Table;
+
+            Pl_MSA_Table.AutoScroll = true;
+            Pl_MSA_Table.BackColor = Color.White;
+            Pl_MSA_Table.Dock = DockStyle.Fill;
+            Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
+
+            Mt.IsDoing += new DoingEvent(Mt_IsDoing);
+            Mt.IsDone += new DoneEvent(Mt_IsDone);
+            Mt.Str_Source_Path = GlobalPaths.MSAFolderFullPath;
+            Mt.Bl_Is_RightDocked = false;
+            Mt.Need_Zoom = false;
+            if (arr_func[1].Trim() != "" && arr_func[1].Trim() != "0,0")
+            {
+                Mt.Location = new Point(Convert.ToInt32(arr_func[1].Trim().Split(',')[0]), Convert.ToInt32(arr_func[1].Trim().Split(',')[1]));
+            }
+            Pl_MSA_Table.Controls.Add(Mt);
         }
 
         void Mt_IsDone() 
