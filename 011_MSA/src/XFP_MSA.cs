@@ -24,6 +24,8 @@ namespace MSA
         TabControl Tab = new TabControl();
         TabPage Tp_MSA = new TabPage();
         TabPage Tp_MSA_Table = new TabPage();
+        Panel Pl_MSA_Table = new Panel();
+        MSA_Table_256Byte.MSA_Table_256Byte Mt = new MSA_Table_256Byte.MSA_Table_256Byte();
 
         GroupBox Grb_Mod = new GroupBox();
         Panel Pl_Mod = new Panel();
@@ -231,6 +233,11 @@ namespace MSA
                             {
                                 CreateTunning(arr_str_frm_component_temp[1].Trim(), str_Func_Tunning);
                             }
+
+                            if ((str_frm_component.IndexOf("MSA Table", StringComparison.OrdinalIgnoreCase) != -1) && (str_Func_MSA != ""))
+                            {
+                                CreateMSATable(arr_str_frm_component_temp[arr_str_frm_component_temp.Length - 1].Trim(), str_Func_MSA);
+                            }
                         }
                         #endregion
 
@@ -286,6 +293,39 @@ namespace MSA
             {
                 Bt_Refresh_MSA.Visible = false;
                 Bt_Auto_Update.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// Each function entry names a DOM or a Ctrl_FAWS workbook, followed by the part's
+        /// settings; a workbook that can't be read leaves its part out.
+        /// </summary>
+        private void CreateModPart(string info, string func_info)
+        {
+            string[] str_arr_p = { "---" };
+
+            string[] str_arr_func_info = func_info.Split('#');
+
+            Cls_Utility.CreatePart(Tab, Tp_MSA, Grb_Mod, Pl_Mod, info);
+
+            for (int i = 0; i < str_arr_func_info.Length; i++)
+            {
+                string[] str_arr_func_list = str_arr_func_info[i].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+
+                if (Cls_ReadXFPMSAXmlFile.ReadXml(str_arr_func_list[0].Trim()) != 1)
+                {
+                    continue;
+                }
+
+                if (str_arr_func_list[0].IndexOf("DOM", StringComparison.OrdinalIgnoreCase) != -1)
+                {
+                    Cls_Utility.CreateDOM(Dom_Mod, Pl_Mod, str_arr_func_list, Cls_ReadXFPMSAXmlFile.Str_DOM_Name, Cls_ReadXFPMSAXmlFile.Int_DOM_Channel_Num, Cls_ReadXFPMSAXmlFile.Str_DOM_TH_Addr, Cls_ReadXFPMSAXmlFile.Str_DOM_Val_Addr, Cls_ReadXFPMSAXmlFile.Str_DOM_Attrib, Cls_ReadXFPMSAXmlFile.Str_DOM_Dev, Cls_ReadXFPMSAXmlFile.Str_DOM_Comm_Frame);
+                }
+                else
+                {
+                    Cf_Mod = Normal.Create<Normal>(Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Title, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Location, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Name, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Dev, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Comm_Frame, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Addr, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Bit, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Init_Value, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Type, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Num, Cls_ReadXFPMSAXmlFile.Str_Ctrl_FAWS_Item_Des_Multi);
+                    Cls_Utility.AddCf(Cf_Mod, Pl_Mod, str_arr_func_list, Cf_Mod_CheckedChanged);
+                }
             }
         }
 
@@ -354,12 +394,43 @@ namespace MSA
             Pl_Tunning.Dock = DockStyle.Fill;
             Grb_Tunning.Controls.Add(Pl_Tunning);
 
-            Tunning tunning_o = new Tunning();
+            WavelengthControl tunning_o = new WavelengthControl();
 
             tunning_o.Location = new Point(0, 0);
             tunning_o.Dock = DockStyle.Fill;
 
             Pl_Tunning.Controls.Add(tunning_o);
+        }
+
+        /// <summary>
+        /// The table tab; the first table entry's second field is its "x,y" location.
+        /// </summary>
+        void CreateMSATable(string info, string func_info)
+        {
+            string[] sep = { "---" };
+            string[] arr_func = func_info.Split('#')[0].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+
+            Tp_MSA_Table.BackColor = Color.White;
+            Tp_MSA_Table.ForeColor = Color.Black;
+            Tp_MSA_Table.Text = info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
+            Tab.TabPages.Add(Tp_MSA_Table);
+            Tab.SelectedTab = Tp_MSA_Table;
+
+            Pl_MSA_Table.AutoScroll = true;
+            Pl_MSA_Table.BackColor = Color.White;
+            Pl_MSA_Table.Dock = DockStyle.Fill;
+            Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
+
+            Mt.IsDoing += new DoingEvent(Mt_IsDoing);
+            Mt.IsDone += new DoneEvent(Mt_IsDone);
+            Mt.Str_Source_Path = GlobalPaths.MSAFolderFullPath;
+            Mt.Bl_Is_RightDocked = false;
+            Mt.Need_Zoom = false;
+            if (arr_func[1].Trim() != "" && arr_func[1].Trim() != "0,0")
+            {
+                Mt.Location = new Point(Convert.ToInt32(arr_func[1].Trim().Split(',')[0]), Convert.ToInt32(arr_func[1].Trim().Split(',')[1]));
+            }
+            Pl_MSA_Table.Controls.Add(Mt);
         }
 
         void Mt_IsDone() 
@@ -372,6 +443,11 @@ namespace MSA
             base.Doing(text);
         }
  
+        public int Read_Mod_Ctrl_FAWS()
+        {
+            return Cls_Utility.ReadCfValues(this, Cf_Mod);
+        }
+
         public int Read_Mod_DOM()
         { 
             int intResult = 0;
