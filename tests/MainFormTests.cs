@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Transceiver_Workbench_Customer;
+using Utility;
+using Xunit;
+
+namespace Workbench.Tests
+{
+    public class MainFormTests
+    {
+        /// <summary>Shows the main window as Program.Main does, answering its message boxes.</summary>
+        internal static MainForm Start(List<string> boxes = null)
+        {
+            MainForm f = null;
+            var texts = Ui.Boxes(() => { f = Program.CreateMainForm(); f.Show(); Application.DoEvents(); });
+            boxes?.AddRange(texts);
+            return f;
+        }
+
+        /// <summary>Ends the window without its close handler (which saves the ini, layout and settings).</summary>
+        internal static void Stop(MainForm f)
+        {
+            Field<NavigationPane>(f, "Np").Dispose();
+            f.Dispose();
+        }
+
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        static ToolStripComboBox I2C(MainForm f) => f.Ts.Items.OfType<ToolStripComboBox>().Single();
+
+        static List<string> Click(MainForm f, string button) =>
+            Ui.Boxes(() => f.Ts_Navi.Items[button].PerformClick());
+
+        [Fact]
+        public void StartShowsProductAddressesAndNavigationButtons()
+        {
+            var f = Start();
+            try
+            {
+                Assert.Equal("Transceiver Workbench™ Customer " + Application.ProductVersion + " QSFP28_DEMO", f.Text);
+                Assert.Equal(new[] { "A0", "A1", "A2" }, I2C(f).Items.Cast<string>());
+                Assert.Equal("A0", I2C(f).SelectedItem);
+                foreach (string name in new[] { "MSA Table 256Byte", "Multiple USB", "Records Repeat", "Simulation Configuration" })
+                {
+                    Assert.NotNull(f.Ts_Navi.Items[name]);
+                }
+            }
+            finally { Stop(f); }
+        }
+
+        [Fact]
+        public void AMissingMainFormIniIsReportedAndTheStartGoesOn()
+        {
+            string ini = GlobalPaths.MainFormIniFileFullPath;
+            File.Move(ini, ini + ".bak");
+            try
+            {
+                var boxes = new List<string>();
+                var f = Start(boxes);
+                try
+                {
+                    Assert.Contains(boxes, b => b.Contains("MainForm.ini") && b.Contains("can not be loaded"));
+                    Assert.Empty(f.Ts.Items.OfType<ToolStripComboBox>());
+                    Assert.EndsWith("QSFP28_DEMO", f.Text);
+                }
+                finally { Stop(f); }
+            }
+            finally { File.Move(ini + ".bak", ini); }
+        }
+
+        [Fact]
+        public void InitConfiguresTheDriverAndShowsTheAdapter()
+        {
+            var f = Start();
+            try
+            {
+                Assert.Equal("EUI-USB_v0100_EUI000001", f.Tsl_Conn.Text);
+                f.Tsl_Conn.Text = "";
+                Assert.Empty(Ui.Boxes(() => f.Tsb_Init.PerformClick()));
+                Assert.Equal("EUI-USB_v0100_EUI000001", f.Tsl_Conn.Text);
+                Assert.Equal(Color.White, f.Tsl_Conn.ForeColor);
+            }
+            finally { Stop(f); }
+        }
+
+        [Fact]
+        public void ANavigationButtonOpensItsPlugInInATabOnce()
+        {
+            var f = Start();
+            try
+            {
+                Click(f, "Simulation Configuration");
+                var tab = f.dockPanel1.Contents.OfType<Form_TabDocked>().Single();
+                Assert.Equal("Simulation Configuration", tab.DockHandler.TabText);
+                Assert.IsType<Simulation_Configuration.Simulation_Configuration>(tab.Controls[0]);
+                Assert.True(tab.Bl_BeShown);
+
+                var boxes = Click(f, "Simulation Configuration");
+                Assert.Contains(boxes, b => b.Contains("Simulation Configuration is already opened!"));
+                Assert.Single(f.dockPanel1.Contents);
+            }
+            finally { Stop(f); }
+        }
+
+        [Fact]
+        public void ChangingTheAddressReachesTheOpenTab()
+        {
+            var f = Start();
+            try
+            {
+                Click(f, "Simulation Configuration");
+                var tc = (TWControl.TWControl)f.dockPanel1.Contents.OfType<Form_TabDocked>().Single().Controls[0];
+                Assert.Equal(0xA0, tc.I2C_Addr);
+                I2C(f).SelectedItem = "A2";
+                Assert.Equal(0xA2, tc.I2C_Addr);
+            }
+            finally { Stop(f); }
+        }
+
+        [Fact]
+        public void ClosingSavesTheLayoutAndTheNextStartRestoresTheTab()
+        {
+            string ini = GlobalPaths.MainFormIniFileFullPath, text = File.ReadAllText(ini);
+            string layout = Path.Combine(GlobalPaths.LibFolderFullPath, Application.ProductName + ".config");
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(MainForm).Assembly
+                .GetType("Transceiver_Workbench_Customer.Properties.Settings").GetProperty("Default").GetValue(null);
+            object saved = settings["form_configuration"];
+            try
+            {
+                var f = Start();
+                Click(f, "Simulation Configuration");
+                I2C(f).SelectedItem = "A2";
+                Ui.Boxes(() => f.Close());
+                Assert.True(File.Exists(layout));
+                Assert.Equal("Simulation Configuration", settings["form_configuration"]);
+                Assert.Contains("i2C---160:162:160", File.ReadAllText(ini));
+
+                var g = Start();
+                try
+                {
+                    var tab = g.dockPanel1.Contents.OfType<Form_TabDocked>().Single();
+                    Assert.Equal("Simulation Configuration", tab.Text);
+                    Assert.IsType<Simulation_Configuration.Simulation_Configuration>(tab.Controls[0]);
+                }
+                finally { Stop(g); }
+            }
+            finally
+            {
+                File.WriteAllText(ini, text);
+                File.Delete(layout);
+                settings["form_configuration"] = saved;
+                settings.Save();
+            }
+        }
+
+        [Fact]
+        public void ThePaneShowsProductInfoAndVersions()
+        {
+            var f = Start();
+            try
+            {
+                Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+                var np = Field<NavigationPane>(f, "Np");
+                Assert.True(np.Visible);
+                var info = Field<GroupBox>(np, "Grb_Product_Info").Controls.Cast<Control>().ToDictionary(c => c.Name, c => c.Text);
+                Assert.Equal("11", info["Identifier"]);
+                Assert.Equal("240315", info["Date Code"]);
+                Assert.Equal("35.500", info["Temperature"]);
+                var versions = Field<GroupBox>(np, "Grb_TW_Version_Info").Controls.Cast<Control>().ToDictionary(c => c.Name, c => c.Text);
+                Assert.Equal(Application.ProductVersion, versions["GUI Version"]);
+                Assert.Equal("eDriver_1.0_stand-in", versions["Edriver Version"]);
+
+                Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+                Assert.False(np.Visible);
+            }
+            finally { Stop(f); }
+        }
+
+        [Fact]
+        public void AHostWithoutAdapterIsWrittenAndFailsTheInit()
+        {
+            string config = GlobalPaths.EdriverConfigFileFullPath, text = File.ReadAllText(config);
+            var f = Start();
+            try
+            {
+                Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+                var np = Field<NavigationPane>(f, "Np");
+                var host = Field<ComboBox[]>(np, "Cmb_Setting")[2];
+                host.SelectedItem = "PARALLEL";
+                var boxes = Ui.Boxes(() => np.GetType().GetMethod("Host_Connection_SelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic)
+                                                      .Invoke(np, new object[] { host, EventArgs.Empty }));
+                Assert.Contains("HOST = PARALLEL", File.ReadAllText(config));
+                Assert.Contains(boxes, b => b.Contains("Host PARALLEL: no such adapter is connected"));
+                Assert.Equal("No Connection / Init Error", f.Tsl_Conn.Text);
+                Assert.Equal(Color.Red, f.Tsl_Conn.ForeColor);
+            }
+            finally
+            {
+                Stop(f);
+                File.WriteAllText(config, text);
+            }
+        }
+
+        [Fact]
+        public void EachMenuOfThePaneOpensItsForm()
+        {
+            var f = Start();
+            try
+            {
+                Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+                var ms = Field<MenuStrip>(Field<NavigationPane>(f, "Np"), "Ms");
+                var opened = new List<Form>();
+                Ui.Boxes(() =>
+                {
+                    ((ToolStripMenuItem)ms.Items[0]).DropDownItems[0].PerformClick();
+                    ((ToolStripMenuItem)ms.Items[1]).DropDownItems[0].PerformClick();
+                    ms.Items[2].PerformClick();
+                    Application.DoEvents();
+                    opened.AddRange(Application.OpenForms.Cast<Form>());
+                });
+                Assert.Contains(opened, o => o is Import_Export_Tool.Form1);
+                Assert.Contains(opened, o => o is Multiple_USB_Tool.Form1);
+                Assert.Contains(opened, o => o is About);
+                foreach (Form o in opened.Where(o => o is Import_Export_Tool.Form1 || o is Multiple_USB_Tool.Form1 || o is About))
+                {
+                    o.Close();
+                }
+            }
+            finally { Stop(f); }
+        }
+    }
+}
