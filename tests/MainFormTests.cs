@@ -22,11 +22,16 @@ namespace Workbench.Tests
             return f;
         }
 
-        /// <summary>Ends the window without its close handler (which saves the ini, layout and settings).</summary>
+        /// <summary>
+        /// Ends the window without its close handler (which saves the ini, layout and settings), and
+        /// puts back the mode its constructor set for every control (the MSA program's tests run
+        /// without customer mode).
+        /// </summary>
         internal static void Stop(MainForm f)
         {
             Field<NavigationPane>(f, "Np").Dispose();
             f.Dispose();
+            TWControl.TWControl.IsGUICustomerMode = false;
         }
 
         internal static T Field<T>(object o, string name)

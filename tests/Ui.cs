@@ -12,6 +12,12 @@ namespace Workbench.Tests
     {
         public static List<string> Boxes(Action action, DialogResult answer = DialogResult.OK)
         {
+            return Boxes(action, text => answer);
+        }
+
+        /// <summary>Answers each box by its text ("caption: message").</summary>
+        public static List<string> Boxes(Action action, Func<string, DialogResult> answer)
+        {
             var texts = new List<string>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -21,7 +27,7 @@ namespace Workbench.Tests
                     if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
                     var field = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     texts.Add(f.Text + ": " + field?.GetValue(f));
-                    f.DialogResult = answer;
+                    f.DialogResult = answer(texts[texts.Count - 1]);
                     f.Close();
                 }
             };

@@ -61,11 +61,13 @@ namespace Import_Export
                 }
             }
 
-            // Only the trailing '&' goes. If the last components have no XML files, their empty
-            // groups vanish too and tmpArr ends up shorter than i_count, so the loop below would
-            // index past its end.
-            xml_path_list = xml_path_list.TrimEnd('&');
-            xml_list = xml_list.TrimEnd('&');
+            // Only the '&' that closes the last group goes, so the empty groups of last components
+            // without XML files stay and tmpArr keeps one group per component.
+            if (i_count > 0)
+            {
+                xml_path_list = xml_path_list.Remove(xml_path_list.Length - 1);
+                xml_list = xml_list.Remove(xml_list.Length - 1);
+            }
             component_list = component_list.TrimEnd(',');
 
             StrArr_ComponentList = new string[i_count];
