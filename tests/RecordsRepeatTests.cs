@@ -80,7 +80,7 @@ namespace Workbench.Tests
                 Assert.StartsWith("Done,   0,DONE,DONE,44454D4F", items[0]);
                 Assert.StartsWith("Done,   1,", items[1]);
                 Assert.StartsWith("Done,   2,DONE,DONE,12345678,12345678,", items[2]);
-                Assert.StartsWith("Failed,   3,", items[3]);
+                Assert.StartsWith("Failed,   3,DONE,FAILED,DATA,DATA,", items[3]);
                 Assert.Contains("Password not accepted", boxes);
                 Assert.Contains("A0 0280: 12 34 56 78", File.ReadAllText(Memory));
                 Assert.Equal("Start Repeat", Ctl<Button>(rr, "Bt_Start_Pause").Text);

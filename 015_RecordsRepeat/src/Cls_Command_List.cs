@@ -317,6 +317,7 @@ namespace Records_Repeat
                             // The password command returns no data, so the placeholder marks the
                             // Repeat_Data cell.
                             Str_Repeat_Data = "DATA";
+                            ByteArr_Repeat_Data = null;
 
                             if (int_return == 1)
                             {
