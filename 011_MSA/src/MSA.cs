@@ -471,7 +471,7 @@ namespace MSA
         private static void ReadTestDataFile()
         {
             // Only the first name in the comma-separated TestFileNames list is loaded.
-            string testDataFile = Path.Combine(Utility.GlobalPaths.UnitTestFolderName, string.Format(@"{0}\{1}", TestConfig.TestDataPath, TestConfig.TestFileNames.Split(',')[0]));
+            string testDataFile = Path.Combine(Utility.GlobalPaths.DataFolderFullPath, Utility.GlobalPaths.UnitTestFolderName, string.Format(@"{0}\{1}", TestConfig.TestDataPath, TestConfig.TestFileNames.Split(',')[0]));
 
             if (!File.Exists(testDataFile))
             {
@@ -645,8 +645,7 @@ namespace MSA
             {
                 testDataHashFileName = TestConfig.TestDataHashFileName;
 
-                // Unlike the test data file, this path is rooted at the data folder; a missing
-                // hash file is not an error, but any "[name]" tag then fails to resolve.
+                // A missing hash file is not an error, but any "[name]" tag then fails to resolve.
                 string testDataHashFile = Path.Combine(Utility.GlobalPaths.DataFolderFullPath, Utility.GlobalPaths.UnitTestFolderName, string.Format(@"{0}\{1}", TestConfig.TestDataPath, testDataHashFileName));
 
                 if (!File.Exists(testDataHashFile))
