@@ -550,6 +550,9 @@ namespace MSA
         private void CreateCtrlFAWS(string info, string func_info)
         {
             Cf_Ctrl_FAWS = Cls_Utility.CreateCtrlFAWS(Tp_MSA, Grb_Ctrl_FAWS, Pl_Ctrl, func_info, Cf_Ctrl_FAWS_CheckedChanged);
+            // tableLayoutPanel1 fills the tab with the DOM and channel-control groups, so the
+            // Ctrl_FAWS group sits under it rather than over it.
+            Grb_Ctrl_FAWS.Dock = DockStyle.Bottom;
         }
 
         public int Read_Mod_Ctrl_FAWS()
