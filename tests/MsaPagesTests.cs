@@ -153,6 +153,38 @@ namespace Workbench.Tests
         }
 
         [Fact]
+        public void BoaAutoUpdate_ReadsTheModuleUntilStopped()
+        {
+            Assert.Equal("36.000,Start Auto Update", InProduct("BOA", form =>
+            {
+                Button button = All<Button>(form).First(b => b.Text == "Start Auto Update");
+                string seen = null;
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    if (seen == null)
+                    {
+                        Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Write(0xA0, 0, 0x16, 1, 2, 15, 16, 0, new byte[] { 0x24, 0x00 }, out byte[] err, 300));
+                        seen = "";
+                    }
+                    else if (All<Label>(form).Any(l => l.Text == "36.000"))
+                    {
+                        seen = "36.000";
+                        button.PerformClick();
+                    }
+                };
+                // Should the loop never let the window take a click, this ends it after 15 s.
+                var done = new System.Threading.ManualResetEvent(false);
+                new System.Threading.Thread(() => { if (!done.WaitOne(15000)) button.Text = "Start Auto Update"; }).Start();
+                timer.Start();
+                button.PerformClick();
+                done.Set();
+                timer.Stop();
+                return seen + "," + button.Text;
+            }));
+        }
+
+        [Fact]
         public void BoaPrbs_SetsPatternEnablesAndReadsCountersAndBer()
         {
             Assert.Equal("03,02,0,12,0,3,0.00E+00,1.20E-08,0.00E+00,3.00E-09,1000000000", InProduct("BOA", form =>

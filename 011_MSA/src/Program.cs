@@ -25,6 +25,9 @@ namespace MSA
         {
             Form form = new Form();
             MSA msa = new MSA();
+            // The CFP and BOA pages auto update in a loop on this thread; like the main program, the
+            // window takes its clicks (Stop Auto Update) at each busy notice of a page.
+            msa.IsDoing += text => Application.DoEvents();
             form.Text = msa.Text;
             form.Icon = Properties.Resources.form_icon;
             form.ClientSize = msa.Size;
