@@ -16,6 +16,9 @@ namespace Workbench.Tests
     {
         static readonly string[] Names = { "---" };
 
+        /// <summary>The MSA program, which opens these forms with all their groups, runs without customer mode.</summary>
+        public ModuleSetupTests() => TWControl.TWControl.IsGUICustomerMode = false;
+
         /// <summary>What 013 hands Module_Setup for a QSFP28 table on one device: lower page and upper page 00.</summary>
         static Module_Setup.Module_Setup OpenModuleSetup()
         {
