@@ -56,8 +56,8 @@ namespace Workbench.Tests
 
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        static List<string> Click(Control form, string button, DialogResult answer = DialogResult.OK) =>
-            Ui.Boxes(() => Find<Button>(form, b => b.Text == button).PerformClick(), answer);
+        static List<string> Click(Control form, string button) =>
+            Ui.Boxes(() => Find<Button>(form, b => b.Text == button).PerformClick());
 
         /// <summary>Ticks a row's Select box as a click on it does.</summary>
         static void Tick(Control form, int row)
@@ -95,6 +95,41 @@ namespace Workbench.Tests
             Assert.Equal(new[] { ": Set Device, USB Index: 1" }, Click(mu, "Set"));
             Assert.Equal(1, set);
             Assert.Equal("EUI-B_v0200_SNB", Served());
+        }
+
+        [Fact]
+        public void TheToolFormHandsTheSetAddressOnAndTheNextStartSelectsTheRememberedAdapterAgain()
+        {
+            var tool = new Multiple_USB_Tool.Form1();
+            int set = -1;
+            tool.AddressIsSet += a => set = a;
+            Open(tool);
+            Tick(tool, 1);
+            Click(tool, "Set");
+            Assert.Equal(1, set);
+            tool.Close();
+
+            // The next start: the drivers serve their first adapter until told otherwise.
+            Cls_eui.Eui_Usb_Select_EN(0, out byte[] err, 200);
+            settings.Reload();
+            var next = Open(new Multiple_USB_Tool.Form1());
+            Assert.Equal("False|0|1|EUI-A,True|1|2|EUI-B", Rows(next));
+            Assert.True(Find<Button>(next, b => b.Text == "Set").Enabled);
+            Assert.Equal("EUI-B_v0200_SNB", Served());
+        }
+
+        [Fact]
+        public void VerifyingAnUnpluggedAdapterShowsTheDriverErrorAndRefreshTakesTheOneLeft()
+        {
+            var mu = Open(Plugins.Create<TWControl.TWControl>("Multiple_USB"));
+            Tick(mu, 1);
+            Click(mu, "Set");
+            File.WriteAllText(Ini, Two.Split('\n')[0]);
+
+            Assert.StartsWith("Message: Verify Device:  USB device 1 is not connected", Assert.Single(Click(mu, "Verify")));
+            Assert.Empty(Click(mu, "Refresh"));
+            Assert.Equal("True|0|1|EUI-A", Rows(mu));
+            Assert.Equal("EUI-A_v0200_SNA", Served());
         }
     }
 }
