@@ -51,6 +51,13 @@ namespace Workbench.Tests
             return form;
         }
 
+        /// <summary>The tool window its opener showed, closed at the end.</summary>
+        Form Tool()
+        {
+            forms.Add(Application.OpenForms.OfType<Multiple_USB_Tool.Form1>().Single());
+            return forms.Last();
+        }
+
         static T Find<T>(Control form, Func<T, bool> which = null) where T : Control =>
             All(form).OfType<T>().First(which ?? (c => true));
 
@@ -98,38 +105,57 @@ namespace Workbench.Tests
         }
 
         [Fact]
-        public void TheToolFormHandsTheSetAddressOnAndTheNextStartSelectsTheRememberedAdapterAgain()
+        public void WithTwoAdaptersTheStartOpensTheToolWhoseAddressReachesTheMainWindowAndIsChosenAgainNextStart()
         {
-            var tool = new Multiple_USB_Tool.Form1();
-            int set = -1;
-            tool.AddressIsSet += a => set = a;
-            Open(tool);
-            Tick(tool, 1);
-            Click(tool, "Set");
-            Assert.Equal(1, set);
-            tool.Close();
+            var boxes = new List<string>();
+            var f = MainFormTests.Start(boxes);
+            try
+            {
+                Assert.Contains(boxes, b => b.StartsWith("Multiple USB Devices: Multiple USB Devices have been detected!"));
+                var tool = Tool();
+                Tick(tool, 1);
+                Click(tool, "Set");
+                Assert.Equal(1, MainFormTests.Field<int>(f, "int_selected_address"));
+                tool.Close();
+            }
+            finally { MainFormTests.Stop(f); }
 
             // The next start: the drivers serve their first adapter until told otherwise.
             Cls_eui.Eui_Usb_Select_EN(0, out byte[] err, 200);
             settings.Reload();
-            var next = Open(new Multiple_USB_Tool.Form1());
-            Assert.Equal("False|0|1|EUI-A,True|1|2|EUI-B", Rows(next));
-            Assert.True(Find<Button>(next, b => b.Text == "Set").Enabled);
-            Assert.Equal("EUI-B_v0200_SNB", Served());
+            f = MainFormTests.Start();
+            try
+            {
+                var tool = Tool();
+                Assert.Equal("False|0|1|EUI-A,True|1|2|EUI-B", Rows(tool));
+                Assert.Equal("EUI-B_v0200_SNB", Served());
+            }
+            finally { MainFormTests.Stop(f); }
         }
 
         [Fact]
-        public void VerifyingAnUnpluggedAdapterShowsTheDriverErrorAndRefreshTakesTheOneLeft()
+        public void VerifyingAnUnpluggedAdapterInThePanesToolShowsTheDriverErrorAndRefreshTakesTheOneLeft()
         {
-            var mu = Open(Plugins.Create<TWControl.TWControl>("Multiple_USB"));
-            Tick(mu, 1);
-            Click(mu, "Set");
-            File.WriteAllText(Ini, Two.Split('\n')[0]);
+            File.Delete(Ini);
+            var f = MainFormTests.Start();
+            try
+            {
+                File.WriteAllText(Ini, Two);
+                Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+                var menu = (ToolStripMenuItem)MainFormTests.Field<MenuStrip>(MainFormTests.Field<Control>(f, "Np"), "Ms").Items[1];
+                Ui.Boxes(() => menu.DropDownItems[0].PerformClick());
+                var tool = Tool();
+                Tick(tool, 1);
+                Assert.Equal(new[] { ": Set Device, USB Index: 1" }, Click(tool, "Set"));
+                Assert.Equal("EUI-B_v0200_SNB", Served());
+                File.WriteAllText(Ini, Two.Split('\n')[0]);
 
-            Assert.StartsWith("Message: Verify Device:  USB device 1 is not connected", Assert.Single(Click(mu, "Verify")));
-            Assert.Empty(Click(mu, "Refresh"));
-            Assert.Equal("True|0|1|EUI-A", Rows(mu));
-            Assert.Equal("EUI-A_v0200_SNA", Served());
+                Assert.StartsWith("Message: Verify Device:  USB device 1 is not connected", Assert.Single(Click(tool, "Verify")));
+                Assert.Empty(Click(tool, "Refresh"));
+                Assert.Equal("True|0|1|EUI-A", Rows(tool));
+                Assert.Equal("EUI-A_v0200_SNA", Served());
+            }
+            finally { MainFormTests.Stop(f); }
         }
     }
 }
