@@ -27,6 +27,8 @@ namespace Workbench.Tests
         {
             Field<NavigationPane>(f, "Np").Dispose();
             f.Dispose();
+            // The customer mode its constructor set ends with it (010's tests see the engineering parts).
+            TWControl.TWControl.IsGUICustomerMode = false;
         }
 
         internal static T Field<T>(object o, string name)
