@@ -34,6 +34,13 @@ namespace Workbench.Tests
             return data[0];
         }
 
+        /// <summary>A 16-bit register of an MDIO module (CFP), high byte first.</summary>
+        static string Word(int addr)
+        {
+            Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Read(0xA0, 0, addr, 1, 2, 15, 16, 0, out byte[] data, 2, out byte[] err, 300));
+            return data[0].ToString("X2") + data[1].ToString("X2");
+        }
+
         /// <summary>
         /// In a new app domain with bin/ set up for product (its edriver_config.ini and module, user settings
         /// with user_ini's text when given), opens the window Main builds, runs check on it and returns what
@@ -101,7 +108,8 @@ namespace Workbench.Tests
             }));
         }
 
-        /// <summary>The 128-word table's part 1 (Module VR 1 at A000h): read, edit a word, write.</summary>
+        /// <summary>The 128-word table's part 1 (Module VR 1 at A000h): read, edit a word, write the page, then
+        /// type the next register's word and press Enter (one register written, its neighbours kept).</summary>
         static TabPage CfpTable(Form form)
         {
             TabControl tab = All<TabControl>(form).First();
@@ -113,7 +121,7 @@ namespace Workbench.Tests
         [Fact]
         public void CfpTable_ReadsAndWritesTheModuleWords()
         {
-            Assert.Equal("4B00,50,00", InProduct("CFP", form =>
+            Assert.Equal("4B00,5000,1234,0000", InProduct("CFP", form =>
             {
                 TabPage table = CfpTable(form);
                 All<Button>(table).First(b => b.Text == "Read" && b.Name == "1").PerformClick();
@@ -121,7 +129,10 @@ namespace Workbench.Tests
                 string read = cell.Text;
                 cell.Text = "5000";
                 All<Button>(table).First(b => b.Text == "Write" && b.Name == "1").PerformClick();
-                return read + "," + Read(0xA000).ToString("X2") + "," + Read(0xA001).ToString("X2");
+                TextBox next = All<TextBox>(table).First(t => t.Name == "1,0,1");
+                next.Text = "1234";
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(next, new object[] { new KeyPressEventArgs('\r') });
+                return read + "," + Word(0xA000) + "," + Word(0xA001) + "," + Word(0xA002);
             }));
         }
 

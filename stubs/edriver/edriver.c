@@ -1,9 +1,9 @@
 /*
  * Stand-in for the USB adapter (EUI), its vendor driver libraries and the optical module on it.
  * The real libraries (edriverdll, edriver_msa_dll, edriver_mem_dll, edriver_security_dll,
- * edriver_module_setup_dll, edriver_fw_dll, eui) talk to a module over I2C through a USB adapter;
- * none of that can be had here. This one library is placed under each of their names (symlinks,
- * so they share one state) and holds the module's memory in a text file instead.
+ * edriver_module_setup_dll, edriver_fw_dll, eui) talk to a module over I2C or MDIO through a USB
+ * adapter; none of that can be had here. This one library is placed under each of their names
+ * (symlinks, so they share one state) and holds the module's memory in a text file instead.
  *
  * Files, looked up beside the library (config files also in the current directory):
  *  - edriver_config.ini: line 0 product, 1 module, 2 board, 3 host, 6 protocol ("KEY = value").
@@ -21,6 +21,10 @@
  * ';' or '#' lines are comments. Addresses are as the callers pass them: a page of I2C memory is
  * page * 0x100 + offset (0x0380 is page 03h byte 80h). Reading or writing 80h-FFh of a device
  * goes to the page selected by its byte 7Fh, as a module does. Bytes never written read 00.
+ * With PROTOCOL = MDIO each address is one 16-bit register (CFP), as the module has them: memory
+ * lines hold registers (4 hex digits each), there are no pages, the bytes a call reads or writes
+ * (memory and bit fields, DOM, module info, checksum, PRBS) are 2 per register from the address
+ * on, high byte first, and a control bit (0-F) is a bit of its register.
  *
  * Text the callers pass: addresses, registers and bits are hex ("0x22" or "22"), byte counts
  * decimal; lists are comma separated. The callers pass text arrays without a terminating NUL, so
@@ -265,13 +269,13 @@ static int link_ok(Config *c, char *err)
 
 typedef struct {
     int dev, addr, file;
-    unsigned char b[16];
+    unsigned short b[16];
 } Line;
 
 static Line *mem;
 static int nmem, capmem;
 static char files[MAX_FILES][TEXT_MAX];
-static int fds[MAX_FILES], nfiles, changed;
+static int fds[MAX_FILES], nfiles, changed, mdio;
 static pthread_mutex_t busy = PTHREAD_MUTEX_INITIALIZER;
 
 static Line *mem_line(int dev, int base, int create, int file)
@@ -305,13 +309,13 @@ static int peek(int dev, int addr)
 
 static void poke(int dev, int addr, int value, int file)
 {
-    mem_line(dev, addr & ~15, 1, file)->b[addr & 15] = (unsigned char)value;
+    mem_line(dev, addr & ~15, 1, file)->b[addr & 15] = (unsigned short)(value & (mdio ? 0xFFFF : 0xFF));
 }
 
-/* Upper memory (80h-FFh) is the page that byte 7Fh selects. */
+/* Upper memory (80h-FFh) is the page that byte 7Fh selects (I2C). */
 static int paged(int dev, int addr)
 {
-    if (addr >= 0x80 && addr <= 0xFF) return peek(dev, 0x7F) * 0x100 + addr;
+    if (!mdio && addr >= 0x80 && addr <= 0xFF) return peek(dev, 0x7F) * 0x100 + addr;
     return addr;
 }
 
@@ -323,7 +327,19 @@ static void wr(int dev, int addr, int value)
     changed = 1;
 }
 
-/* Parses memory text; each byte goes to put(). Returns 0 with err on a bad line. */
+/* Byte i of the memory from addr on: under MDIO byte i is of register addr + i / 2, high byte first. */
+static int rd_byte(int dev, int addr, int i)
+{
+    return mdio ? rd(dev, addr + i / 2) >> (i % 2 ? 0 : 8) & 0xFF : rd(dev, addr + i);
+}
+
+static void wr_byte(int dev, int addr, int i, int value)
+{
+    int a = mdio ? addr + i / 2 : addr + i, shift = mdio && i % 2 == 0 ? 8 : 0;
+    wr(dev, a, mdio ? (rd(dev, a) & ~(0xFF << shift)) | (value & 0xFF) << shift : value);
+}
+
+/* Parses memory text; each byte (MDIO: register) goes to put(). Returns 0 with err on a bad line. */
 typedef void (*PutByte)(int dev, int addr, int value, void *ctx);
 
 static int parse_memory(const char *text, const char *name, PutByte put, void *ctx, char *err)
@@ -349,7 +365,7 @@ static int parse_memory(const char *text, const char *name, PutByte put, void *c
                 if (isspace((unsigned char)*q)) { q++; continue; }
                 return fail(err, "%s line %d: bad byte", name, number);
             }
-            put(dev, addr++, (int)(v & 0xFF), ctx);
+            put(dev, addr++, (int)(v & 0xFFFF), ctx);
             q = next;
         }
     }
@@ -377,6 +393,7 @@ static int load(char *err)
     pthread_mutex_lock(&busy);
     unload();
     if (!link_ok(&c, err)) return save(0);
+    mdio = strcasecmp(c.protocol, "MDIO") == 0;
     if (simulation()) {
         char path[TEXT_MAX], product[64];
         snprintf(product, sizeof product, "%s", c.product);
@@ -423,7 +440,7 @@ static void write_lines(FILE *f, int dev, int from, int count)
 {
     for (int a = from; a < from + count; a += 16) {
         fprintf(f, "%02X %04X:", dev, a);
-        for (int i = a; i < from + count && i < a + 16; i++) fprintf(f, " %02X", rd(dev, i));
+        for (int i = a; i < from + count && i < a + 16; i++) fprintf(f, " %0*X", mdio ? 4 : 2, rd(dev, i));
         fprintf(f, "\n");
     }
 }
@@ -438,7 +455,7 @@ static int save(int result)
         for (int k = 0; k < nmem; k++) {
             if (mem[k].file != i) continue;
             fprintf(f, "%02X %04X:", mem[k].dev, mem[k].addr);
-            for (int j = 0; j < 16; j++) fprintf(f, " %02X", mem[k].b[j]);
+            for (int j = 0; j < 16; j++) fprintf(f, " %0*X", mdio ? 4 : 2, mem[k].b[j]);
             fprintf(f, "\n");
         }
         fclose(f);
@@ -468,12 +485,12 @@ static void read_field(int dev, int addr, int n, int msb, int count, unsigned ch
     int k = field_size(n, &msb, &count);
     memset(out, 0, k);
     if (count == 8 * n) {
-        for (int i = 0; i < n; i++) out[i] = (unsigned char)rd(dev, addr + i);
+        for (int i = 0; i < n; i++) out[i] = (unsigned char)rd_byte(dev, addr, i);
         return;
     }
     for (int i = 0; i < count; i++) {
         int p = msb - count + 1 + i;
-        if (rd(dev, addr + n - 1 - p / 8) >> (p % 8) & 1) out[k - 1 - i / 8] |= 1 << (i % 8);
+        if (rd_byte(dev, addr, n - 1 - p / 8) >> (p % 8) & 1) out[k - 1 - i / 8] |= 1 << (i % 8);
     }
 }
 
@@ -481,20 +498,20 @@ static void write_field(int dev, int addr, int n, int msb, int count, const unsi
 {
     int k = field_size(n, &msb, &count);
     if (count == 8 * n) {
-        for (int i = 0; i < n; i++) wr(dev, addr + i, in[i]);
+        for (int i = 0; i < n; i++) wr_byte(dev, addr, i, in[i]);
         return;
     }
     for (int i = 0; i < count; i++) {
-        int p = msb - count + 1 + i, a = addr + n - 1 - p / 8;
+        int p = msb - count + 1 + i, a = n - 1 - p / 8;
         int bit = in[k - 1 - i / 8] >> (i % 8) & 1;
-        wr(dev, a, (rd(dev, a) & ~(1 << (p % 8))) | bit << (p % 8));
+        wr_byte(dev, addr, a, (rd_byte(dev, addr, a) & ~(1 << (p % 8))) | bit << (p % 8));
     }
 }
 
 static int field_value(int dev, int addr, int msb, int count)
 {
     unsigned char b[4];
-    int n = msb / 8 + 1, v = 0;
+    int n = mdio ? 2 * (msb / 16 + 1) : msb / 8 + 1, v = 0;
     if (n > 4) n = 4;
     int k = field_size(n, &msb, &count);
     read_field(dev, addr, n, msb, count, b);
@@ -505,7 +522,7 @@ static int field_value(int dev, int addr, int msb, int count)
 static void set_field_value(int dev, int addr, int msb, int count, int value)
 {
     unsigned char b[4];
-    int n = msb / 8 + 1;
+    int n = mdio ? 2 * (msb / 16 + 1) : msb / 8 + 1;
     if (n > 4) n = 4;
     int k = field_size(n, &msb, &count);
     for (int i = 0; i < k; i++) b[k - 1 - i] = (unsigned char)(value >> (8 * i));
@@ -809,8 +826,8 @@ int dll_edriver_dom_msa(int dev, int frame, int num, const unsigned char *ini, c
             unsigned char b[2];
             char text[32];
             int a = hex(fields[5 * g + i]);
-            b[0] = (unsigned char)rd(dev, a);
-            b[1] = (unsigned char)rd(dev, a + 1);
+            b[0] = (unsigned char)rd_byte(dev, a, 0);
+            b[1] = (unsigned char)rd_byte(dev, a, 1);
             format_text(f, b, 2, text, sizeof text);
             strcat(text, ",");
             reply(data, 250, text);
@@ -835,8 +852,8 @@ int dll_edriver_dom_value(int dev, int frame, int num, const unsigned char *ini,
         unsigned char b[2];
         char text[64];
         int a = hex(fields[2 * i]);
-        b[0] = (unsigned char)rd(dev, a);
-        b[1] = (unsigned char)rd(dev, a + 1);
+        b[0] = (unsigned char)rd_byte(dev, a, 0);
+        b[1] = (unsigned char)rd_byte(dev, a, 1);
         format_text(f, b, 2, text, 32);
         strcat(text, ",");
         strcat(text, format_names[f]);
@@ -860,7 +877,7 @@ int dll_edriver_msa_module_info(int dev, int frame, int num, const unsigned char
         unsigned char b[64];
         char text[140];
         if (n <= 0 || n > 64) n = 2;
-        for (int k = 0; k < n; k++) b[k] = (unsigned char)rd(dev, a + k);
+        for (int k = 0; k < n; k++) b[k] = (unsigned char)rd_byte(dev, a, k);
         format_text(f, b, n, text + 1, 10);
         text[0] = ',';
         reply(data, 10 * num, i ? text : text + 1);
@@ -902,7 +919,7 @@ int dll_edriver_msa_checksum_cali(int dev, int frame, int from, int to, int form
     if (to < from || to - from > 0x10000) return fail(err, "Checksum range %X-%X", from, to);
     if (!load(err)) return 0;
     unsigned sum = 0;
-    for (int a = from; a <= to; a++) sum += rd(dev, a);
+    for (int i = 0; i < (to - from + 1) * (mdio ? 2 : 1); i++) sum += rd_byte(dev, from, i);
     int k = format < 1 ? 1 : format > 4 ? 4 : format;
     for (int i = 0; i < k; i++) data[k - 1 - i] = (unsigned char)(sum >> (8 * i));
     return save(1);
@@ -942,7 +959,8 @@ int dll_edriver_prbs_ini(int lanes, const unsigned char *ini, char *err)
 
 static unsigned counter(int dev, int addr)
 {
-    return (unsigned)rd(dev, addr) << 24 | rd(dev, addr + 1) << 16 | rd(dev, addr + 2) << 8 | rd(dev, addr + 3);
+    return (unsigned)rd_byte(dev, addr, 0) << 24 | rd_byte(dev, addr, 1) << 16 | rd_byte(dev, addr, 2) << 8
+           | rd_byte(dev, addr, 3);
 }
 
 static int prbs_read(int dev, char *data, int what, char *err)
