@@ -22,15 +22,12 @@ namespace Workbench.Tests
             return f;
         }
 
-        /// <summary>
-        /// Ends the window without its close handler (which saves the ini, layout and settings), and
-        /// puts back the mode its constructor set for every control (the MSA program's tests run
-        /// without customer mode).
-        /// </summary>
+        /// <summary>Ends the window without its close handler (which saves the ini, layout and settings).</summary>
         internal static void Stop(MainForm f)
         {
             Field<NavigationPane>(f, "Np").Dispose();
             f.Dispose();
+            // The customer mode its constructor set ends with it (010's tests see the engineering parts).
             TWControl.TWControl.IsGUICustomerMode = false;
         }
 
