@@ -46,7 +46,7 @@ namespace Workbench.Tests
             Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Write(dev, 0, addr, 1, data.Length, data.Length * 8 - 1, data.Length * 8, 0, data, out byte[] err, 300));
 
         /// <summary>Types path into the file dialog that open shows and presses its Open/Save button.</summary>
-        static void Choose(Action open, string path)
+        internal static void Choose(Action open, string path)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>

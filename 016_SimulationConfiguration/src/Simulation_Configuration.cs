@@ -330,10 +330,8 @@ namespace Simulation_Configuration
             string fullpath = rootpath + "\\simulation_mem.ini";
             if (File.Exists(fullpath))
             {
-                // The backup .ini overwrites the live one before its names are read. The panel's
+                // The backup .ini is the live one, so its names are read in place. The panel's
                 // rows are not rebuilt here.
-                File.Copy(fullpath, GlobalPaths.SimulationMemFileFullPath, true);//Overwrites the file 
-
                 FileStream aFile = new FileStream(fullpath, FileMode.OpenOrCreate, FileAccess.Read);
                 StreamReader sr = new StreamReader(aFile);
                 sr.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -346,11 +344,12 @@ namespace Simulation_Configuration
                         // with each restore.
                         Str_Names = Str_Names + (strTemp1.Split('#')[0]).Split('=')[1].Trim() + ",";
                         // Each named data file present in the backup folder is copied over the one
-                        // in the data folder. Names missing from the backup are skipped silently.
+                        // beside the exe, where ApplySettings puts them. Names missing from the backup
+                        // are skipped silently.
                         if (File.Exists(rootpath + "\\" + (strTemp1.Split('#')[0]).Split('=')[1].Trim()))
                         {
                             File.Copy(rootpath + "\\" + (strTemp1.Split('#')[0]).Split('=')[1].Trim(),
-                            GlobalPaths.DataFolderFullPath + "\\" + (strTemp1.Split('#')[0]).Split('=')[1].Trim(), true);//Overwrites the file 
+                            Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\" + (strTemp1.Split('#')[0]).Split('=')[1].Trim(), true);//Overwrites the file 
                         }
                     }
                 }
