@@ -94,5 +94,17 @@ namespace Workbench.Tests
             Assert.Equal(list, File.ReadAllText(GlobalPaths.SimulationMemFileFullPath));
             Assert.Equal(1, modeSets);
         }
+
+        [Fact]
+        public void OnlyTheCountedFilesOfALongerListAreShownAndServed()
+        {
+            File.WriteAllText(GlobalPaths.SimulationMemFileFullPath,
+                "MEMORY_MAP_NUM = 1\n!Module Memory:\nMEMORY_MAP_NAME = simulation_memory.txt\nMEMORY_MAP_NAME = missing.txt\n");
+            File.WriteAllText(ServedFile, "A0 0094: 5A\n");
+            var sc = Open();
+            Assert.Single(Ctl<GroupBox>(sc, "Grb_File").Controls.OfType<TextBox>());
+            ClickSwitch(sc);
+            Assert.Equal(0x5A, Read(0x94));
+        }
     }
 }
