@@ -58,10 +58,15 @@ namespace Workbench.Tests
         }
 
         [Fact]
-        public void SwitchOnServesTheAppliedFileAndOffBringsTheModuleBack()
+        public void DefaultsThenABrowsedFileAreServedWhileSimulationIsOn()
         {
+            File.WriteAllText(ServedFile, "A0 0094: 11\n");
             var sc = Open();
-            Assert.Equal("Module Memory", Ctl<GroupBox>(sc, "Grb_File").Controls.OfType<Label>().First().Text);
+            var boxes = Ui.Boxes(() => Ctl<Button>(sc, "Bt_Back_To_Default_File").PerformClick());
+            Assert.Equal(new[] { "Information: Do you really want to go back to default settings ?" }, boxes);
+            Assert.Equal(File.ReadAllText(ShippedFile), File.ReadAllText(ServedFile));
+            Assert.Equal(list, File.ReadAllText(GlobalPaths.SimulationMemFileFullPath));
+
             byte module = Read(0x94);
             string browsed = Path.Combine(Path.GetTempPath(), "sim_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
             File.WriteAllText(browsed, "A0 0094: 5A\n");
@@ -78,21 +83,9 @@ namespace Workbench.Tests
                 ClickSwitch(sc);
                 Assert.Contains("SIMULATION= BYPASS", File.ReadAllText(GlobalPaths.EdriverUserFileFullPath));
                 Assert.Equal(module, Read(0x94));
-                Assert.Equal(3, modeSets);
+                Assert.Equal(4, modeSets);
             }
             finally { File.Delete(browsed); }
-        }
-
-        [Fact]
-        public void UseDefaultSettingsServesTheShippedFileAgain()
-        {
-            File.WriteAllText(ServedFile, "A0 0094: 5A\n");
-            var sc = Open();
-            var boxes = Ui.Boxes(() => Ctl<Button>(sc, "Bt_Back_To_Default_File").PerformClick());
-            Assert.Equal(new[] { "Information: Do you really want to go back to default settings ?" }, boxes);
-            Assert.Equal(File.ReadAllText(ShippedFile), File.ReadAllText(ServedFile));
-            Assert.Equal(list, File.ReadAllText(GlobalPaths.SimulationMemFileFullPath));
-            Assert.Equal(1, modeSets);
         }
 
         [Fact]

@@ -335,13 +335,13 @@ namespace Simulation_Configuration
                 FileStream aFile = new FileStream(fullpath, FileMode.OpenOrCreate, FileAccess.Read);
                 StreamReader sr = new StreamReader(aFile);
                 sr.BaseStream.Seek(0, SeekOrigin.Begin);
+                Str_Names = "";
                 while (sr.Peek() > -1)
                 {
                     string strTemp1 = sr.ReadLine().Trim();
                     if (strTemp1.IndexOf("MEMORY_MAP_NAME") != -1)
                     {
-                        // Names are appended to the existing list and not reset, so the list grows
-                        // with each restore.
+                        // The list is read afresh, so ApplySettings renames to these names.
                         Str_Names = Str_Names + (strTemp1.Split('#')[0]).Split('=')[1].Trim() + ",";
                         // Each named data file present in the backup folder is copied over the one
                         // beside the exe, where ApplySettings puts them. Names missing from the backup
