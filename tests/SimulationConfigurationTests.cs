@@ -4,100 +4,139 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using eDriver_IO;
+using Transceiver_Workbench_Customer;
 using Utility;
 using Xunit;
-using Panel = global::Simulation_Configuration.Simulation_Configuration;
+using static Workbench.Tests.MainFormTests;
 
 namespace Workbench.Tests
 {
-    /// <summary>
-    /// 016's panel created as the host creates it, against the device stand-in, which serves the files
-    /// that simulation_mem.ini names (beside the exe) while edriver_user.ini says SIMULATION= ENABLE.
-    /// </summary>
-    public class SimulationConfigurationTests : IDisposable
+    public class SimulationConfigurationTests
     {
-        static readonly string ServedFile = Path.Combine(Application.StartupPath, "simulation_memory.txt");
-        static readonly string ShippedFile = Path.Combine(GlobalPaths.SimulationBackupDataFolderFullPath, "simulation_memory.txt");
-        readonly string user = File.ReadAllText(GlobalPaths.EdriverUserFileFullPath);
-        readonly string list = File.ReadAllText(GlobalPaths.SimulationMemFileFullPath);
-        readonly byte[] served = File.Exists(ServedFile) ? File.ReadAllBytes(ServedFile) : null;
-        readonly Form host = new Form();
-        int modeSets;
+        static readonly string Served = Path.Combine(GlobalPaths.AppStartupFullPath, "simulation_module.txt");
+        static readonly string Backup = Path.Combine(GlobalPaths.SimulationBackupDataFolderFullPath, "simulation_module.txt");
 
-        public void Dispose()
-        {
-            host.Close();
-            File.WriteAllText(GlobalPaths.EdriverUserFileFullPath, user);
-            File.WriteAllText(GlobalPaths.SimulationMemFileFullPath, list);
-            if (served != null) File.WriteAllBytes(ServedFile, served);
-            else File.Delete(ServedFile);
-        }
-
-        TWControl.TWControl Open()
+        static TWControl.TWControl Show(Form host)
         {
             var sc = Plugins.Create<TWControl.TWControl>("Simulation_Configuration");
-            CountModeSets(sc);
             host.Controls.Add(sc);
-            host.Show();
+            Ui.Boxes(() => host.Show());
             return sc;
         }
 
-        /// <summary>Typed access only once Create has loaded the plug-in from Lib/.</summary>
-        void CountModeSets(TWControl.TWControl sc) => ((Panel)sc).ModeSet += () => modeSets++;
-
-        static T Ctl<T>(Control c, string name) where T : Control => (T)c.Controls.Find(name, true)[0];
-
-        static void ClickSwitch(Control sc) =>
+        static void ClickSwitch(TWControl.TWControl sc) =>
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(sc.Controls.Find("Grb_Top", true)[0].Controls.OfType<PictureBox>().First(), new object[] { EventArgs.Empty });
+                .Invoke(Field<PictureBox>(sc, "Pb_Switch"), new object[] { EventArgs.Empty });
 
-        static byte Read(int addr)
+        static byte Temperature()
         {
-            Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Read(0xA0, 0, addr, 1, 1, 7, 8, 0, out byte[] data, 1, out byte[] err, 300));
+            Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Read(0xA0, 0, 0x16, 1, 1, 7, 8, 0, out byte[] data, 1, out byte[] err, 200));
             return data[0];
         }
 
         [Fact]
-        public void DefaultsThenABrowsedFileAreServedWhileSimulationIsOn()
+        public void TheSwitchAndInitPutTheMainWindowInSimulationModeAndBack()
         {
-            File.WriteAllText(ServedFile, "A0 0094: 11\n");
-            var sc = Open();
-            var boxes = Ui.Boxes(() => Ctl<Button>(sc, "Bt_Back_To_Default_File").PerformClick());
-            Assert.Equal(new[] { "Information: Do you really want to go back to default settings ?" }, boxes);
-            Assert.Equal(File.ReadAllText(ShippedFile), File.ReadAllText(ServedFile));
-            Assert.Equal(list, File.ReadAllText(GlobalPaths.SimulationMemFileFullPath));
-
-            byte module = Read(0x94);
-            string browsed = Path.Combine(Path.GetTempPath(), "sim_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
-            File.WriteAllText(browsed, "A0 0094: 5A\n");
+            string user = GlobalPaths.EdriverUserFileFullPath, text = File.ReadAllText(user);
+            var f = Start();
             try
             {
-                ModuleSetupTests.Choose(() => Ctl<Button>(sc, "0").PerformClick(), browsed);
-                Assert.Empty(Ui.Boxes(() => Ctl<Button>(sc, "Bt_Apply").PerformClick()));
-                Assert.Equal("A0 0094: 5A\n", File.ReadAllText(ServedFile));
+                Ui.Boxes(() => f.Ts_Navi.Items["Simulation Configuration"].PerformClick());
+                var sc = (TWControl.TWControl)f.dockPanel1.Contents.OfType<Form_TabDocked>().Single().Controls[0];
 
                 ClickSwitch(sc);
-                Assert.Contains("SIMULATION= ENABLE", File.ReadAllText(GlobalPaths.EdriverUserFileFullPath));
-                Assert.Equal(0x5A, Read(0x94));
+                Assert.Equal("SIMULATION= ENABLE", File.ReadAllLines(user)[1]);
+                Ui.Boxes(() => f.Tsb_Init.PerformClick());
+                Assert.EndsWith("QSFP28_DEMO ( Simulation Mode )", f.Text);
+                Assert.Equal("Simulation_QSFP28", f.Tsl_Conn.Text);
 
                 ClickSwitch(sc);
-                Assert.Contains("SIMULATION= BYPASS", File.ReadAllText(GlobalPaths.EdriverUserFileFullPath));
-                Assert.Equal(module, Read(0x94));
-                Assert.Equal(4, modeSets);
+                Assert.Equal("SIMULATION= BYPASS", File.ReadAllLines(user)[1]);
+                Ui.Boxes(() => f.Tsb_Init.PerformClick());
+                Assert.EndsWith("QSFP28_DEMO", f.Text);
             }
-            finally { File.Delete(browsed); }
+            finally
+            {
+                Stop(f);
+                File.WriteAllText(user, text);
+            }
         }
 
         [Fact]
-        public void OnlyTheCountedFilesOfALongerListAreShownAndServed()
+        public void ThePanelListsTheSimulationMemoryFiles()
         {
-            File.WriteAllText(GlobalPaths.SimulationMemFileFullPath,
-                "MEMORY_MAP_NUM = 1\n!Module Memory:\nMEMORY_MAP_NAME = simulation_memory.txt\nMEMORY_MAP_NAME = missing.txt\n");
-            File.WriteAllText(ServedFile, "A0 0094: 5A\n");
-            var sc = Open();
-            Assert.Single(Ctl<GroupBox>(sc, "Grb_File").Controls.OfType<TextBox>());
-            ClickSwitch(sc);
-            Assert.Equal(0x5A, Read(0x94));
+            using (var host = new Form())
+            {
+                var sc = Show(host);
+                Assert.Equal("Module EEPROM", Field<Label[]>(sc, "Lb").Single().Text);
+                Assert.Equal("simulation_module.txt", Field<TextBox[]>(sc, "Tb").Single().Text);
+            }
+        }
+
+        [Fact]
+        public void AppliedFileIsServedInSimulationModeAndDefaultsComeBack()
+        {
+            string user = GlobalPaths.EdriverUserFileFullPath, text = File.ReadAllText(user);
+            string browsed = Path.Combine(Path.GetTempPath(), "browsed_module.txt");
+            File.WriteAllText(browsed, File.ReadAllText(Backup).Replace("A0 0010: 00 00 00 00 00 00 19", "A0 0010: 00 00 00 00 00 00 2A"));
+            try
+            {
+                using (var host = new Form())
+                {
+                    var sc = Show(host);
+                    byte module = Temperature();
+                    // What Browse leaves behind after the file dialog's OK.
+                    Field<TextBox[]>(sc, "Tb")[0].Text = browsed;
+                    Field<string[]>(sc, "str")[0] = "";
+                    Assert.Empty(Ui.Boxes(() => Field<Button>(sc, "Bt_Apply").PerformClick()));
+                    Assert.Equal("New Setting Applied", Field<Label>(sc, "Lb_Status").Text);
+
+                    ClickSwitch(sc);
+                    Assert.Equal(0x2A, Temperature());
+
+                    var boxes = Ui.Boxes(() => Field<Button>(sc, "Bt_Back_To_Default_File").PerformClick());
+                    Assert.Equal(new[] { "Information: Do you really want to go back to default settings ?" }, boxes);
+                    Assert.Equal("Default Setting Applied", Field<Label>(sc, "Lb_Status").Text);
+                    Assert.Equal(File.ReadAllText(Backup), File.ReadAllText(Served));
+                    Assert.Equal(0x19, Temperature());
+
+                    // After the defaults, Apply still renames the browsed file to the listed name.
+                    Field<string[]>(sc, "str")[0] = "";
+                    Assert.Empty(Ui.Boxes(() => Field<Button>(sc, "Bt_Apply").PerformClick()));
+                    Assert.Equal(0x2A, Temperature());
+
+                    ClickSwitch(sc);
+                    Assert.Equal(module, Temperature());
+                }
+            }
+            finally
+            {
+                File.WriteAllText(user, text);
+                File.Delete(Served);
+                File.Delete(browsed);
+            }
+        }
+
+        [Fact]
+        public void MoreFilesThanTitlesStopsTheRows()
+        {
+            string ini = GlobalPaths.SimulationMemFileFullPath, text = File.ReadAllText(ini);
+            File.WriteAllText(ini, "MEMORY_MAP_NUM = 2\r\n!Module EEPROM:\r\nMEMORY_MAP_NAME = a.txt\r\nMEMORY_MAP_NAME = b.txt\r\n");
+            try
+            {
+                Exception error = null;
+                System.Threading.ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
+                Application.ThreadException += handler;
+                using (var host = new Form())
+                {
+                    var sc = Show(host);
+                    Assert.IsType<IndexOutOfRangeException>(error);
+                    Assert.Equal("Module EEPROM", Field<Label[]>(sc, "Lb")[0].Text);
+                    Assert.Null(Field<TextBox[]>(sc, "Tb")[1]);
+                }
+                Application.ThreadException -= handler;
+            }
+            finally { File.WriteAllText(ini, text); }
         }
     }
 }

@@ -330,8 +330,8 @@ namespace Simulation_Configuration
             string fullpath = rootpath + "\\simulation_mem.ini";
             if (File.Exists(fullpath))
             {
-                // The backup .ini is the live one, so its names are read in place. The panel's
-                // rows are not rebuilt here.
+                // The live .ini is the backup one (GlobalPaths.SimulationMemFileFullPath), so its
+                // names are read in place. The panel's rows are not rebuilt here.
                 FileStream aFile = new FileStream(fullpath, FileMode.OpenOrCreate, FileAccess.Read);
                 StreamReader sr = new StreamReader(aFile);
                 sr.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -344,8 +344,8 @@ namespace Simulation_Configuration
                         // The list is read afresh, so ApplySettings renames to these names.
                         Str_Names = Str_Names + (strTemp1.Split('#')[0]).Split('=')[1].Trim() + ",";
                         // Each named data file present in the backup folder is copied over the one
-                        // beside the exe, where ApplySettings puts them. Names missing from the backup
-                        // are skipped silently.
+                        // beside the exe, where ApplySettings puts them and the driver reads them.
+                        // Names missing from the backup are skipped silently.
                         if (File.Exists(rootpath + "\\" + (strTemp1.Split('#')[0]).Split('=')[1].Trim()))
                         {
                             File.Copy(rootpath + "\\" + (strTemp1.Split('#')[0]).Split('=')[1].Trim(),
