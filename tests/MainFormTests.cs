@@ -22,11 +22,13 @@ namespace Workbench.Tests
             return f;
         }
 
-        /// <summary>Ends the window without its close handler (which saves the ini, layout and settings).</summary>
+        /// <summary>Ends the window without its close handler (which saves the ini, layout and settings), and the
+        /// customer mode its constructor set, which later tests of 010/013 run without.</summary>
         internal static void Stop(MainForm f)
         {
             Field<NavigationPane>(f, "Np").Dispose();
             f.Dispose();
+            TWControl.TWControl.IsGUICustomerMode = false;
         }
 
         internal static T Field<T>(object o, string name)
