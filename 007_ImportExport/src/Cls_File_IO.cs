@@ -61,11 +61,8 @@ namespace Import_Export
                 }
             }
 
-            // Only the trailing '&' goes. If the last components have no XML files, their empty
-            // groups vanish too and tmpArr ends up shorter than i_count, so the loop below would
-            // index past its end.
-            xml_path_list = xml_path_list.TrimEnd('&');
-            xml_list = xml_list.TrimEnd('&');
+            // The trailing '&' stays, so components without XML files keep their empty groups:
+            // the split gives one group per component and an unread empty last entry.
             component_list = component_list.TrimEnd(',');
 
             StrArr_ComponentList = new string[i_count];

@@ -234,7 +234,7 @@ namespace Import_Export
                         }
                         else
                         {
-                            Tb_Export_Export_Path.Text = str_selected_export_folder_path2;
+                            Tb_Export_Export_Path.Text = str_selected_export_folder_path1;
                             //<Function 12> if there are text can be shown in text box, control the state of Next button
                             if (Tb_Export_Export_Path.Text != "" && StrArr_Selected_Export_Xml != null)
                             {
