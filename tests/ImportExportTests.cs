@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Utility;
@@ -219,8 +220,7 @@ namespace Workbench.Tests
         void PickXml(params string[] names)
         {
             Click("Bt_Export_Select_Xml");
-            Form list = null;
-            foreach (Form f in Forms()) if (f is Import_Export.XmlList) list = f;
+            Form list = Forms().OfType<Import_Export.XmlList>().Single();
             var tree = (TreeView)typeof(Import_Export.XmlList).GetField("Tv_Xml", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
             foreach (TreeNode component in tree.Nodes)
                 if (component.Text == str_name)
@@ -230,12 +230,7 @@ namespace Workbench.Tests
             Assert.False(ie.bl_has_xmllist);
         }
 
-        static List<Form> Forms()
-        {
-            var forms = new List<Form>();
-            foreach (Form f in Application.OpenForms) forms.Add(f);
-            return forms;
-        }
+        static List<Form> Forms() => Application.OpenForms.Cast<Form>().ToList();
 
         static T Find<T>(Control parent, Func<T, bool> match) where T : Control
         {
