@@ -187,7 +187,7 @@ namespace Workbench.Tests
             {
                 foreach (Form f in Forms())
                 {
-                    if (f == frm || !f.Visible) continue;
+                    if (f.GetType().Name != "DialogForm" || !f.Visible) continue;
                     timer.Stop();
                     var tree = Find<TreeView>(f, c => c.GetType().Name == "FolderBrowserTreeView");
                     if (tree != null) tree.SelectedNode = Open(tree.Nodes, answer);
