@@ -2,201 +2,175 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
+using Transceiver_Workbench_Customer;
 using Utility;
 using Xunit;
+using static Workbench.Tests.MainFormTests;
 
 namespace Workbench.Tests
 {
     /// <summary>
-    /// The Import and Export tool (job T1) as the navigation pane opens it. Its targets are the exe folder's
-    /// subfolders, so each test works on a component folder of its own there and on temporary folders, and
-    /// puts the logs in Log/ back as it found them.
+    /// The Import and Export tool as the pane's File menu opens it, its folder and file dialogs answered as a user
+    /// would, on folders made under the temp folder and files put into the exe folder (bin/), which each test
+    /// takes back out (the logs too).
     /// </summary>
     public class ImportExportTests : IDisposable
     {
-        readonly string str_tmp = Path.Combine(Path.GetTempPath(), "ie" + Guid.NewGuid().ToString("N"));
-        readonly string str_name = "ie" + Guid.NewGuid().ToString("N");
-        readonly string str_sub;
-        readonly bool bl_log_made = !Directory.Exists(GlobalPaths.LogFolderFullPath);
+        static readonly string Bin = GlobalPaths.AppStartupFullPath;
+        static readonly string Sample = Path.Combine(Bin, "Log", "sample.xml");
+        readonly string temp = Path.Combine(Path.GetTempPath(), "ie" + Guid.NewGuid().ToString("N"));
+        readonly string user = GlobalPaths.EdriverUserFileFullPath, userText;
         readonly Dictionary<string, byte[]> logs = new Dictionary<string, byte[]>();
-        readonly Import_Export_Tool.Form1 frm;
+        readonly MainForm f;
+        readonly Form tool;
         readonly Import_Export.Import_Export ie;
-        int int_loads;
 
         public ImportExportTests()
         {
-            str_sub = Path.Combine(Application.StartupPath, str_name);
-            Directory.CreateDirectory(str_sub);
-            Directory.CreateDirectory(Path.Combine(str_tmp, "out"));
-            // The main program makes Log/ at its start.
-            Directory.CreateDirectory(GlobalPaths.LogFolderFullPath);
+            userText = File.ReadAllText(user);
+            Directory.CreateDirectory(Path.Combine(temp, "product", "Log"));
+            Directory.CreateDirectory(Path.Combine(temp, "export"));
+            f = Start();
             foreach (string log in new[] { GlobalPaths.ImportLogTxtFileFullPath, GlobalPaths.ExportLogTxtFileFullPath })
                 logs[log] = File.Exists(log) ? File.ReadAllBytes(log) : null;
-
-            // As NavigationPane.Menu_ImportExport_Click opens it.
-            frm = new Import_Export_Tool.Form1();
-            frm.Show();
-            frm.TopMost = true;
-            frm.LoadFolder += () => int_loads++;
-            ie = (Import_Export.Import_Export)frm.Controls[0];
+            File.WriteAllText(Sample, "<a>old</a>");
+            Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+            var ms = Field<MenuStrip>(Field<NavigationPane>(f, "Np"), "Ms");
+            Ui.Boxes(() => ((ToolStripMenuItem)ms.Items[0]).DropDownItems[0].PerformClick());
+            tool = Application.OpenForms.OfType<Import_Export_Tool.Form1>().Single();
+            ie = (Import_Export.Import_Export)tool.Controls[0];
         }
 
         public void Dispose()
         {
-            if (!frm.IsDisposed) frm.Close();
-            Directory.Delete(str_sub, true);
-            Directory.Delete(str_tmp, true);
+            tool.Dispose();
+            Stop(f);
+            File.WriteAllText(user, userText);
+            File.Delete(Sample);
+            Directory.Delete(temp, true);
             foreach (var log in logs)
             {
                 if (log.Value != null) File.WriteAllBytes(log.Key, log.Value);
                 else File.Delete(log.Key);
             }
-            if (bl_log_made) Directory.Delete(GlobalPaths.LogFolderFullPath, true);
         }
 
         [Fact]
-        public void SetUpNewProductCopiesTheFolderOverTheExeFolderAndOffersTheReload()
+        public void SettingUpANewProductCopiesItsFilesLogsThemAndOffersTheRestart()
         {
-            string src = Make(Path.Combine(str_tmp, "src", str_name), "Setting.ini", "Table.xml", "notes.txt");
-            Make(Path.Combine(str_tmp, "src", "ieNoSuchFolder"), "Other.xml");
-            File.WriteAllText(Path.Combine(str_sub, "Setting.ini"), "old");
+            string product = Path.Combine(temp, "product");
+            File.WriteAllText(Path.Combine(product, "edriver_user.ini"), userText + "# new product\r\n");
+            File.WriteAllText(Path.Combine(product, "Log", "sample.xml"), "<a>product</a>");
+            File.WriteAllText(Path.Combine(product, "Log", "notes.txt"), "");
+            Next();
+            Next();
+            Assert.False(Field<Button>(ie, "Bt_Next").Enabled);
+            Browse("Bt_Browse_Import", product);
+            var boxes = Next(ImportButRestartLater);
 
-            Click("Bt_Next");
-            Click("Bt_Next");
-            Assert.False(Get<Button>("Bt_Next").Enabled);
-            Browse("Bt_Browse_Import", Path.GetDirectoryName(src));
-            var boxes = Ui.Boxes(() => Click("Bt_Next"));
-
-            Assert.Equal(new[] { "Warning: Do you really want to do Import Action? This will overwrite old files!\r\nClick 'OK' to continue, Click 'Cancel' to cancel." }, boxes);
-            Assert.Equal("new Setting.ini", File.ReadAllText(Path.Combine(str_sub, "Setting.ini")));
-            Assert.Equal("new Table.xml", File.ReadAllText(Path.Combine(str_sub, "Table.xml")));
-            Assert.False(File.Exists(Path.Combine(str_sub, "notes.txt")));
-            Assert.False(Directory.Exists(Path.Combine(Application.StartupPath, "ieNoSuchFolder")));
-            var log = File.ReadAllLines(GlobalPaths.ImportLogTxtFileFullPath);
-            Assert.Equal(2, log.Length);
-            Assert.Contains(Path.Combine(str_sub, "Table.xml"), log);
-            Assert.Equal(1, int_loads);
+            Assert.Contains(boxes, b => b.StartsWith("Warning: Do you really want to do Import Action?"));
+            Assert.Contains(boxes, b => b.Contains("Load succeed!"));
+            Assert.EndsWith("# new product\r\n", File.ReadAllText(user));
+            Assert.Equal("<a>product</a>", File.ReadAllText(Sample));
+            Assert.False(File.Exists(Path.Combine(Bin, "Log", "notes.txt")));
+            Assert.Equal(new[] { Path.Combine(Bin, "edriver_user.ini"), Sample }, File.ReadAllLines(GlobalPaths.ImportLogTxtFileFullPath).OrderBy(l => l));
         }
 
         [Fact]
-        public void ImportFileOverwritesTheSameNamedXmlOnly()
+        public void ImportingXmlFilesOverwritesTheSameNamedFilesOnly()
         {
-            string src = Make(Path.Combine(str_tmp, "src"), str_name + "a.xml", str_name + "b.xml");
-            File.WriteAllText(Path.Combine(str_sub, str_name + "a.xml"), "old");
+            string xml = Path.Combine(temp, "sample.xml"), other = Path.Combine(temp, "ie_other.xml");
+            File.WriteAllText(xml, "<a>new</a>");
+            File.WriteAllText(other, "<a>other</a>");
+            Next();
+            Field<ListBox>(ie, "Listb_Import_Func").SelectedIndex = 1;
+            Next();
+            Browse("Bt_Browse_Import", "\"" + xml + "\" \"" + other + "\"");
+            Assert.Contains(Next(ImportButRestartLater), b => b.Contains("Load succeed!"));
 
-            Click("Bt_Next");
-            Get<ListBox>("Listb_Import_Func").SelectedIndex = 1;
-            Click("Bt_Next");
-            Browse("Bt_Browse_Import", "\"" + Path.Combine(src, str_name + "a.xml") + "\" \"" + Path.Combine(src, str_name + "b.xml") + "\"");
-            Ui.Boxes(() => Click("Bt_Next"));
-
-            Assert.Equal("new " + str_name + "a.xml", File.ReadAllText(Path.Combine(str_sub, str_name + "a.xml")));
-            Assert.Empty(Directory.GetFiles(Application.StartupPath, str_name + "b.xml", SearchOption.AllDirectories));
-            Assert.Equal(1, int_loads);
+            Assert.Equal("<a>new</a>", File.ReadAllText(Sample));
+            Assert.Empty(Directory.GetFiles(Bin, "ie_other.xml", SearchOption.AllDirectories));
         }
 
         [Fact]
-        public void ExportProductSettingCopiesTheExeFolderSettings()
+        public void ExportingProductSettingsCopiesTheFilesAndLogsTheIniFiles()
         {
-            Make(str_sub, "Setting.ini", "Table.xml", "notes.txt");
-            string out_path = Path.Combine(str_tmp, "out");
+            string folder = Path.Combine(temp, "export");
+            Field<RadioButton>(ie, "Rb_Export").Checked = true;
+            Next();
+            Next();
+            Browse("Bt_Browse_Export_Export", folder);
+            Assert.Equal(new[] { "Information: Export Done!" }, Next());
 
-            Get<RadioButton>("Rb_Export").Checked = true;
-            Click("Bt_Next");
-            Click("Bt_Next");
-            Browse("Bt_Browse_Export_Export", out_path);
-            var boxes = Ui.Boxes(() => Click("Bt_Next"));
-
-            Assert.Equal(new[] { "Information: Export Done!" }, boxes);
-            Assert.True(File.Exists(Path.Combine(out_path, "edriver_config.ini")));
-            Assert.Equal("new Table.xml", File.ReadAllText(Path.Combine(out_path, str_name, "Table.xml")));
-            Assert.False(File.Exists(Path.Combine(out_path, str_name, "notes.txt")));
-            // The log lists the exported .ini files only.
-            var log = File.ReadAllText(GlobalPaths.ExportLogTxtFileFullPath).Replace('\\', '/');
-            Assert.Contains(Path.Combine(out_path, str_name, "Setting.ini"), log);
-            Assert.DoesNotContain("Table.xml", log);
+            Assert.Equal(userText, File.ReadAllText(Path.Combine(folder, "edriver_user.ini")));
+            Assert.Equal("<a>old</a>", File.ReadAllText(Path.Combine(folder, "Log", "sample.xml")));
+            var log = File.ReadAllLines(GlobalPaths.ExportLogTxtFileFullPath);
+            Assert.Contains(Path.Combine(folder, "edriver_config.ini"), log);
+            Assert.DoesNotContain(log, l => l.EndsWith(".xml"));
         }
 
         [Fact]
-        public void ExportXmlFileCopiesTheFilesCheckedInTheList()
+        public void ExportingXmlFilesChosenInTheListKeepsTheFolderOverBackAndNext()
         {
-            Make(str_sub, "Table.xml", "Map.xml");
-            string out_path = Path.Combine(str_tmp, "out");
+            string folder = Path.Combine(temp, "export");
+            Field<RadioButton>(ie, "Rb_Export").Checked = true;
+            Next();
+            Field<ListBox>(ie, "Listb_Export_Func").SelectedIndex = 1;
+            Next();
+            PickXml("sample");
+            Browse("Bt_Browse_Export_Export", folder);
+            Field<Button>(ie, "Bt_Back").PerformClick();
+            Next();
+            Assert.Equal(folder, Field<TextBox>(ie, "Tb_Export_Export_Path").Text);
+            Assert.Equal(new[] { "Information: Export Done!" }, Next());
 
-            Get<RadioButton>("Rb_Export").Checked = true;
-            Click("Bt_Next");
-            Get<ListBox>("Listb_Export_Func").SelectedIndex = 1;
-            Click("Bt_Next");
-            PickXml("Table");
-            Browse("Bt_Browse_Export_Export", out_path);
-            // Back and Next again keep the chosen folder and list.
-            Click("Bt_Back");
-            Click("Bt_Next");
-            Assert.Equal(out_path, Get<TextBox>("Tb_Export_Export_Path").Text);
-            var boxes = Ui.Boxes(() => Click("Bt_Next"));
-
-            Assert.Equal(new[] { "Information: Export Done!" }, boxes);
-            Assert.Equal(new[] { Path.Combine(out_path, "Table.xml") }, Directory.GetFiles(out_path));
+            Assert.Equal(new[] { Path.Combine(folder, "sample.xml") }, Directory.GetFiles(folder));
         }
 
         [Fact]
-        public void AnEmptyXmlListLeavesExportOffAndCancelClosesTheTool()
+        public void AnEmptySelectionLeavesNothingToExportAndCancelClosesTheTool()
         {
-            Make(str_sub, "Table.xml");
-
-            Get<RadioButton>("Rb_Export").Checked = true;
-            Click("Bt_Next");
-            Get<ListBox>("Listb_Export_Func").SelectedIndex = 1;
-            Click("Bt_Next");
-            Browse("Bt_Browse_Export_Export", Path.Combine(str_tmp, "out"));
+            Field<RadioButton>(ie, "Rb_Export").Checked = true;
+            Next();
+            Field<ListBox>(ie, "Listb_Export_Func").SelectedIndex = 1;
+            Next();
+            Browse("Bt_Browse_Export_Export", Path.Combine(temp, "export"));
             PickXml();
+            Assert.Equal("Select 0 Xml File", Field<Label>(ie, "Lb_Export_Selected_Xml").Text);
+            Assert.False(Field<Button>(ie, "Bt_Next").Enabled);
 
-            Assert.Equal("Select 0 Xml File", Get<Label>("Lb_Export_Selected_Xml").Text);
-            Assert.False(Get<Button>("Bt_Next").Enabled);
-            Click("Bt_Cancel");
-            Assert.True(frm.IsDisposed);
+            Field<Button>(ie, "Bt_Cancel").PerformClick();
+            Assert.True(tool.IsDisposed);
         }
 
-        string Make(string dir, params string[] names)
-        {
-            Directory.CreateDirectory(dir);
-            foreach (string name in names) File.WriteAllText(Path.Combine(dir, name), "new " + name);
-            return dir;
-        }
+        List<string> Next(Func<string, DialogResult> answer = null) =>
+            Ui.Boxes(() => Field<Button>(ie, "Bt_Next").PerformClick(), answer ?? (text => DialogResult.OK));
 
-        T Get<T>(string name)
-        {
-            return (T)typeof(Import_Export.Import_Export).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ie);
-        }
-
-        void Click(string name)
-        {
-            Get<Button>(name).PerformClick();
-        }
+        static DialogResult ImportButRestartLater(string text) =>
+            text.Contains("Load succeed!") ? DialogResult.Cancel : DialogResult.OK;
 
         /// <summary>
-        /// Clicks a browse button and answers the dialog it shows as a user would: the folder browser by opening
-        /// the tree down to the folder, the file dialog by typing the names.
+        /// Clicks a browse button and answers the dialog it shows: the folder browser by opening its tree down to
+        /// the folder, the file dialog by typing the names.
         /// </summary>
         void Browse(string button, string answer)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Forms())
+                foreach (Form d in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (f.GetType().Name != "DialogForm" || !f.Visible) continue;
+                    if (d.GetType().Name != "DialogForm" || !d.Visible) continue;
                     timer.Stop();
-                    var tree = Find<TreeView>(f, c => c.GetType().Name == "FolderBrowserTreeView");
+                    var tree = Find<TreeView>(d, c => c.GetType().Name == "FolderBrowserTreeView");
                     if (tree != null) tree.SelectedNode = Open(tree.Nodes, answer);
-                    else Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = answer;
-                    Find<Button>(f, c => c.Text == "OK" || c.Text == "Open").PerformClick();
+                    else Find<ComboBox>(d, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = answer;
+                    Find<Button>(d, c => c.Text == "OK" || c.Text == "Open").PerformClick();
                 }
             };
             timer.Start();
-            try { Click(button); }
+            try { Field<Button>(ie, button).PerformClick(); }
             finally { timer.Stop(); timer.Dispose(); }
         }
 
@@ -216,21 +190,16 @@ namespace Workbench.Tests
             return null;
         }
 
-        /// <summary>Opens the XmlList window, checks the named files of this test's component and clicks OK.</summary>
+        /// <summary>Opens the XML list, checks the named files of the Log folder and clicks OK.</summary>
         void PickXml(params string[] names)
         {
-            Click("Bt_Export_Select_Xml");
-            Form list = Forms().OfType<Import_Export.XmlList>().Single();
-            var tree = (TreeView)typeof(Import_Export.XmlList).GetField("Tv_Xml", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-            foreach (TreeNode component in tree.Nodes)
-                if (component.Text == str_name)
-                    foreach (TreeNode xml in component.Nodes)
-                        xml.Checked = Array.IndexOf(names, xml.Text) != -1;
-            Find<Button>(list, c => c.Text == "OK").PerformClick();
+            Field<Button>(ie, "Bt_Export_Select_Xml").PerformClick();
+            var list = Application.OpenForms.OfType<Import_Export.XmlList>().Single();
+            var component = Field<TreeView>(list, "Tv_Xml").Nodes.Cast<TreeNode>().Single(n => n.Text == "Log");
+            foreach (TreeNode xml in component.Nodes) xml.Checked = names.Contains(xml.Text);
+            Field<Button>(list, "Bt_OK").PerformClick();
             Assert.False(ie.bl_has_xmllist);
         }
-
-        static List<Form> Forms() => Application.OpenForms.Cast<Form>().ToList();
 
         static T Find<T>(Control parent, Func<T, bool> match) where T : Control
         {

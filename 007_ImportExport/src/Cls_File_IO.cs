@@ -61,8 +61,13 @@ namespace Import_Export
                 }
             }
 
-            // The trailing '&' stays, so components without XML files keep their empty groups:
-            // the split gives one group per component and an unread empty last entry.
+            // Only the '&' that closes the last group goes, so the empty groups of last components
+            // without XML files stay and tmpArr keeps one group per component.
+            if (i_count > 0)
+            {
+                xml_path_list = xml_path_list.Remove(xml_path_list.Length - 1);
+                xml_list = xml_list.Remove(xml_list.Length - 1);
+            }
             component_list = component_list.TrimEnd(',');
 
             StrArr_ComponentList = new string[i_count];
