@@ -134,20 +134,24 @@ namespace Workbench.Tests
             string layout = Path.Combine(GlobalPaths.LibFolderFullPath, Application.ProductName + ".config");
             var settings = (System.Configuration.ApplicationSettingsBase)typeof(MainForm).Assembly
                 .GetType("Transceiver_Workbench_Customer.Properties.Settings").GetProperty("Default").GetValue(null);
-            object saved = settings["form_configuration"];
+            object saved = settings["form_configuration"], state = settings["mainformstate"], width = settings["mainform_width"], height = settings["mainform_height"];
             try
             {
                 var f = Start();
                 Click(f, "Simulation Configuration");
                 I2C(f).SelectedItem = "A2";
+                f.WindowState = FormWindowState.Normal;
+                f.Size = new Size(900, 700);
                 Ui.Boxes(() => f.Close());
                 Assert.True(File.Exists(layout));
                 Assert.Equal("Simulation Configuration", settings["form_configuration"]);
+                Assert.Equal("normal", settings["mainformstate"]);
                 Assert.Contains("i2C---160:162:160", File.ReadAllText(ini));
 
                 var g = Start();
                 try
                 {
+                    Assert.Equal(new Size(900, 700), g.Size);
                     var tab = g.dockPanel1.Contents.OfType<Form_TabDocked>().Single();
                     Assert.Equal("Simulation Configuration", tab.Text);
                     Assert.IsType<Simulation_Configuration.Simulation_Configuration>(tab.Controls[0]);
@@ -159,6 +163,9 @@ namespace Workbench.Tests
                 File.WriteAllText(ini, text);
                 File.Delete(layout);
                 settings["form_configuration"] = saved;
+                settings["mainformstate"] = state;
+                settings["mainform_width"] = width;
+                settings["mainform_height"] = height;
                 settings.Save();
             }
         }
