@@ -1,175 +1,171 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
-using eDriver_IO;
+using System.Xml.Linq;
+using Records_Repeat;
 using Utility;
 using Xunit;
-using static Workbench.Tests.MainFormTests;
 
 namespace Workbench.Tests
 {
     /// <summary>
-    /// The Records Repeat plug-in through its Cls_Interface.Create() on the device stand-in, with the
-    /// shipped records workbook copied to the temp folder (a save writes into the workbook).
+    /// 015's Records_Repeat created through its Cls_Interface.Create() and hosted in a Form as the host's tab
+    /// hosts it, run against the device stand-in with the shipped records workbook.
     /// </summary>
-    public class RecordsRepeatTests : IDisposable
+    public class RecordsRepeatTests
     {
         static readonly string Shipped = Path.Combine(GlobalPaths.DataFolderFullPath, "Records_Repeat", "Command_Records.xml");
-        readonly string temp = Path.Combine(Path.GetTempPath(), "records_repeat_test");
-        readonly byte vendorByte = Read(0xE0);
-        readonly Form host = new Form();
-        readonly TWControl.TWControl rr;
+        static readonly string Memory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "module_memory.txt");
 
-        public RecordsRepeatTests()
+        static TWControl.TWControl Open()
         {
-            Directory.CreateDirectory(temp);
-            rr = Plugins.Create<TWControl.TWControl>("Records_Repeat");
-            host.Controls.Add(rr);
-            Ui.Boxes(() => host.Show());
+            var rr = Plugins.Create<TWControl.TWControl>("Records_Repeat");
+            var form = new Form { ClientSize = rr.Size };
+            form.Controls.Add(rr);
+            form.Show();
+            return rr;
         }
 
-        public void Dispose()
+        static T Ctl<T>(Control c, string name) where T : Control => (T)c.Controls.Find(name, true)[0];
+
+        static string[] Items(Control rr) => Ctl<ListBox>(rr, "ListB_Command").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
+        /// <summary>Clicks a button, types path into any file dialog it shows and answers its message boxes.</summary>
+        static string Click(Control rr, string button, string path = null, DialogResult answer = DialogResult.OK)
         {
-            host.Dispose();
-            Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Write(0xA0, 0, 0xE0, 1, 1, 7, 8, 0, new[] { vendorByte }, out byte[] err, 200));
-            Directory.Delete(temp, true);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
+                {
+                    f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+                    f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                }
+            };
+            timer.Start();
+            try { return string.Join("\n", Ui.Boxes(() => Ctl<Button>(rr, button).PerformClick(), answer)); }
+            finally { timer.Stop(); timer.Dispose(); }
         }
 
-        static byte Read(int addr)
+        static string Copy(string text = null)
         {
-            Assert.Equal(1, Cls_edriver_mem_dll.Edriver_Mem_Read(0xA0, 0, addr, 1, 1, 7, 8, 0, out byte[] data, 1, out byte[] err, 200));
-            return data[0];
+            string path = Path.Combine(Path.GetTempPath(), "rr_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xml");
+            if (text == null) File.Copy(Shipped, path); else File.WriteAllText(path, text);
+            return path;
         }
 
-        T Ctl<T>(string name) => Field<T>(rr, name);
-        List<string> Press(string button) => Ui.Boxes(() => Ctl<Button>(button).PerformClick());
-        List<string> Items() => Ctl<ListBox>("ListB_Command").Items.Cast<object>().Select(i => i.ToString()).ToList();
-
-        /// <summary>What Browse leaves behind after its file dialog's OK in repeat mode.</summary>
-        string BrowsedForRepeat(string file)
+        static TWControl.TWControl Loaded(string file)
         {
-            Ctl<RadioButton>("Rb_Repeat").Checked = true;
-            rr.GetType().GetField("str_repeat_file_path", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rr, file);
-            Ctl<TextBox>("Tb_Path").Text = file;
-            Ctl<GroupBox>("Grb_Control").Enabled = true;
-            return file;
-        }
-
-        string LoadShipped()
-        {
-            string file = Path.Combine(temp, "Command_Records.xml");
-            File.Copy(Shipped, file);
-            BrowsedForRepeat(file);
-            Assert.Contains(Press("Bt_Load_Records"), b => b.Contains("Data is not saved"));
-            return file;
-        }
-
-        [Fact]
-        public void RepeatRunsTheShippedCommandsAndSavesWhatRan()
-        {
-            string file = LoadShipped();
-            Assert.Equal(3, Items().Count);
-            Assert.Contains("dll_edriver_mem_read", Items()[1]);
-
-            var boxes = Press("Bt_Start_Pause");
-            Assert.Equal(0xA5, Read(0xE0));
-            Assert.StartsWith("Done,   0,", Items()[0]);
-            Assert.StartsWith("Done,   1,", Items()[1]);
-            Assert.Contains("44454D4F204F50544943532020202020", Items()[1]);
-            Assert.StartsWith("Failed,   2,", Items()[2]);
-            Assert.Contains(boxes, b => b.Contains("Password") && b.Contains("Password not accepted"));
-            Assert.Equal("Start Repeat", Ctl<Button>("Bt_Start_Pause").Text);
-
-            Press("Bt_Save_Records");
-            Assert.Equal(new[] { "Save Done!" }, Items());
-            var doc = new XmlDocument();
-            doc.Load(file);
-            var values = doc.GetElementsByTagName("Row").Cast<XmlNode>().Where(r => r.ChildNodes[0].InnerText == "&").ToList();
-            Assert.Equal(new[] { "DONE", "DONE", "FAILED" }, values.Select(r => r.ChildNodes[2].InnerText));
-            Assert.Equal("44454D4F204F50544943532020202020", values[1].ChildNodes[4].InnerText);
+            var rr = Open();
+            Ctl<RadioButton>(rr, "Rb_Repeat").Checked = true;
+            Click(rr, "Bt_Browse", file);
+            Assert.Equal(file, Ctl<TextBox>(rr, "Tb_Path").Text);
+            Click(rr, "Bt_Load_Records");
+            return rr;
         }
 
         [Fact]
-        public void TheBreakpointPausesResumeGoesOnAndPauseAndStopHoldATimedRun()
+        public void RepeatRunsTheShippedRecordsOnTheModuleAndSavesWhatRan()
         {
-            LoadShipped();
-            Ctl<TextBox>("Tb_Breakpoint").Text = "1";
-            Press("Bt_Start_Pause");
-            Assert.Equal("Resume Repeat", Ctl<Button>("Bt_Start_Pause").Text);
-            Assert.StartsWith("Done,   1,", Items()[1]);
-            Assert.StartsWith("   2,", Items()[2]);
+            string file = Copy(), memory = File.ReadAllText(Memory);
+            try
+            {
+                var rr = Loaded(file);
+                Assert.Equal(4, Items(rr).Length);
+                Assert.StartsWith("   0,DONE,NON,44454D4F", Items(rr)[0]);
 
-            var boxes = Press("Bt_Start_Pause");
-            Assert.StartsWith("Failed,   2,", Items()[2]);
-            Assert.Contains(boxes, b => b.Contains("Password not accepted"));
-            Assert.Equal("Start Repeat", Ctl<Button>("Bt_Start_Pause").Text);
+                string boxes = Click(rr, "Bt_Start_Pause");
+                string[] items = Items(rr);
+                Assert.StartsWith("Done,   0,DONE,DONE,44454D4F", items[0]);
+                Assert.StartsWith("Done,   1,", items[1]);
+                Assert.StartsWith("Done,   2,DONE,DONE,12345678,12345678,", items[2]);
+                Assert.StartsWith("Failed,   3,DONE,FAILED,DATA,DATA,", items[3]);
+                Assert.Contains("Password not accepted", boxes);
+                Assert.Contains("A0 0280: 12 34 56 78", File.ReadAllText(Memory));
+                Assert.Equal("Start Repeat", Ctl<Button>(rr, "Bt_Start_Pause").Text);
 
-            Ctl<TextBox>("Tb_Breakpoint").Text = "";
-            Ctl<TextBox>("Tb_Delay").Text = "300";
-            Press("Bt_Start_Pause");
-            Assert.Equal("Pause Repeat", Ctl<Button>("Bt_Start_Pause").Text);
-            Press("Bt_Start_Pause");
-            Assert.Equal("Resume Repeat", Ctl<Button>("Bt_Start_Pause").Text);
-            DateTime end = DateTime.Now.AddMilliseconds(800);
-            while (DateTime.Now < end) { Application.DoEvents(); }
-            Assert.Equal(0, Ctl<ListBox>("ListB_Command").SelectedIndex);
-            Press("Bt_Stop");
-            Assert.Equal("Start Repeat", Ctl<Button>("Bt_Start_Pause").Text);
-            Assert.True(Ctl<Button>("Bt_Save_Records").Enabled);
+                Click(rr, "Bt_Save_Records");
+                Assert.Equal(new[] { "Save Done!" }, Items(rr));
+                XNamespace ss = "urn:schemas-microsoft-com:office:spreadsheet";
+                var rows = XDocument.Load(file).Descendants(ss + "Row").Select(r => r.Elements(ss + "Cell").Select(c => c.Value).ToArray()).Where(c => c[0] == "&").ToArray();
+                Assert.Equal(new[] { "DONE", "DONE", "DONE", "FAILED" }, rows.Select(r => r[2]));
+                Assert.Equal(new[] { "44454D4F204F50544943532020202020", "12345678", "12345678", "DATA" }, rows.Select(r => r[4]));
+            }
+            finally { File.WriteAllText(Memory, memory); File.Delete(file); }
         }
 
         [Fact]
-        public void ARecordSessionSavesTheCommandsHandedToItAndLoadReadsThemBack()
+        public void BreakpointPausesAfterItsStepAndResumeGoesOnFromThere()
         {
-            string file = Path.Combine(temp, "record.xml");
-            // What Browse does after its save dialog: the template, the path, the controls.
-            rr.GetType().GetMethod("WriteXmlInfo", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rr, new object[] { file });
-            rr.GetType().GetField("str_record_file_path", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rr, file);
-            Ctl<TextBox>("Tb_Path").Text = file;
-            Ctl<GroupBox>("Grb_Control").Enabled = true;
+            string file = Copy(), memory = File.ReadAllText(Memory);
+            try
+            {
+                var rr = Loaded(file);
+                Ctl<TextBox>(rr, "Tb_Breakpoint").Text = "1";
+                Click(rr, "Bt_Start_Pause");
+                Assert.Equal("Resume Repeat", Ctl<Button>(rr, "Bt_Start_Pause").Text);
+                Assert.StartsWith("Done,   1,", Items(rr)[1]);
+                Assert.StartsWith("   2,", Items(rr)[2]);
 
-            var list = Assembly.LoadFrom(Path.Combine(GlobalPaths.LibFolderFullPath, "Records_Repeat.dll")).GetType("Records_Repeat.Cls_Command_List");
-            var write = rr.GetType().GetMethod("WriteCommand");
-            Press("Bt_Start_Pause");
-            write.Invoke(rr, new[] { list.GetMethod("ConfigUI_Read_Command").Invoke(null, new object[] { "MSA_Table", "Identifier", 0xA0, 0, 0x80, 1, 1, 7, 8, 0, new byte[] { 0x11 }, "DONE" }) });
-            write.Invoke(rr, new[] { list.GetMethod("ConfigUI_Write_Command").Invoke(null, new object[] { "MSA_Table", "Vendor_Specific", 0xA0, 0, 0xE0, 1, 1, 7, 8, 0, new byte[] { 0x5A }, "DONE" }) });
-            Press("Bt_Start_Pause");
-            Assert.Equal("Resume Record", Ctl<Button>("Bt_Start_Pause").Text);
-            Press("Bt_Start_Pause");
-            write.Invoke(rr, new[] { list.GetMethod("ConfigUI_PW").Invoke(null, new object[] { "MSA_Table", "Password", 0xA0, 0, "FAILED" }) });
-            Press("Bt_Stop");
-
-            Ctl<ListBox>("ListB_Command").SelectedIndex = 1;
-            Press("Bt_Move_Down");
-            Ctl<ListBox>("ListB_Command").SelectedIndex = 0;
-            Press("Bt_Delete");
-            Assert.Equal(2, Items().Count);
-            Assert.StartsWith("   2,FAILED,NON,DATA,DATA,MSA_Table_PW", Items()[0]);
-            Assert.StartsWith("   1,DONE,NON,5A", Items()[1]);
-            Assert.Empty(Press("Bt_Save_Records"));
-            Assert.Equal(new[] { "Save Done!" }, Items());
-
-            BrowsedForRepeat(file);
-            Press("Bt_Load_Records");
-            Assert.Equal(2, Items().Count);
-            Assert.StartsWith("   0,FAILED,NON,DATA,DATA,MSA_Table_PW,edriver_security_dll.dll", Items()[0]);
-            Assert.StartsWith("   1,DONE,NON,5A,DATA,MSA_Table,edriver_mem_dll.dll,dll_edriver_mem_write", Items()[1]);
+                Ctl<TextBox>(rr, "Tb_Breakpoint").Text = "";
+                Ctl<TextBox>(rr, "Tb_Delay").Text = "100";
+                Click(rr, "Bt_Start_Pause");
+                Assert.StartsWith("Done,   2,", Items(rr)[2]);
+                Assert.Equal("Pause Repeat", Ctl<Button>(rr, "Bt_Start_Pause").Text);
+                Click(rr, "Bt_Stop");
+                for (var t = DateTime.Now; DateTime.Now - t < TimeSpan.FromMilliseconds(400);) Application.DoEvents();
+                Assert.StartsWith("   3,", Items(rr)[3]);
+                Assert.Equal("Start Repeat", Ctl<Button>(rr, "Bt_Start_Pause").Text);
+            }
+            finally { File.WriteAllText(Memory, memory); File.Delete(file); }
         }
 
         [Fact]
-        public void AWorkbookWithAHeaderRowWithoutItsValuesIsRefused()
+        public void RecordSavesTheCommandsHandedToItAsAWorkbookThatLoadRecordsReadsBack()
         {
-            string file = Path.Combine(temp, "malformed.xml");
-            File.WriteAllText(file, File.ReadAllText(Shipped).Replace("<Row><Cell><Data ss:Type=\"String\">&amp;</Data></Cell><Cell><Data ss:Type=\"String\">DONE</Data></Cell><Cell><Data ss:Type=\"String\">NON</Data></Cell><Cell><Data ss:Type=\"String\">A5", "<Row><Cell><Data ss:Type=\"String\">A5"));
-            BrowsedForRepeat(file);
-            var boxes = Press("Bt_Load_Records");
-            Assert.Contains(boxes, b => b.Contains("Row Counts Wrong"));
-            Assert.Contains(boxes, b => b.Contains("Load Records Failed"));
-            Assert.Empty(Items());
+            string file = Copy("");
+            try
+            {
+                var rr = (Records_Repeat.Records_Repeat)Open();
+                Click(rr, "Bt_Browse", file, DialogResult.Yes);
+                Assert.Contains("Command_Records", File.ReadAllText(file));
+                Click(rr, "Bt_Start_Pause");
+                rr.WriteCommand(Cls_Command_List.ConfigUI_Write_Command("MSA_Table", "Tx_Disable", 0xA0, 0, 0x56, 1, 1, 7, 8, 0, new byte[] { 0x0F }, "DONE"));
+                rr.WriteCommand(Cls_Command_List.ConfigUI_PW("MSA_Table", "Password", 0xA0, 0, "FAILED"));
+                Click(rr, "Bt_Stop");
+                Ctl<ListBox>(rr, "ListB_Command").SelectedIndex = 1;
+                Click(rr, "Bt_Move_Up");
+                Click(rr, "Bt_Save_Records");
+                Assert.Equal(new[] { "Save Done!" }, Items(rr));
+                rr.FindForm().Close();
+
+                string[] items = Items(Loaded(file));
+                Assert.Equal(2, items.Length);
+                Assert.Equal("   0,FAILED,NON,DATA,DATA,MSA_Table_PW,edriver_security_dll.dll,dll_edriver_finisar_password_en,Password,00A0,00000000", items[0]);
+                Assert.Equal("   1,DONE,NON,0F,DATA,MSA_Table,edriver_mem_dll.dll,dll_edriver_mem_write,Tx_Disable,00A0,00000000,0056,01,01,07,08,00", items[1]);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void AWorkbookWithAHeaderRowWithoutItsValueRowIsNotLoaded()
+        {
+            string text = File.ReadAllText(Shipped);
+            int last = text.LastIndexOf("<Row");
+            string file = Copy(text.Substring(0, last) + text.Substring(text.IndexOf("</Table>")));
+            try
+            {
+                var rr = Open();
+                Ctl<RadioButton>(rr, "Rb_Repeat").Checked = true;
+                Click(rr, "Bt_Browse", file);
+                string boxes = Click(rr, "Bt_Load_Records");
+                Assert.Contains("Row Counts Wrong", boxes);
+                Assert.Contains("Load Records Failed", boxes);
+                Assert.Empty(Items(rr));
+                Assert.False(Ctl<Button>(rr, "Bt_Start_Pause").Enabled);
+            }
+            finally { File.Delete(file); }
         }
     }
 }
