@@ -18,7 +18,7 @@ namespace Workbench.Tests
     {
         static readonly string Bin = GlobalPaths.AppStartupFullPath;
         static readonly string Sample = Path.Combine(Bin, "Log", "sample.xml");
-        readonly string temp = Path.Combine(Path.GetTempPath(), "import_export_test");
+        readonly string temp = Path.Combine(Path.GetTempPath(), "import_export_" + Guid.NewGuid().ToString("N"));
         readonly string user = GlobalPaths.EdriverUserFileFullPath, userText;
         readonly MainForm f;
         readonly Form tool;
@@ -43,7 +43,7 @@ namespace Workbench.Tests
             Stop(f);
             File.WriteAllText(user, userText);
             File.Delete(Sample);
-            Directory.Delete(temp, true);
+            if (Directory.Exists(temp)) Directory.Delete(temp, true);
         }
 
         List<string> Next(Func<string, DialogResult> answer = null) =>

@@ -77,7 +77,7 @@ namespace Workbench.Tests
         public void AppliedFileIsServedInSimulationModeAndDefaultsComeBack()
         {
             string user = GlobalPaths.EdriverUserFileFullPath, text = File.ReadAllText(user);
-            string browsed = Path.Combine(Path.GetTempPath(), "browsed_module.txt");
+            string browsed = Path.Combine(Path.GetTempPath(), "browsed_" + Guid.NewGuid().ToString("N") + ".txt");
             File.WriteAllText(browsed, File.ReadAllText(Backup).Replace("A0 0010: 00 00 00 00 00 00 19", "A0 0010: 00 00 00 00 00 00 2A"));
             try
             {
