@@ -100,6 +100,11 @@ namespace Workbench.Tests
                     Assert.Equal(File.ReadAllText(Backup), File.ReadAllText(Served));
                     Assert.Equal(0x19, Temperature());
 
+                    // After the defaults, Apply still renames the browsed file to the listed name.
+                    Field<string[]>(sc, "str")[0] = "";
+                    Assert.Empty(Ui.Boxes(() => Field<Button>(sc, "Bt_Apply").PerformClick()));
+                    Assert.Equal(0x2A, Temperature());
+
                     ClickSwitch(sc);
                     Assert.Equal(module, Temperature());
                 }
