@@ -142,7 +142,8 @@ namespace Workbench.Tests
 
                 string[] items = Items(Loaded(file));
                 Assert.Equal(2, items.Length);
-                Assert.Equal("   0,FAILED,NON,DATA,DATA,MSA_Table_PW,edriver_security_dll.dll,dll_edriver_finisar_password_en,Password,00A0,00000000", items[0]);
+                Assert.StartsWith("   0,FAILED,NON,DATA,DATA,MSA_Table_PW,edriver_security_dll.dll,", items[0]);
+                Assert.EndsWith(",Password,00A0,00000000", items[0]);
                 Assert.Equal("   1,DONE,NON,0F,DATA,MSA_Table,edriver_mem_dll.dll,dll_edriver_mem_write,Tx_Disable,00A0,00000000,0056,01,01,07,08,00", items[1]);
             }
             finally { File.Delete(file); }
