@@ -193,23 +193,37 @@ namespace Workbench.Tests
             finally { Stop(f); }
         }
 
+        static List<string> ChooseHost(MainForm f, string name)
+        {
+            var np = Field<NavigationPane>(f, "Np");
+            var host = Field<ComboBox[]>(np, "Cmb_Setting")[2];
+            host.SelectedItem = name;
+            return Ui.Boxes(() => np.GetType().GetMethod("Host_Connection_SelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic)
+                                             .Invoke(np, new object[] { host, EventArgs.Empty }));
+        }
+
         [Fact]
-        public void AHostWithoutAdapterIsWrittenAndFailsTheInit()
+        public void AHostWithoutAdapterFailsTheInitAndCanBeChangedBack()
         {
             string config = GlobalPaths.EdriverConfigFileFullPath, text = File.ReadAllText(config);
             var f = Start();
             try
             {
                 Ui.Boxes(() => f.Tsb_L_R.PerformClick());
-                var np = Field<NavigationPane>(f, "Np");
-                var host = Field<ComboBox[]>(np, "Cmb_Setting")[2];
-                host.SelectedItem = "PARALLEL";
-                var boxes = Ui.Boxes(() => np.GetType().GetMethod("Host_Connection_SelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic)
-                                                      .Invoke(np, new object[] { host, EventArgs.Empty }));
+                var boxes = ChooseHost(f, "PARALLEL");
                 Assert.Contains("HOST = PARALLEL", File.ReadAllText(config));
                 Assert.Contains(boxes, b => b.Contains("Host PARALLEL: no such adapter is connected"));
                 Assert.Equal("No Connection / Init Error", f.Tsl_Conn.Text);
                 Assert.Equal(Color.Red, f.Tsl_Conn.ForeColor);
+                Stop(f);
+
+                // The next start shows the file's host, and choosing EUI puts it back.
+                f = Start();
+                Ui.Boxes(() => f.Tsb_L_R.PerformClick());
+                Assert.Equal("PARALLEL", Field<ComboBox[]>(Field<NavigationPane>(f, "Np"), "Cmb_Setting")[2].Text);
+                ChooseHost(f, "EUI");
+                Assert.Contains("HOST = EUI", File.ReadAllText(config));
+                Assert.Equal("EUI-USB_v0100_EUI000001", f.Tsl_Conn.Text);
             }
             finally
             {

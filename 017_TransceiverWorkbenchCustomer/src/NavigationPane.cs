@@ -881,7 +881,7 @@ namespace Transceiver_Workbench_Customer
                 }
                 else if (i == 3)
                 {
-                    this.Cmb_Setting[2].Text = this.Cmb_Setting[2].Items[0].ToString();
+                    this.Cmb_Setting[2].Text = getvalue[1].Trim();
                     this.Str_Connection = this.Cmb_Setting[2].Text;
                 }
                 i++;
