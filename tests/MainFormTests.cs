@@ -245,5 +245,47 @@ namespace Workbench.Tests
             }
             finally { Stop(f); }
         }
+
+        [Fact]
+        public void ARestoredTabLeftUnshownIsFilledWhenItsPaneShowsIt()
+        {
+            string layout = Path.Combine(GlobalPaths.LibFolderFullPath, Application.ProductName + ".config");
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(MainForm).Assembly
+                .GetType("Transceiver_Workbench_Customer.Properties.Settings").GetProperty("Default").GetValue(null);
+            object saved = settings["form_configuration"];
+            var f = Start();
+            Click(f, "Records Repeat");
+            Click(f, "Multiple USB");
+            f.dockPanel1.SaveAsXml(layout);
+            Stop(f);
+            settings["form_configuration"] = "Records Repeat,Multiple USB";
+            var g = Start();
+            try
+            {
+                var tab = g.dockPanel1.Contents.OfType<Form_TabDocked>().Single(t => t.Text == "Records Repeat");
+                Assert.Empty(tab.Controls);
+                Ui.Boxes(() => tab.Activate());
+                Assert.IsType<Records_Repeat.Records_Repeat>(Assert.Single(tab.Controls.Cast<Control>()));
+            }
+            finally
+            {
+                Stop(g);
+                File.Delete(layout);
+                settings["form_configuration"] = saved;
+            }
+        }
+
+        [Fact]
+        public void TheFirstTabLaysItsPlugInOutInsideTheWindow()
+        {
+            var f = Start();
+            try
+            {
+                Click(f, "Multiple USB");
+                var tc = f.dockPanel1.Contents.OfType<Form_TabDocked>().Single().Controls[0];
+                Assert.Equal(4, tc.Controls.OfType<Button>().Count(b => tc.ClientRectangle.Contains(b.Bounds)));
+            }
+            finally { Stop(f); }
+        }
     }
 }

@@ -23,12 +23,37 @@ namespace Transceiver_Workbench_Customer
             Extender.DockPaneFactory = extender.DockPaneFactory;
             Extender.DockPaneSplitterControlFactory = extender.DockPaneSplitterControlFactory;
             Extender.DockPaneStripFactory = new DockPaneStripFactory();
-            Extender.DockWindowFactory = extender.DockWindowFactory;
+            Extender.DockWindowFactory = new DockWindowFactory(extender.DockWindowFactory);
             Extender.FloatWindowFactory = extender.FloatWindowFactory;
             Extender.PaneIndicatorFactory = extender.PaneIndicatorFactory;
             Extender.PanelIndicatorFactory = extender.PanelIndicatorFactory;
             Extender.WindowSplitterControlFactory = extender.WindowSplitterControlFactory;
             Skin = skin;
+        }
+
+        /// <summary>
+        /// The library's dock windows. The document window is sized to the document area at each
+        /// layout of the panel, also while it shows no tab (the panel lays out only visible windows),
+        /// so the first tab's plug-in loads at the size it is shown.
+        /// </summary>
+        private class DockWindowFactory : DockPanelExtender.IDockWindowFactory
+        {
+            private readonly DockPanelExtender.IDockWindowFactory factory;
+
+            public DockWindowFactory(DockPanelExtender.IDockWindowFactory factory)
+            {
+                this.factory = factory;
+            }
+
+            public DockWindow CreateDockWindow(DockPanel dockPanel, DockState dockState)
+            {
+                DockWindow window = factory.CreateDockWindow(dockPanel, dockState);
+                if (dockState == DockState.Document)
+                {
+                    dockPanel.Layout += delegate { window.Bounds = dockPanel.DocumentWindowBounds; };
+                }
+                return window;
+            }
         }
 
         private class DockPaneStripFactory : DockPanelExtender.IDockPaneStripFactory

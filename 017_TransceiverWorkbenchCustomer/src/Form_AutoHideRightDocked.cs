@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Transceiver_Workbench_Customer
@@ -14,5 +16,17 @@ namespace Transceiver_Workbench_Customer
         /// </summary>
         public bool Bl_BeShown = false;
         public MainForm MainFrm = null;
+
+        /// <summary>
+        /// Filled when its pane comes to show it, as Form_TabDocked is.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && !Bl_BeShown && MainFrm != null && MainFrm.Cursor != Cursors.WaitCursor)
+            {
+                MainFrm.LoadUnshownForm(Pane);
+            }
+        }
     }
 }
