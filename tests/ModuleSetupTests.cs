@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -120,13 +121,11 @@ namespace Workbench.Tests
             finally { ms.Close(); File.Delete(file); }
         }
 
-        [Fact]
-        public void BootloaderRunsEnableInfoAndUpdatesFromAHexFile()
+        /// <summary>Runs the bootloader group's Load with IMAGE_A/CONFIG_A on an Intel HEX file of the given text, answering its boxes.</summary>
+        static List<string> Bootload(Module_Setup.Module_Setup ms, string text)
         {
-            var ms = OpenModuleSetup();
-            // Intel HEX: 4 bytes at 0x0200, then the end record.
             string hex = Temp("image.hex");
-            File.WriteAllText(hex, ":04020000DEADBEEFC2\r\n:00000001FF\r\n");
+            File.WriteAllText(hex, text);
             try
             {
                 Ctl<ComboBox>(ms, "cmbbox_image").SelectedItem = "IMAGE_A";
@@ -134,18 +133,42 @@ namespace Workbench.Tests
                 ms.bl_load_path = hex;
                 Ctl<TextBox>(ms, "tb_load_path_bl").Text = hex;
                 var load = Ctl<Button>(ms, "btn_load_ok_bl");
-                var boxes = Ui.Boxes(() =>
+                return Ui.Boxes(() =>
                 {
                     load.PerformClick();
                     DateTime end = DateTime.Now.AddSeconds(20);
                     while (!load.Enabled && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 });
+            }
+            finally { File.Delete(hex); }
+        }
+
+        [Fact]
+        public void BootloaderRunsEnableInfoAndUpdatesFromAHexFile()
+        {
+            var ms = OpenModuleSetup();
+            try
+            {
+                // Intel HEX: 4 bytes at 0x0200, then the end record.
+                var boxes = Bootload(ms, ":04020000DEADBEEFC2\r\n:00000001FF\r\n");
                 Assert.Contains(boxes, b => b.Contains("Bootloader processes complete successfully!"));
                 Assert.NotEqual(0, Ctl<DataGridView>(ms, "dataGridView_BL_Info").Rows.Count);
                 // The stand-in keeps the flash behind device A0 as device 1A0.
                 Assert.Equal(0xEF, Read(0x1A0, 0x0203));
             }
-            finally { ms.Close(); File.Delete(hex); }
+            finally { ms.Close(); }
+        }
+
+        [Fact]
+        public void BootloaderStopsAtAHexFileWithABadChecksumAndSaysWhy()
+        {
+            var ms = OpenModuleSetup();
+            try
+            {
+                var boxes = Bootload(ms, ":04020000DEADBEEFC3\r\n:00000001FF\r\n");
+                Assert.StartsWith("Message: Bootloader: Loading image file process failed! IMAGE_A line 1: bad record or checksum", Assert.Single(boxes));
+            }
+            finally { ms.Close(); }
         }
 
         [Fact]

@@ -36,7 +36,9 @@
  *    MSA_TEMP  signed, 1/256 degC     MSA_VCC  100 uV -> V      MSA_BIAS  2 uA -> mA
  *    MSA_POWER 0.1 uW -> mW           MSA_DBM  0.1 uW -> dBm    MSA_DEC   unsigned decimal
  *    MSA_HEX   hex digits             MSA_ASCII characters
- * Every call returns 1 on success, else 0 with a NUL-terminated text in its error buffer.
+ * Every call returns 1 on success, else 0 with a NUL-terminated text in its error buffer; the
+ * calls whose callers take a negative result as failure (memory read and write, firmware config
+ * and update) return -1 instead of 0.
  */
 #define _GNU_SOURCE
 #include <ctype.h>
@@ -653,7 +655,7 @@ int dll_edriver_msa_config(unsigned char *pro, char *err) { return config(pro, e
 int dll_edriver_mem_config(unsigned char *pro, char *err) { return config(pro, err); }
 int dll_edriver_security_config(unsigned char *pro, char *err) { return config(pro, err); }
 int dll_edriver_module_setup_config(unsigned char *pro, char *err) { return config(pro, err); }
-int dll_edriver_fw_config(unsigned char *pro, char *err) { return config(pro, err); }
+int dll_edriver_fw_config(unsigned char *pro, char *err) { return config(pro, err) ? 1 : -1; }
 int dll_eui_config(char *err) { return config(NULL, err); }
 
 int dll_edriver_version(char *buf) { snprintf(buf, 30, "eDriver_1.0_stand-in"); return 1; }
@@ -735,8 +737,8 @@ int dll_edriver_mem_read(int dev, int frame, int addr, int length, int format, i
                          int delay, unsigned char *data, char *err)
 {
     int n = length * format;
-    if (n <= 0 || n > 0x10000) return fail(err, "Read of %d x %d bytes is not possible", length, format);
-    if (!load(err)) return 0;
+    if (n <= 0 || n > 0x10000) return fail(err, "Read of %d x %d bytes is not possible", length, format) - 1;
+    if (!load(err)) return -1;
     read_field(dev, addr, n, msb, count, data);
     return save(1);
 }
@@ -745,8 +747,8 @@ int dll_edriver_mem_write(int dev, int frame, int addr, int length, int format, 
                           int delay, const unsigned char *data, char *err)
 {
     int n = length * format;
-    if (n <= 0 || n > 0x10000) return fail(err, "Write of %d x %d bytes is not possible", length, format);
-    if (!load(err)) return 0;
+    if (n <= 0 || n > 0x10000) return fail(err, "Write of %d x %d bytes is not possible", length, format) - 1;
+    if (!load(err)) return -1;
     write_field(dev, addr, n, msb, count, data);
     return save(1);
 }
@@ -1032,7 +1034,7 @@ static int boot_dev = -1, boot_addr, boot_n, boot_msb, boot_count;
 int dll_edriver_fw_bootloader_en(int dev, int frame, int addr, int length, int format, int msb, int count,
                                  int delay, const unsigned char *data, char *err)
 {
-    if (!dll_edriver_mem_write(dev, frame, addr, length, format, msb, count, delay, data, err)) return 0;
+    if (dll_edriver_mem_write(dev, frame, addr, length, format, msb, count, delay, data, err) != 1) return 0;
     boot_dev = dev;
     boot_addr = addr;
     boot_n = length * format;
@@ -1069,10 +1071,10 @@ int dll_edriver_fw_bootloader_update(int dev, int frame, int size, const unsigne
     caller_path(file_name, path, sizeof path);
     take_text(data_type, kind, sizeof kind);
     char *text = read_all(path);
-    if (!text) return fail(err, "Can not read %.90s", path);
+    if (!text) return fail(err, "Can not read %.90s", path) - 1;
     if (!load(err)) {
         free(text);
-        return 0;
+        return -1;
     }
     int base = 0, count = 0, number = 0, ok = 1;
     for (char *line = strtok(text, "\r\n"); line && ok; line = strtok(NULL, "\r\n")) {
@@ -1102,5 +1104,5 @@ int dll_edriver_fw_bootloader_update(int dev, int frame, int size, const unsigne
     if (ok && size > 0 && count > size) ok = fail(err, "%s: the file holds %d bytes, more than %d", kind, count, size);
     if (ok && count == 0) ok = fail(err, "%s: the file holds no data", kind);
     changed = ok;
-    return save(ok);
+    return save(ok) ? 1 : -1;
 }
