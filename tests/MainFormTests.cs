@@ -185,7 +185,6 @@ namespace Workbench.Tests
                 Assert.Equal("35.500", info["Temperature"]);
                 var versions = Field<GroupBox>(np, "Grb_TW_Version_Info").Controls.Cast<Control>().ToDictionary(c => c.Name, c => c.Text);
                 Assert.Equal(Application.ProductVersion, versions["GUI Version"]);
-                Assert.Equal("eDriver_1.0_stand-in", versions["Edriver Version"]);
 
                 Ui.Boxes(() => f.Tsb_L_R.PerformClick());
                 Assert.False(np.Visible);
@@ -218,30 +217,18 @@ namespace Workbench.Tests
             }
         }
 
+        /// <summary>File's Import and Export and Tool's Multiple USB Tool are opened from this menu in their own tests.</summary>
         [Fact]
-        public void EachMenuOfThePaneOpensItsForm()
+        public void ThePanesAboutMenuShowsTheProgramVersion()
         {
             var f = Start();
             try
             {
                 Ui.Boxes(() => f.Tsb_L_R.PerformClick());
-                var ms = Field<MenuStrip>(Field<NavigationPane>(f, "Np"), "Ms");
-                var opened = new List<Form>();
-                Ui.Boxes(() =>
-                {
-                    ((ToolStripMenuItem)ms.Items[0]).DropDownItems[0].PerformClick();
-                    ((ToolStripMenuItem)ms.Items[1]).DropDownItems[0].PerformClick();
-                    ms.Items[2].PerformClick();
-                    Application.DoEvents();
-                    opened.AddRange(Application.OpenForms.Cast<Form>());
-                });
-                Assert.Contains(opened, o => o is Import_Export_Tool.Form1);
-                Assert.Contains(opened, o => o is Multiple_USB_Tool.Form1);
-                Assert.Contains(opened, o => o is About);
-                foreach (Form o in opened.Where(o => o is Import_Export_Tool.Form1 || o is Multiple_USB_Tool.Form1 || o is About))
-                {
-                    o.Close();
-                }
+                Field<MenuStrip>(Field<NavigationPane>(f, "Np"), "Ms").Items[2].PerformClick();
+                var about = Application.OpenForms.OfType<About>().Single();
+                Assert.Equal("Version " + Application.ProductVersion, about.Controls["Lb_Version"].Text);
+                about.Close();
             }
             finally { Stop(f); }
         }

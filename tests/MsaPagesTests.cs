@@ -46,7 +46,7 @@ namespace Workbench.Tests
         /// with user_ini's text when given), opens the window Main builds, runs check on it and returns what
         /// check returned, or what it threw, with the message boxes shown.
         /// </summary>
-        static string InProduct(string product, Func<Form, string> check, string user_ini = null)
+        internal static string InProduct(string product, Func<Form, string> check, string user_ini = null)
         {
             string bin = Application.StartupPath, data = Path.Combine(GlobalPaths.AppStartupParentFullPath, "Data", product);
             string[] files = { "edriver_config.ini", "module_memory.txt", "edriver_user.ini" };

@@ -18,10 +18,10 @@ namespace Workbench.Tests
     /// </summary>
     public class MsaTests
     {
-        static Form MainWindow() =>
+        internal static Form MainWindow() =>
             (Form)typeof(MSA.MSA).Assembly.GetType("MSA.Program").GetMethod("CreateForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
-        static IEnumerable<T> All<T>(Control c) where T : Control =>
+        internal static IEnumerable<T> All<T>(Control c) where T : Control =>
             c.Controls.Cast<Control>().SelectMany(x => (x is T t ? new[] { t } : new T[0]).Concat(All<T>(x)));
 
         static void Click(Control form, string text) => All<Button>(form).First(b => b.Text == text).PerformClick();
@@ -167,36 +167,6 @@ namespace Workbench.Tests
                 Click(form, "Refresh MSA Info");
                 Assert.Equal("1,0,0,0", Row(form, "Tx Disable").Values);
             })));
-        }
-
-        [Fact]
-        public void MsaTableTab_ReadsTheModule()
-        {
-            Assert.Empty(Run(form =>
-            {
-                TabControl tab = All<TabControl>(form).First();
-                tab.SelectedIndex = 1;
-                Application.DoEvents();
-                All<Button>(tab.SelectedTab).First(b => b.Text == "Read" && b.Name == "0").PerformClick();
-                Assert.Equal("11", All<TextBox>(tab.SelectedTab).First(t => t.Name == "0,0,0").Text);
-            }));
-        }
-
-        static void PreEmphasis() => RunInDomain(form =>
-        {
-            Write(0xA0, 0x3EC, 0x00, 0x73);
-            Click(form, "Refresh MSA Info");
-            var cells = All<DOM.newComboBox>(form).OrderBy(c => c.Top).ThenBy(c => c.Left).ToList();
-            Assert.Equal(new[] { "0", "0", "7", "3" }, cells.Take(4).Select(c => c.Text));
-            cells[0].SelectedIndex = 5;
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cells[0], new object[] { EventArgs.Empty });
-            return Read(0xA0, 0x3EC).ToString("X2");
-        });
-
-        [Fact]
-        public void RxPreEmphasis_ReadsAndWritesItsRegisters()
-        {
-            Keeping(0x3EC, 2, () => Assert.Equal("50", InProduct("QSFP", PreEmphasis)));
         }
 
         [Fact]

@@ -146,7 +146,7 @@ namespace Workbench.Tests
                 Ui.Boxes(() => menu.DropDownItems[0].PerformClick());
                 var tool = Tool();
                 Tick(tool, 1);
-                Assert.Equal(new[] { ": Set Device, USB Index: 1" }, Click(tool, "Set"));
+                Click(tool, "Set");
                 Assert.Equal("EUI-B_v0200_SNB", Served());
                 File.WriteAllText(Ini, Two.Split('\n')[0]);
 

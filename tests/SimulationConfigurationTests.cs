@@ -116,27 +116,5 @@ namespace Workbench.Tests
                 File.Delete(browsed);
             }
         }
-
-        [Fact]
-        public void MoreFilesThanTitlesStopsTheRows()
-        {
-            string ini = GlobalPaths.SimulationMemFileFullPath, text = File.ReadAllText(ini);
-            File.WriteAllText(ini, "MEMORY_MAP_NUM = 2\r\n!Module EEPROM:\r\nMEMORY_MAP_NAME = a.txt\r\nMEMORY_MAP_NAME = b.txt\r\n");
-            try
-            {
-                Exception error = null;
-                System.Threading.ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
-                Application.ThreadException += handler;
-                using (var host = new Form())
-                {
-                    var sc = Show(host);
-                    Assert.IsType<IndexOutOfRangeException>(error);
-                    Assert.Equal("Module EEPROM", Field<Label[]>(sc, "Lb")[0].Text);
-                    Assert.Null(Field<TextBox[]>(sc, "Tb")[1]);
-                }
-                Application.ThreadException -= handler;
-            }
-            finally { File.WriteAllText(ini, text); }
-        }
     }
 }

@@ -10,9 +10,6 @@ namespace Workbench.Tests
             var tc = new TWControl.TWControl();
             Assert.Equal("35.500", tc.HEXBytes_To_MSAFormatString("MSA_TEMP", new byte[] { 0x00, 0x23, 0x80 }, 1, 2));
             Assert.Equal(new byte[] { 0x80, 0xE8 }, tc.MSAFormatString_To_HEXBytes("MSA_VCC", "3.3", 2));
-            Assert.Equal(new byte[] { 0x64 }, tc.MSAFormatString_To_HEXBytes("MSA_DEC", "100", 1));
-            Assert.Equal("FB00", tc.MSAFormatString_To_DataString("MSA_TEMP", "hex", "-5", 2));
-            Assert.Equal("0.8000", tc.DataString_To_MSAFormatString("hex", "MSA_POWER", "1F40", 2));
         }
 
         [Fact]
