@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +6,7 @@ using System.Windows.Forms;
 using eDriver_IO;
 using Utility;
 using Xunit;
+using static Workbench.Tests.MsaTests;
 
 namespace Workbench.Tests
 {
@@ -17,16 +17,8 @@ namespace Workbench.Tests
     /// </summary>
     public class MsaPagesTests
     {
-        static IEnumerable<T> All<T>(Control c) where T : Control =>
-            c.Controls.Cast<Control>().SelectMany(x => (x is T t ? new[] { t } : new T[0]).Concat(All<T>(x)));
-
-        static void Click(Control c, string text) => All<Button>(c).First(b => b.Text == text).PerformClick();
-
         static void Raise(Control c, string handler) =>
             c.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-
-        static ctrl_alm.Ctrl_VALRERO_H_M_new Row(Control c, string name) =>
-            All<ctrl_alm.Ctrl_VALRERO_H_M_new>(c).First(r => r.Description == name);
 
         static byte Read(int addr)
         {
@@ -73,7 +65,7 @@ namespace Workbench.Tests
         static void RunCheck()
         {
             var check = (Func<Form, string>)AppDomain.CurrentDomain.GetData("check");
-            var form = (Form)typeof(MSA.MSA).Assembly.GetType("MSA.Program").GetMethod("CreateForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            var form = MainWindow();
             string result = null;
             try
             {

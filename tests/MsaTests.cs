@@ -24,11 +24,11 @@ namespace Workbench.Tests
         internal static IEnumerable<T> All<T>(Control c) where T : Control =>
             c.Controls.Cast<Control>().SelectMany(x => (x is T t ? new[] { t } : new T[0]).Concat(All<T>(x)));
 
-        static void Click(Control form, string text) => All<Button>(form).First(b => b.Text == text).PerformClick();
+        internal static void Click(Control form, string text) => All<Button>(form).First(b => b.Text == text).PerformClick();
 
         static Label Cell(Control form, string text) => All<Label>(form).First(l => l.Text == text);
 
-        static ctrl_alm.Ctrl_VALRERO_H_M_new Row(Control form, string name) =>
+        internal static ctrl_alm.Ctrl_VALRERO_H_M_new Row(Control form, string name) =>
             All<ctrl_alm.Ctrl_VALRERO_H_M_new>(form).First(r => r.Description == name);
 
         static byte Read(int dev, int addr)
