@@ -36,9 +36,10 @@ namespace Workbench.Tests
         /// <summary>
         /// In a new app domain with bin/ set up for product (its edriver_config.ini and module, user settings
         /// with user_ini's text when given), opens the window Main builds, runs check on it and returns what
-        /// check returned, or what it threw, with the message boxes shown.
+        /// check returned, or what it threw, with the message boxes shown; or runs body there instead and
+        /// returns the text it leaves in the domain's "result". bin/ is put back afterwards.
         /// </summary>
-        internal static string InProduct(string product, Func<Form, string> check, string user_ini = null)
+        internal static string InProduct(string product, Func<Form, string> check, string user_ini = null, CrossAppDomainDelegate body = null)
         {
             string bin = Application.StartupPath, data = Path.Combine(GlobalPaths.AppStartupParentFullPath, "Data", product);
             string[] files = { "edriver_config.ini", "module_memory.txt", "edriver_user.ini" };
@@ -51,7 +52,7 @@ namespace Workbench.Tests
                 if (user_ini != null) File.WriteAllText(Path.Combine(bin, files[2]), user_ini);
                 domain = AppDomain.CreateDomain(product, null, AppDomain.CurrentDomain.SetupInformation);
                 domain.SetData("check", check);
-                domain.DoCallBack(RunCheck);
+                domain.DoCallBack(body ?? RunCheck);
                 return (string)domain.GetData("result");
             }
             finally

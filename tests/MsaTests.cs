@@ -93,36 +93,13 @@ namespace Workbench.Tests
             return All<MSA.MSA>(form).Single().Controls[0].GetType().Name;
         });
 
-        /// <summary>Runs body in a new app domain with bin/ set up for product, then puts bin/ back.</summary>
-        static object InProduct(string product, CrossAppDomainDelegate body)
-        {
-            string bin = Application.StartupPath, data = Path.Combine(GlobalPaths.AppStartupParentFullPath, "Data", product);
-            string[] files = { "edriver_config.ini", "module_memory.txt" };
-            foreach (string f in files) File.Copy(Path.Combine(bin, f), Path.Combine(bin, f + ".kept"), true);
-            AppDomain domain = null;
-            try
-            {
-                File.Copy(Path.Combine(data, files[0]), Path.Combine(bin, files[0]), true);
-                if (File.Exists(Path.Combine(data, files[1]))) File.Copy(Path.Combine(data, files[1]), Path.Combine(bin, files[1]), true);
-                domain = AppDomain.CreateDomain(product, null, AppDomain.CurrentDomain.SetupInformation);
-                domain.DoCallBack(body);
-                return domain.GetData("result");
-            }
-            finally
-            {
-                if (domain != null) AppDomain.Unload(domain);
-                foreach (string f in files) File.Copy(Path.Combine(bin, f + ".kept"), Path.Combine(bin, f), true);
-                foreach (string f in files) File.Delete(Path.Combine(bin, f + ".kept"));
-            }
-        }
-
         [Theory]
         [InlineData("QSFP", "TOPAZ_MSA")]
         [InlineData("XFP", "XFP_MSA")]
         [InlineData("CXP", "CXP_MSA")]
         public void Start_OtherModuleTypes_ShowTheirPagesAndRefreshFromTheirModule(string product, string page)
         {
-            Assert.Equal(page, InProduct(product, StartOtherType));
+            Assert.Equal(page, MsaPagesTests.InProduct(product, null, body: StartOtherType));
         }
 
         [Fact]

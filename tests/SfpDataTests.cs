@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Windows.Forms;
 using Utility;
 using Xunit;
 
@@ -59,35 +58,14 @@ namespace Workbench.Tests
             AppDomain.CurrentDomain.SetData("result", string.Join("|", texts));
         }
 
-        static string InType(string type)
-        {
-            string config = Path.Combine(Application.StartupPath, "edriver_config.ini");
-            File.Copy(config, config + ".kept", true);
-            AppDomain domain = null;
-            try
-            {
-                File.Copy(Path.Combine(GlobalPaths.AppStartupParentFullPath, "Data", type, "edriver_config.ini"), config, true);
-                domain = AppDomain.CreateDomain(type, null, AppDomain.CurrentDomain.SetupInformation);
-                domain.DoCallBack(ReadAsThePageDoes);
-                return (string)domain.GetData("result");
-            }
-            catch (Exception e) { return e.ToString(); }
-            finally
-            {
-                if (domain != null) AppDomain.Unload(domain);
-                File.Copy(config + ".kept", config, true);
-                File.Delete(config + ".kept");
-            }
-        }
-
         [Fact]
         public void SfpPages_ReadEveryPartTheyBuildFromTheSharedSfpData()
         {
             string parts = "|SFP MSA---0,0|Module,Channel Controls,POH Time,MSA Table|Temp(C),Vcc(V),Tx_Bias(mA),Tx_Pwr(mW),Rx_Pwr(mW)" +
                 "|Module Flags#Module Controls: Temp High Alarm---Tx Fault---Rx LOS#Soft Tx Disable";
-            Assert.Equal("SFP in SFP" + parts + "|MSA_Table", InType("SFP"));
-            Assert.Equal("SFP_PLUS in SFP" + parts + "|MSA_Table", InType("SFP_PLUS"));
-            Assert.Equal("SFP_PLUS_GENERIC in SFP" + parts + "|Rate_Select|POH_Time|MSA_Table", InType("SFP_PLUS_GENERIC"));
+            Assert.Equal("SFP in SFP" + parts + "|MSA_Table", MsaPagesTests.InProduct("SFP", null, body: ReadAsThePageDoes));
+            Assert.Equal("SFP_PLUS in SFP" + parts + "|MSA_Table", MsaPagesTests.InProduct("SFP_PLUS", null, body: ReadAsThePageDoes));
+            Assert.Equal("SFP_PLUS_GENERIC in SFP" + parts + "|Rate_Select|POH_Time|MSA_Table", MsaPagesTests.InProduct("SFP_PLUS_GENERIC", null, body: ReadAsThePageDoes));
         }
     }
 }
