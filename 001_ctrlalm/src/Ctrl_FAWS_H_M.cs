@@ -332,7 +332,7 @@ namespace ctrl_alm
 			// call ReDrawControl.
 			Components = "0,0,1";
 			item_attri = "0,0,0";
-			already_set_value = true;
+			already_set_value = false;
 			active = true;
 			Tool_Tip_Text = "tooltiptext";
 			tooltiptext_clr = Color.Black;
