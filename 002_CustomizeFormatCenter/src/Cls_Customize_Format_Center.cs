@@ -126,9 +126,9 @@ namespace Customize_Format_Center
                             xe = (XmlElement)XNode2;
                             XmlNodeList chdnode = xe.ChildNodes;
                             int col_num = 0;
-                            // The first row with an empty first cell ends the whole sheet, and any
+                            // The first row with no cells or an empty first cell ends the whole sheet, and any
                             // rows after it are never read.
-                            if (chdnode[col_num].InnerText == null || chdnode[col_num].InnerText == "")
+                            if (chdnode[col_num] == null || chdnode[col_num].InnerText == null || chdnode[col_num].InnerText == "")
                             {
                                 break;
                             }
