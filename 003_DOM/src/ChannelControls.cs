@@ -135,7 +135,7 @@ namespace DOM
                 Str_Name = value;
                 if (Str_Name != "")
                 {
-                    int_row_num = Str_Name.Split(new char[1] { ',' }).Length;
+                    int_row_num = Str_Name.Split(new char[1] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
                 }
             }
         }
@@ -334,18 +334,19 @@ namespace DOM
                 string[,] StrArr_Length2 = new string[int_row_num, int_col_num];
                 string[,] StrArr_Msb2 = new string[int_row_num, int_col_num];
                 string[,] StrArr_Lsb2 = new string[int_row_num, int_col_num];
-                // With more than two rows the flat list is taken as two halves and spread over row
-                // pairs. Example with 8 addresses (half = 4): the first half fills rows 0/1 of
-                // columns 0 and 1 alternately, and the second half fills rows 2/3 the same way.
-                for (i = 0; i < 2; i++)
+                // The lists are lane-major here too, as in LoadTooltip and GetValue: entry
+                // i + j * rows belongs to row i and lane j. Only address count / rows lanes are
+                // filled, and the rest stay null.
+                int int_half_length = StrArr_Addr.Length / int_row_num;
+                for (i = 0; i < int_row_num; i++)
                 {
-                    for (j = 0; j < StrArr_Addr.Length / 2; j++)
+                    for (j = 0; j < int_half_length; j++)
                     {
-                        StrArr_Addr2[i * 2 + j % 2, j / 2] = StrArr_Addr[j + i * (StrArr_Addr.Length / 2)];
-                        StrArr_Format2[i * 2 + j % 2, j / 2] = StrArr_Format[j + i * (StrArr_Addr.Length / 2)];
-                        StrArr_Length2[i * 2 + j % 2, j / 2] = StrArr_Length[j + i * (StrArr_Addr.Length / 2)];
-                        StrArr_Msb2[i * 2 + j % 2, j / 2] = StrArr_Msb[j + i * (StrArr_Addr.Length / 2)];
-                        StrArr_Lsb2[i * 2 + j % 2, j / 2] = StrArr_Lsb[j + i * (StrArr_Addr.Length / 2)];
+                        StrArr_Addr2[i, j] = StrArr_Addr[i + j * int_row_num];
+                        StrArr_Format2[i, j] = StrArr_Format[i + j * int_row_num];
+                        StrArr_Length2[i, j] = StrArr_Length[i + j * int_row_num];
+                        StrArr_Msb2[i, j] = StrArr_Msb[i + j * int_row_num];
+                        StrArr_Lsb2[i, j] = StrArr_Lsb[i + j * int_row_num];
                     }
                 }
 
@@ -362,7 +363,7 @@ namespace DOM
                                                                       + ", msb: " + StrArr_Msb2[i, j]
                                                                       + ", lsb: " + StrArr_Lsb2[i, j];
                             }
-                            else
+                            else if (StrArr_Addr2[i, j] != null)
                             {
                                 str_file = StrArr_Addr2[i, j].Trim().Split(new char[1] { 'x' })[1].Substring(0, 2);
                                 str_name = StrArr_Addr2[i, j].Trim().Split(new char[1] { 'x' })[1].Substring(2, 2);
@@ -866,27 +867,25 @@ namespace DOM
         }
 
         /// <summary>
-        /// Joins the bytes as decimal text, then parses the result. For example, bytes {1, 2} give
-        /// "12", which is 12. That number is used as an item index, so it matches the shown value
+        /// Combines the bytes most significant first, as SetValue writes them. For example, bytes
+        /// {1, 2} give 0x0102, which is 258. That number is used as an item index, so it matches the shown value
         /// when the list starts at 0.
         /// </summary>
         private void DisplayVal(int row, int column)
         {
             int num;
-            string str_reg = "";
+            long int_reg = 0;
 
             for (num = 0; num < ByteArr_Read_Value.Length; num++)
             {
-                str_reg += Convert.ToString(ByteArr_Read_Value[num]);
+                int_reg = int_reg * 256 + ByteArr_Read_Value[num];
             }
-
-            int int_reg = Convert.ToInt32(str_reg.Trim());
             // The grid index is row * int_col_num + column, the same layout that LoadMatrix uses.
             if (CmbArr_Set[row * int_col_num + column].Enabled)
             {
                 if (int_reg < CmbArr_Set[row * int_col_num + column].Items.Count)
                 {
-                    CmbArr_Set[row * int_col_num + column].SelectedIndex = int_reg;
+                    CmbArr_Set[row * int_col_num + column].SelectedIndex = (int)int_reg;
                 }
                 else
                 {
