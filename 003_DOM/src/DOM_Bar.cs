@@ -391,9 +391,8 @@ namespace DOM
                 int i2c_addr_for_bar = Convert.ToInt32(dev[0], 16);
                 if (bl_use_global_i2c_addr == true)
                     i2c_addr_for_bar = I2C_Addr;
-                // This frame is parsed as decimal, while device and register addresses are parsed
-                // as hex.
-                int Comm_for_bar = Convert.ToInt32(comm[0]);
+                // This frame is parsed as hex, like the device and register addresses.
+                int Comm_for_bar = Convert.ToInt32(comm[0], 16);
                 if (bl_use_global_comm_frame == true)
                     Comm_for_bar = Comm_Frame;
                 status = Cls_edriver_msa_dll.Edriver_DOM_MSA(
