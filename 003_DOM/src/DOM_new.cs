@@ -101,8 +101,8 @@ namespace DOM
                 {
                     for (int i = 0; i < StrArr_Title_Th.Length; i++)
                     {
-                        // total_count advances only for enabled threshold cells, so a disabled
-                        // cell does not use up an address slot here.
+                        // total_count advances for every threshold cell, so each cell stays
+                        // matched to its own address slot, as in LoadTooltip.
                         if (LbArr_Th[i + j * StrArr_Title_Th.Length].Enabled)
                         {
                             if (AddrType == "Table")
@@ -111,9 +111,9 @@ namespace DOM
                             }
                             else
                             {
-                                // The "non" test compares the untrimmed text, so a padded " non"
-                                // reaches the page parse.
-                                if (Str_DOM_TH_Addr_Arr[total_count] != "non")
+                                // The "non" test compares the trimmed text, so a padded " non"
+                                // does not reach the page parse.
+                                if (Str_DOM_TH_Addr_Arr[total_count].Trim() != "non")
                                 {
                                     dom_addr_page = Str_DOM_TH_Addr_Arr[total_count].Split('x')[1].Substring(0, 2);
                                     dom_addr_offset = Str_DOM_TH_Addr_Arr[total_count].Split('x')[1].Substring(2, 2);
@@ -122,8 +122,9 @@ namespace DOM
                                 }
                             }
 
-                            total_count++;
                         }
+
+                        total_count++;
                     }
                 }
 
@@ -229,7 +230,7 @@ namespace DOM
                  // The row count follows the number of comma-separated names:
                  // "RX_Pwr,TX_Bias,TX_Pwr" gives 3. An empty string leaves the count unchanged.
                  if(Str_DOM_Name != "")
-                    int_row_num = Str_DOM_Name.Split(',').Length;
+                    int_row_num = Str_DOM_Name.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
              }
          }
 
@@ -853,7 +854,7 @@ namespace DOM
 
             string[] Str_DOM_Dev_Arr = Str_DOM_Dev.Split(new char[] { ',' });
             string[] Str_Comm_Frame_Arr = Str_DOM_Comm_Frame.Split(new char[] { ',' });
-            string[] Str_DOM_TH_Addr_Arr = Str_DOM_TH_Addr.Split(new char[] { ',' });
+            string[] Str_DOM_TH_Addr_Arr = Array.ConvertAll<string, string>(Str_DOM_TH_Addr.Split(new char[] { ',' }), delegate(string s) { return s.Trim(); });
             string[] Str_DOM_Attrib_Arr = Str_DOM_Attrib.Split(new char[] { ',' });
 
             // Each threshold row takes four comma fields from Str_DOM_TH_Addr, in the order
@@ -1147,7 +1148,7 @@ namespace DOM
                 int dev_addr = ui;
 
                 //Get Comm_Frame
-                Int32 mi = Convert.ToInt32(Str_Comm_Frame_Arr[row], 16);
+                Int32 mi = Convert.ToInt32(Str_Comm_Frame_Arr[row].Trim(), 16);
                 if (bl_use_global_comm_frame)
                 {
                     mi = Comm_Frame;
@@ -1189,9 +1190,8 @@ namespace DOM
                 DisplayVal(row);
             }
 
-            // The returned status is set to 1 after the loop, whatever the last driver call
-            // returned.
-            iRet = 1;
+            // The returned status is the last driver call's status, or 1 when there are no rows.
+            iRet = (int_row_num > 0) ? iRet : 1;
             return iRet;
         }
 
