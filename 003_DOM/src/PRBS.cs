@@ -445,97 +445,103 @@ namespace DOM
             byte[] arr_out = new byte[15];
             if (int_opcode == 1)
             {
-                strarr = str_en.Split('-')[0].Split(',');
-                int int_g_ado = System.Convert.ToInt32(strarr[1].TrimStart('0').TrimStart('x'), 16);
-                int int_g_bit = System.Convert.ToInt32(strarr[2]);
-                // The value count passed to the driver is the number of fields after the address.
-                // For "x,addr,bit" that is 1.
-                int int_g_val_num = strarr.Length - 2;
-                int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_En_Prbs(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
-                str_tmp = "PRBS_EN: ";
-                ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
-
-                if (int_opcode == 1)
+                if (str_en != "")
                 {
-                    // Byte 1 of the reply holds the value that was read back. Zero clears the box
-                    // and any other value checks it. Setting Checked here does not raise Click, so
-                    // nothing is written back to the module.
-                    int int_index = (int)(arr_out[1]);
-                    if (int_index == 0)
+                    strarr = str_en.Split('-')[0].Split(',');
+                    int int_g_ado = System.Convert.ToInt32(strarr[1].TrimStart('0').TrimStart('x'), 16);
+                    int int_g_bit = System.Convert.ToInt32(strarr[2]);
+                    // The value count passed to the driver is the number of fields after the address.
+                    // For "x,addr,bit" that is 1.
+                    int int_g_val_num = strarr.Length - 2;
+                    int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_En_Prbs(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
+                    str_tmp = "PRBS_EN: ";
+                    ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
+
+                    if (int_opcode == 1)
                     {
-                        Chk_Rx_EN.Checked = false;
+                        // Byte 1 of the reply holds the value that was read back. Zero clears the box
+                        // and any other value checks it. Setting Checked here does not raise Click, so
+                        // nothing is written back to the module.
+                        int int_index = (int)(arr_out[1]);
+                        if (int_index == 0)
+                        {
+                            Chk_Rx_EN.Checked = false;
+                        }
+                        else
+                        {
+                            Chk_Rx_EN.Checked = true;
+                        }
                     }
-                    else
+
+                    strarr = str_en.Split('-')[1].Split(',');
+                    int_g_ado = System.Convert.ToInt32(strarr[1].TrimStart('0').TrimStart('x'), 16);
+                    int_g_bit = System.Convert.ToInt32(strarr[2]);
+                    int_g_val_num = strarr.Length - 2;
+                    int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_En_Prbs(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
+                    str_tmp = "PRBS_EN: ";
+                    ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
+
+                    if (int_opcode == 1)
                     {
-                        Chk_Rx_EN.Checked = true;
+                        int int_index = (int)(arr_out[1]);
+                        if (int_index == 0)
+                        {
+                            Chk_Tx_EN.Checked = false;
+                        }
+                        else
+                        {
+                            Chk_Tx_EN.Checked = true;
+                        }
                     }
                 }
 
-                strarr = str_en.Split('-')[1].Split(',');
-                int_g_ado = System.Convert.ToInt32(strarr[1].TrimStart('0').TrimStart('x'), 16);
-                int_g_bit = System.Convert.ToInt32(strarr[2]);
-                int_g_val_num = strarr.Length - 2;
-                int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_En_Prbs(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
-                str_tmp = "PRBS_EN: ";
-                ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
-
-                if (int_opcode == 1)
+                if (str_pattern != "")
                 {
-                    int int_index = (int)(arr_out[1]);
-                    if (int_index == 0)
-                    {
-                        Chk_Tx_EN.Checked = false;
-                    }
-                    else
-                    {
-                        Chk_Tx_EN.Checked = true;
-                    }
-                }
+                    strarr = str_pattern.Split('|')[0].Split('-')[0].Split(',');
+                    int int_g_ado = System.Convert.ToInt32(strarr[0].TrimStart('0').TrimStart('x'), 16);
+                    int int_g_bit = System.Convert.ToInt32(strarr[1]);
+                    // The pattern group has no leading field, so its address is at index 0. The count
+                    // is the number of bit fields after it, which is 2 for "addr,bit,bit".
+                    int int_g_val_num = strarr.Length - 1;
+                    int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_Prbs_Pattern(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
+                    str_tmp = "PRBS_PATTERN: ";
+                    ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
 
-                strarr = str_pattern.Split('|')[0].Split('-')[0].Split(',');
-                int_g_ado = System.Convert.ToInt32(strarr[0].TrimStart('0').TrimStart('x'), 16);
-                int_g_bit = System.Convert.ToInt32(strarr[1]);
-                // The pattern group has no leading field, so its address is at index 0. The count
-                // is the number of bit fields after it, which is 2 for "addr,bit,bit".
-                int_g_val_num = strarr.Length - 1;
-                int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_Prbs_Pattern(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
-                str_tmp = "PRBS_PATTERN: ";
-                ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
-
-                if (int_opcode == 1)
-                {
-                    int int_index = (int)(arr_out[1]);
-                    // An index outside the combo range clears the selection instead of throwing.
-                    // Assigning SelectedIndex in code does not raise SelectionChangeCommitted, so
-                    // the pattern is not written back.
-                    if (int_index < Cmb_Rx_Gen.Items.Count)
+                    if (int_opcode == 1)
                     {
-                        Cmb_Rx_Gen.SelectedIndex = int_index;
+                        int int_index = (int)(arr_out[1]);
+                        // An index outside the combo range clears the selection instead of throwing.
+                        // Assigning SelectedIndex in code does not raise SelectionChangeCommitted, so
+                        // the pattern is not written back.
+                        if (int_index < Cmb_Rx_Gen.Items.Count)
+                        {
+                            Cmb_Rx_Gen.SelectedIndex = int_index;
+                        }
+                        else
+                        {
+                            Cmb_Rx_Gen.SelectedItem = null;
+                        }
                     }
-                    else
-                    {
-                        Cmb_Rx_Gen.SelectedItem = null;
-                    }
-                }
 
-                strarr = str_pattern.Split('|')[1].Split('-')[0].Split(',');
-                int_g_ado = System.Convert.ToInt32(strarr[0].TrimStart('0').TrimStart('x'), 16);
-                int_g_bit = System.Convert.ToInt32(strarr[1]);
-                int_g_val_num = strarr.Length - 1;
-                int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_Prbs_Pattern(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
-                str_tmp = "PRBS_PATTERN: ";
-                ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
+                    strarr = str_pattern.Split('|')[1].Split('-')[0].Split(',');
+                    int_g_ado = System.Convert.ToInt32(strarr[0].TrimStart('0').TrimStart('x'), 16);
+                    int_g_bit = System.Convert.ToInt32(strarr[1]);
+                    int_g_val_num = strarr.Length - 1;
+                    int_opcode = eDriver_IO.Cls_edriver_msa_dll.Edriver_Get_Prbs_Pattern(ADDR_I2C_WRITE, int_comm, int_g_ado, int_g_bit, int_g_val_num, out arr_out, arr_out.Length, out ByteArr_Error, ByteArr_Error.Length);
+                    str_tmp = "PRBS_PATTERN: ";
+                    ErrorcodeControl(str_tmp, int_opcode, ByteArr_Error);
 
-                if (int_opcode == 1)
-                {
-                    int int_index = (int)(arr_out[1]);
-                    if (int_index < Cmb_Tx_Gen.Items.Count)
+                    if (int_opcode == 1)
                     {
-                        Cmb_Tx_Gen.SelectedIndex = int_index;
-                    }
-                    else
-                    {
-                        Cmb_Tx_Gen.SelectedItem = null;
+                        int int_index = (int)(arr_out[1]);
+                        if (int_index < Cmb_Tx_Gen.Items.Count)
+                        {
+                            Cmb_Tx_Gen.SelectedIndex = int_index;
+                        }
+                        else
+                        {
+                            Cmb_Tx_Gen.SelectedItem = null;
+                        }
                     }
                 }
             }
