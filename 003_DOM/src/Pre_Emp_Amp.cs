@@ -267,7 +267,7 @@ namespace DOM
                 // rows. An empty string keeps the previous row count.
                 if(this.Str_Name != "")
                 {
-                    this.int_row_num = this.Str_Name.Trim().Split(',').Length;
+                    this.int_row_num = this.Str_Name.Trim().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
                 }
             }
         }
@@ -766,17 +766,14 @@ namespace DOM
 
         private void DisplayVal(int row, int column)
         {
-            string str = "";
+            long int_val = 0;
           
             for (int i = 0; i < this.ByteArr_Read_Value.Length; i++)
             {
-                // Each byte is appended as its decimal text, and the whole string is then parsed
-                // as one decimal number. One byte of 7 gives 7. With several bytes the digits
-                // simply run together, so {1, 2} gives 12.
-                str += Convert.ToString(this.ByteArr_Read_Value[i] + "");
+                // The bytes are combined with the first one as the most significant, the same
+                // order SetValue writes. One byte of 7 gives 7, and {1, 2} gives 0x0102.
+                int_val = (int_val << 8) | this.ByteArr_Read_Value[i];
             }
-
-            int int_val = Convert.ToInt32(str.Trim());
             // DisplayVal indexes with int_col_num, so it assumes the grid was built with the same
             // column count.
             if (CmbArr_Set[row * this.int_col_num +column].Enabled == true)
@@ -785,7 +782,7 @@ namespace DOM
                 // selection instead of throwing.
                 if (int_val < CmbArr_Set[row * this.int_col_num + column].Items.Count)
                 {
-                    CmbArr_Set[row * this.int_col_num + column].SelectedIndex = int_val;
+                    CmbArr_Set[row * this.int_col_num + column].SelectedIndex = (int)int_val;
                 }
                 else
                 {
