@@ -68,12 +68,9 @@ namespace Utility
             String[] str;
             try
             {
-                // The file is looked up in the current working directory, not in
-                // Application.StartupPath as GetEdriverConfigFileFullPath does. The two match only
-                // while the working directory is the executable's folder, for example when the
-                // tool is started with a different working directory they will point to different
-                // files.
-                configFilePath = Directory.GetCurrentDirectory() + @"\edriver_config.ini";
+                // The file is looked up in Application.StartupPath, the same folder
+                // GetEdriverConfigFileFullPath uses, so the working directory does not matter.
+                configFilePath = Application.StartupPath + @"\edriver_config.ini";
                 // The existence check decides which failure path runs. A missing file shows a
                 // message; a file that exists but fails to parse falls through to the catch and
                 // returns "" without any message.
@@ -322,8 +319,7 @@ namespace Utility
 
         /// <summary>
         /// Uses the executable's folder, not its parent and not the working directory. This is the
-        /// same file name GetProductName reads, but GetProductName finds it through
-        /// Directory.GetCurrentDirectory.
+        /// same file name GetProductName reads, and GetProductName looks in the same folder.
         /// </summary>
         protected static string GetEdriverConfigFileFullPath(string EdriverConfigFileName)
         {
