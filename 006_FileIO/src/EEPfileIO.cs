@@ -306,7 +306,7 @@ namespace FileIO
                             }
                             while (temp != "")
                             {
-                                // A trailing odd digit becomes "" and converts to 0. It still
+                                // A trailing odd digit is dropped and stored as 0. It still
                                 // takes up an address.
                                 if (temp.Length >= 2)
                                 {
@@ -315,7 +315,8 @@ namespace FileIO
                                 }
                                 else
                                 {
-                                    temp1 = "";
+                                    temp1 = "0";
+                                    temp = "";
                                 }
                                 if (!Information.IsNumeric("&h" + temp1))
                                 {
