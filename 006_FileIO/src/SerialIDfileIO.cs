@@ -307,7 +307,7 @@ namespace FileIO
 			int endofimage = new int();
 			int Index = default(int);
 			int L;
-			string tstr;
+			string tstr = null;
 			// One slot for the address token and 16 for data; the extra slot makes room for the
 			// data loop's 1-based indexing.
 			string[] tlArray = new string[MAX_DATA_PER_LINE + 2];
@@ -328,17 +328,28 @@ namespace FileIO
 					SIDfileStatus = "File found, reading";
 					//These should be the first 11 lines of a new-style serial ID file; prime
 					//the position of the filereader beyond the header here
+					bool imageStarted = false;
 					for (L = 0; L <= sSerialIDreadHeaderLine.Length - 1; L++)
 					{
 						tstr = sr.ReadLine();
+						string firstTok = LeftOfWhiteSpace(MyLineInput(tstr));
+						if (LikeOperator.LikeString(firstTok, "????:", global::Microsoft.VisualBasic.CompareMethod.Binary) && Microsoft.VisualBasic.CompilerServices.Versioned.IsNumeric("&h" + global::Microsoft.VisualBasic.Strings.Mid(firstTok, 1, 4)))
+						{
+							imageStarted = true;
+							break;
+						}
 						sSerialIDreadHeaderLine[L] = tstr;
 						if (Operators.CompareString(tstr, "", false) == 0)
 						{
 							break;
 						}
 					}
-					// The image is read from the line after the header.
-					tstr = sr.ReadLine();
+					// The image is read from the line after the header, or from the first address
+					// line when there is no header.
+					if (!imageStarted)
+					{
+						tstr = sr.ReadLine();
+					}
 					while (!(tstr == null))
 					{
 						tstr = MyLineInput(tstr);//This cuts off comments at the end of the line AND
