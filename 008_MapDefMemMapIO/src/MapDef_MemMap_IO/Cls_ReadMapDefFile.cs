@@ -204,7 +204,7 @@ namespace MapDef_MemMap_IO
                     // The name match is an ordinary substring test that ignores case. The
                     // line-number list stops a line already used by an outer or earlier pass from
                     // matching again.
-                    if (str_read_line.IndexOf(name1, StringComparison.OrdinalIgnoreCase) != -1 && str_linenumber_list.IndexOf((line_count).ToString() + ",") == -1)
+                    if (str_read_line.IndexOf(name1, StringComparison.OrdinalIgnoreCase) != -1 && ("," + str_linenumber_list).IndexOf("," + (line_count).ToString() + ",") == -1)
                     {
                         str_linenumber_list = str_linenumber_list + (line_count).ToString() + ",";
 
