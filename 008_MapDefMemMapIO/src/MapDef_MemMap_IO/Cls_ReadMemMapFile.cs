@@ -152,7 +152,7 @@ namespace MapDef_MemMap_IO
 
                 while (bl_find == false && sreader.Peek() > -1)
                 {
-                    str_read_line = sreader.ReadLine().Trim();
+                    str_read_line = sreader.ReadLine().Trim(' ');
                     int_rowCount++;
 
                     string[] strArr_tempTextAxis = str_read_line.Split('\t');
@@ -273,10 +273,10 @@ namespace MapDef_MemMap_IO
 
                 while (sreader.Peek() > -1)
                 {
-                    string linestr = sreader.ReadLine().Trim();
+                    string linestr = sreader.ReadLine().Trim(' ');
 
 
-                    if (linestr != "")
+                    if (linestr.Trim() != "")
                     {
                         string[] items = linestr.Split('\t');
 
@@ -297,10 +297,12 @@ namespace MapDef_MemMap_IO
                         }
                     }
 
-                    // rowCount is only used to recognise the header. Blank lines before the header
-                    // also increase it, so a leading blank line would let the header row be parsed
-                    // as data.
-                    rowCount++;
+                    // rowCount is only used to recognise the header. Blank lines do not increase
+                    // it, so the first non-empty row is always taken as the header.
+                    if (linestr.Trim() != "")
+                    {
+                        rowCount++;
+                    }
                 }
             }
 
