@@ -482,9 +482,9 @@ namespace WpfUserControlLib
         private int Calibrate()
         {
             // Returns 1 only when every check passes, and Aft_Rd draws only on 1. The alarm-order
-            // and warn-order branches below also return 1 after their message, so Aft_Rd still
-            // redraws with those limits.
-            if (tick_step.ToString() != null)
+            // and warn-order branches below return 0 after their message, so Aft_Rd does not
+            // redraw with those limits.
+            if (tick_step > 0)
             {
               //alarm   
                 if (alarm_L.ToString() != null && alarm_H.ToString() != null)
@@ -510,7 +510,7 @@ namespace WpfUserControlLib
                             else
                             {
                                 MessageBox.Show("warn low value should be less than high value");
-                                return 1;
+                                return 0;
                             }
                         }
                         else
@@ -522,7 +522,7 @@ namespace WpfUserControlLib
                     else
                     {
                         MessageBox.Show("alarm low value should be less than  high value");
-                        return 1;
+                        return 0;
                     }
                 }
                 else
