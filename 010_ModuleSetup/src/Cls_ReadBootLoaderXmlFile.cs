@@ -153,6 +153,13 @@ namespace Module_Setup
                     XmlNodeList xnl2 = xe.ChildNodes;
                     int i = 0;
 
+                    // Trailing empty cells are omitted from the file, so the row is padded in
+                    // memory with empty cells up to the nine cells read below.
+                    while (xnl2.Count < 9)
+                    {
+                        xe.AppendChild(xmlDoc.CreateElement("Cell", xe.NamespaceURI));
+                    }
+
                     // The first empty first cell ends the whole scan, so rows after a blank row
                     // are never read.
                     if (xnl2[i].InnerText == null || xnl2[i].InnerText == "")
@@ -174,8 +181,8 @@ namespace Module_Setup
                             Str_Info_Name = xnl2[i + 1].InnerText.Trim();
                             Str_Info_Dev = xnl2[i + 2].InnerText.Trim();                            
                             Str_Info_Comm_Frame = xnl2[i + 3].InnerText.Trim();                            
-                            // The delay is read from the ninth cell, so every data row needs at
-                            // least nine cells or the indexer fails.
+                            // The delay is read from the ninth cell, which the padding above
+                            // always provides.
                             Str_Info_Delay = xnl2[i + 8].InnerText.Trim();
 
                             // Entries are keyed by name and the first row wins, so a later row
@@ -265,7 +272,7 @@ namespace Module_Setup
 
                             for (int j = 0; j < y; j ++ )
                             {
-                                z[j] = (byte)((x >> j * 8) & 0xff);                                
+                                z[j] = (byte)(j < 4 ? (x >> j * 8) & 0xff : 0);                                
                             }
 
                             bl_en.DataValue = z;        
