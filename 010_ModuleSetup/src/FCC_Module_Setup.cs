@@ -49,6 +49,7 @@ namespace Module_Setup
         /// status 0x10.
         /// </summary>
         private bool icc_first_cmd;
+        private bool setupFileLoaded = false;
         public uint updatemask = 0x40000000;
         private short[] editArray = new short[256];
         private int lastTabImageSelect = 1;
@@ -1840,7 +1841,7 @@ namespace Module_Setup
                     {
                         // k scans down from the segment end. Tags at 0x105 and 0x120 read 0x105 to
                         // 0x120, 28 bytes.
-                        for (int k = i + chunk - 1; k > j; k--)
+                        for (int k = i + chunk - 1; k >= j; k--)
                         {
                             if ((ModImage.RAMimageTags[k] & ModImage.TAG_SET) == ModImage.TAG_SET)
                             {
@@ -2695,6 +2696,12 @@ namespace Module_Setup
                 {
                     // update EEPROM image from file
                     btDiskReadCodeFile_Click(this, null);
+                    if (Tslb_Status.BackColor != System.Drawing.Color.LawnGreen)
+                    {
+                        if (Is_Done != null)
+                            Is_Done.Invoke();
+                        return;
+                    }
 
                     // 'burn' eeprom image
                     nsize = getEEsize_selection();
@@ -3171,6 +3178,7 @@ namespace Module_Setup
             short[] inBytes = new short[1024];
             String x,E, A, U;
             String errStr = "Bogus path or file name";
+            setupFileLoaded = false;
 
             if (!File.Exists(txtSetupFilePath.Text))
             {
@@ -3255,6 +3263,7 @@ namespace Module_Setup
                                     else
                                         badaddr++; // count it as bad
                                 }
+                                setupFileLoaded = true;
 
                                 // Only the last entry's status decides. Values -1002 to -1004 are
                                 // accepted like 0.
@@ -3710,6 +3719,14 @@ namespace Module_Setup
 
                 // make sure the setup csv file is there
                 btDiskReadSetupFile_Click(this, null);
+                if (!setupFileLoaded)
+                {
+                    Tslb_Status.Text = "Setup file load failed";
+                    Tslb_Status.BackColor = System.Drawing.Color.Pink;
+                    if (Is_Done != null)
+                        Is_Done.Invoke();
+                    return;
+                }
 
 
                 // setCompareBuf runs after the setup file is parsed, so the snapshot holds the
