@@ -116,6 +116,8 @@ namespace Module_Setup
             intaddr = command_code_addr;
             intLen = 0x1;   //Length of bitfield in byte
             intDatawidth = 0x1;  //datawidth
+            intMSB = intLen * intDatawidth * 8 - 1;        //MSB total length-1
+            intLSB = intMSB + 1;
             p_data_byte = new byte[1];
             p_data_byte = BitConverter.GetBytes(command_code);
             // The command code goes out only after the size and payload writes have succeeded. The
