@@ -258,12 +258,19 @@ namespace Module_Setup
 
         }
 
-        // function returns domain.machine the software is running on in form "domain.machine"
+        // function returns domain.machine the software is running on in form "domain.machine", or the machine name alone when not in a domain
         public static string PCname()
         {
             // Domain.GetComputerDomain throws when the machine is not joined to an Active
-            // Directory domain, so this call can fail on standalone PCs.
-            return System.DirectoryServices.ActiveDirectory.Domain.GetComputerDomain().ToString() + '.' + System.Environment.MachineName.ToString();
+            // Directory domain; the machine name alone is returned then.
+            try
+            {
+                return System.DirectoryServices.ActiveDirectory.Domain.GetComputerDomain().ToString() + '.' + System.Environment.MachineName.ToString();
+            }
+            catch (System.DirectoryServices.ActiveDirectory.ActiveDirectoryObjectNotFoundException)
+            {
+                return System.Environment.MachineName.ToString();
+            }
         }
 
         // function returns user name software is running under
