@@ -494,10 +494,12 @@ namespace Module_Setup
 
                             // The image index is passed as both device address and source index,
                             // so the bytes sent are image[wcdx..] to the same address. On failure
-                            // the loop exits, but retVal stays 0, so the tags below are still set
-                            // for the whole requested range.
+                            // the loop exits with retVal -1, so the tags below are not set.
                             if (I2C_Write(0xFA, wcdx, addrbytes, image, writeBytes, wcdx) != 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             totalBytes += writeBytes;
                             pageStart += chunk;
                             // After the first partial block every later transfer starts on a block
@@ -539,7 +541,10 @@ namespace Module_Setup
                         if (page != setAddr)
                         {
                             if (setTable(page) < 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             setAddr = page;
                         }
                         // Inside a page the data sits in the upper half of the device map. Image
@@ -547,6 +552,7 @@ namespace Module_Setup
                         int rstat = I2C_Write(I2C_dev_addr /*0xA2*/, getFrontDoorDataAddress(wcdx), addrbytes, image, writeBytes, wcdx);
                         if (rstat != 0)
                         {
+                            retVal = -1;
                             break;
                         }
                         // This 5 ms gap follows every front-door block, so a large front-door
@@ -592,7 +598,10 @@ namespace Module_Setup
                             else
                                 writeBytes = bytes2write - totalBytes;
                             if (I2C_Write(0xF8, wcdx, addrbytes, image, writeBytes, wcdx) != 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             totalBytes += writeBytes;
                             pageStart += chunk;
                             wcdx = pageStart;
@@ -632,13 +641,17 @@ namespace Module_Setup
                         if (page != setAddr)
                         {
                             if (setTable(page) < 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             setAddr = page;
                         }
                         // Front-door scratchpad bytes always land at 0x80..0xFF in the selected
                         // page, at offset wcdx & 0x7F.
                         if (I2C_Write(I2C_dev_addr /*0xA2*/, (wcdx & 0x7f) + EUI_errorbytes, addrbytes, image, writeBytes, wcdx) != 0)
                         {
+                            retVal = -1;
                             break;
                         }
                         totalBytes += writeBytes;
@@ -649,7 +662,7 @@ namespace Module_Setup
                         I2C_comm_color = Color.LawnGreen;
                     }
                     if (retVal == 0)
-                        ModImage.setTags(ModImage.SCRimageTags, startaddr, bytes2write, 1u);
+                        ModImage.setTags(ModImage.SCRimageTags, scaddr, bytes2write, 1u);
                 }
                 else
                 {   // NOT set to backdoor and not PasswordSet for a front door transaction
@@ -710,7 +723,10 @@ namespace Module_Setup
                                 writeBytes = bytes2read - totalBytes;
 
                             if (I2C_Read(0xFA, wcdx, addrbytes, ref image, writeBytes, wcdx) != 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             totalBytes += writeBytes;
                             pageStart += chunk;
                             wcdx = pageStart;
@@ -745,12 +761,18 @@ namespace Module_Setup
                         if (page != setAddr)
                         {
                             if (setTable(page) < 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             setAddr = page;
                         }
                         int rstat = I2C_Read(I2C_dev_addr /*0xA2*/, getFrontDoorDataAddress(wcdx), addrbytes, ref image, writeBytes, wcdx);
                         if (rstat != 0)
+                        {
+                            retVal = -1;
                             break;
+                        }
                         // The 5 ms gap is also kept between front-door reads.
                         Globals.pause_mS(5);
                         totalBytes += writeBytes;
@@ -786,7 +808,10 @@ namespace Module_Setup
                             else
                                 writeBytes = bytes2read - totalBytes;
                             if (I2C_Read(0xF8, wcdx, addrbytes, ref image, writeBytes, wcdx) != 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             totalBytes += writeBytes;
                             pageStart += chunk;
                             wcdx = pageStart;
@@ -823,11 +848,15 @@ namespace Module_Setup
                         if (page != setAddr)
                         {
                             if (setTable(page) < 0)
+                            {
+                                retVal = -1;
                                 break;
+                            }
                             setAddr = page;
                         }
                         if (I2C_Read(I2C_dev_addr /*0xA2*/, (wcdx & 0x7f) + EUI_errorbytes, addrbytes, ref image, writeBytes, wcdx) != 0)
                         {
+                            retVal = -1;
                             break;
                         }
                         totalBytes += writeBytes;
