@@ -34,6 +34,7 @@ namespace Module_Setup
 		
         static int mdSessionHandle = 0;
         public static List<String> mdfile = new List<String>();
+        private static List<String> mdsource = new List<String>();
         public static List<MDentry> md = new List<MDentry>();
         public static List<string> mdalias = new List<string>();
         public static string MapDefFileName = "";
@@ -66,6 +67,7 @@ namespace Module_Setup
         {
             mdtop = "";
             md.Clear();
+            mdalias.Clear();
             mdSessionHandle = 1;
         }
         
@@ -76,6 +78,7 @@ namespace Module_Setup
         {
             mdtop = "";
             md.Clear();
+            mdalias.Clear();
             mdSessionHandle = 0;
             return 0;
         }
@@ -117,6 +120,7 @@ namespace Module_Setup
                     		    mdfile.Add(line);
                    		}
                    	}
+                    mdsource = new List<String>(mdfile);
                    	try 
                    	{
 	            		// Parsing blanks each consumed line, so a line already emptied by a nested
@@ -375,6 +379,8 @@ namespace Module_Setup
 		            // consumed are not checked again.
 		            for(idx = 0; idx < mdfile.Count; idx++)
 		            {
+		            	if(mdsource[idx].IndexOf(temp) == 0)
+		            		mdrestore_mapdef(idx);
 		            	if(mdfile[idx].IndexOf(temp) == 0)
 		            	{
 		            		idx = mdparse_mapdef(idx, containername);
@@ -384,6 +390,20 @@ namespace Module_Setup
            	}
        		// The callers ignore this value.
        		return(inheritidx+1);
+        }
+
+        /// <summary>
+        /// Puts back the lines of a mapdef block already parsed by an earlier inherits so another
+        /// container can parse it too; a block still being parsed is left as is.
+        /// </summary>
+        private static void mdrestore_mapdef(int mapdidx)
+        {
+            int end;
+            for(end = mapdidx + 1; end < mdsource.Count && mdsource[end].IndexOf("}") != 0; end++);
+            if(end >= mdsource.Count || mdfile[end] != "")
+                return;
+            for(int i = mapdidx; i <= end; i++)
+                mdfile[i] = mdsource[i];
         }
 
         /// <summary>
@@ -610,8 +630,7 @@ namespace Module_Setup
 			               			{
 			               				containername = containername.Remove(index,1);
 			               			}
-			               			// A remaining piece with no '=' would loop forever; every
-			               			// comma-separated piece must be a key=value pair.
+			               			// A remaining piece with no '=' ends the list and is dropped.
 			               			while(containername != "")
 			               			{
 			               				if((index = containername.IndexOf("=")) > -1)
@@ -636,6 +655,8 @@ namespace Module_Setup
 			               					// reusing _dnum is fine.
 			               					_denum.Add(_dnum);
 			               				}
+			               				else
+			               					break;
 			               			}
 			               			_md.denum = _denum;
 			               		}
@@ -1181,11 +1202,24 @@ namespace Module_Setup
         }
 
         /// <summary>
-        /// Always returns 0, even when the name is unknown and the text is "-1".
+        /// Returns 0, or MdValueINVALID_err with the text "-1" when the name is unknown.
         /// </summary>
         public static int CvtEnum2Dfmt(string mdTopName, string FullEntryName, string EnumData, out string DfmtData, int len_DfmtData)
         {
-        	DfmtData = GetDenumValue(mdTopName, FullEntryName, EnumData).ToString();
+        	int value = GetDenumValue(mdTopName, FullEntryName, EnumData);
+        	int index = GetNameIndex(mdTopName, FullEntryName);
+        	bool known = false;
+        	DfmtData = value.ToString();
+        	// -1 is also the value of non-numeric keys such as "others", so the name itself is checked.
+        	if(value == -1)
+        	{
+        		if(index > -1)
+        			for(int i = 0; i < md[index].denum.Count; i++)
+        				if(md[index].denum[i].s == EnumData)
+        					known = true;
+        		if(!known)
+        			return(MdValueINVALID_err);
+        	}
         	return(0);
         }
         // Take as input data in masked format (MfmtData), normalized data in standard format, (DfmtData)
@@ -1323,7 +1357,7 @@ namespace Module_Setup
                                         case "hex":
                                             {
                                                 // load the hex string into cvt, conversion given below from lots of diffent types into "0x"+hex string
-                                                if (val.Substring(0, 2) == "0x" || val.Substring(0, 2) == "0X")
+                                                if (val.Length >= 2 && (val.Substring(0, 2) == "0x" || val.Substring(0, 2) == "0X"))
                                                 {
                                                     val = val.Substring(2);
                                                     if (val.Length % 2 != 0)
@@ -1978,7 +2012,7 @@ namespace Module_Setup
         
         /// <summary>
         /// Tags each row's byte range in the RAM or SCR tag array. Size is read from column 6 as
-        /// hex; sizes under 10 are the same in hex and decimal.
+        /// decimal.
         /// </summary>
         public static void dgv_setUpdateTags(object sender, uint updatemask)
         {
@@ -2004,7 +2038,7 @@ namespace Module_Setup
 		        	for(i = 0; i < dgv.RowCount; i++)
 		        	{
 	                    if (dgv.Rows[i].Cells[1].Value != null && Int32.TryParse(dgv.Rows[i].Cells[1].Value.ToString(), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out a)
-	                    						&& Int32.TryParse(dgv.Rows[i].Cells[6].Value.ToString(), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out s))
+	                    						&& Int32.TryParse(dgv.Rows[i].Cells[6].Value.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out s))
 	                    {
 	                    	if(a > maxaddr)
 	                    	{
@@ -2136,8 +2170,14 @@ namespace Module_Setup
                     // background color tag for updated
                     if( compareChecked || compareView)
                     {
-                    	// Only the first byte of the entry is compared and tag-checked.
-                    	if(image[address] == imageCompare[address])
+                    	// Every byte of the entry is compared; only the first byte is tag-checked.
+                    	bool same = true;
+                    	for (n = 0; n < entrysize; n++)
+                    	{
+                    		if(image[address + n] != imageCompare[address + n])
+                    			same = false;
+                    	}
+                    	if(same)
                     	{
                     		cellbgcolor = Color.LawnGreen;
                     		cellfgcolor = Color.Black;
@@ -2294,6 +2334,13 @@ namespace Module_Setup
 					    					t = t << 1;
 					    					s = s >> 1;
 					    				}
+					    			}
+					    			else
+					    			{
+					    				dgv_EditStatus = "Edit FAILED: bad data";
+					    				dgv_EditStatusColor = Color.Pink;
+					    				call_dgv_edit_status_update();
+					    				return;
 					    			}
 					    			if(m == 1)
 					    				temp = t.ToString("X2");
