@@ -516,9 +516,10 @@ namespace Module_Setup
 
                 for (i = 0; i < (int)length; i++)
                 {
-                    // This appends the decimal value of each byte with no separator, so bytes 65
-                    // and 66 give "6566", not "AB".
-                    s += Convert.ToString(src[addr + i] & MAX_SerialID_MASK);
+                    // This appends each byte as a character, so bytes 65 and 66 give "AB". A zero
+                    // byte ends the text.
+                    if ((src[addr + i] & MAX_SerialID_MASK) == 0) break;
+                    s += (char)(src[addr + i] & MAX_SerialID_MASK);
                 }
                 if (s == null)
                 { s = ""; }
@@ -526,7 +527,7 @@ namespace Module_Setup
             }
             catch
             {
-                // An overrun discards the whole string, including any digits already built.
+                // An overrun discards the whole string, including any characters already built.
                 return "";
             }
         }
