@@ -355,10 +355,9 @@ namespace Module_Setup
                                         addr = Int_I2C_Addr;
                                     }
 
-                                    // The path reaches the driver as ASCII bytes, so any character
-                                    // outside ASCII arrives as '?'. A return other than 1 is
-                                    // reported through ErrorcodeControl.
-                                    int result = Cls_edriver_mem_dll.Edriver_Mem_Copy_To_File(addr, Int_Comm_Frame, 0, savenum, ini, System.Text.Encoding.ASCII.GetBytes(savepath), out ByteArr_Error, ByteArr_Error.Length);
+                                    // The path reaches the driver in the system code page. A return
+                                    // other than 1 is reported through ErrorcodeControl.
+                                    int result = Cls_edriver_mem_dll.Edriver_Mem_Copy_To_File(addr, Int_Comm_Frame, 0, savenum, ini, System.Text.Encoding.Default.GetBytes(savepath), out ByteArr_Error, ByteArr_Error.Length);
                                     Str_periodstring = "Save to File ";
                                     this.ErrorcodeControl(Str_periodstring, result, ByteArr_Error);
                                 }
@@ -408,7 +407,7 @@ namespace Module_Setup
                                         addr = Int_I2C_Addr;
                                     }
 
-                                    int result = Cls_edriver_mem_dll.Edriver_Load_EEPROM_From_File(addr, Int_Comm_Frame, 0, loadnum, ini, System.Text.Encoding.ASCII.GetBytes(loadpath), out ByteArr_Error, ByteArr_Error.Length);
+                                    int result = Cls_edriver_mem_dll.Edriver_Load_EEPROM_From_File(addr, Int_Comm_Frame, 0, loadnum, ini, System.Text.Encoding.Default.GetBytes(loadpath), out ByteArr_Error, ByteArr_Error.Length);
                                     Str_periodstring = "Load to Module ";
                                     this.ErrorcodeControl(Str_periodstring, result, ByteArr_Error);
                                 }
@@ -1042,12 +1041,16 @@ namespace Module_Setup
                     foreach (string temp_x in image_type_array)
                     {
                         image_type = "IMAGE_" + temp_x;
-                        ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(image_device_addr, Int_Comm_Frame, image_data_size, System.Text.Encoding.ASCII.GetBytes(image_type), System.Text.Encoding.ASCII.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
+                        ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(image_device_addr, Int_Comm_Frame, image_data_size, System.Text.Encoding.ASCII.GetBytes(image_type), System.Text.Encoding.Default.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
+                        if (ret4 < 0)
+                        {
+                            break;
+                        }
                     }
                 }
                 else
                 {
-                    ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(image_device_addr, Int_Comm_Frame, image_data_size, System.Text.Encoding.ASCII.GetBytes(image_name), System.Text.Encoding.ASCII.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
+                    ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(image_device_addr, Int_Comm_Frame, image_data_size, System.Text.Encoding.ASCII.GetBytes(image_name), System.Text.Encoding.Default.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
                 }
                 if (ret4 < 0)
                 {
@@ -1068,12 +1071,16 @@ namespace Module_Setup
                     foreach (string temp_name in config_type_array)
                     {
                         config_type = "CONFIG_" + temp_name;
-                        ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(data_device_addr, Int_Comm_Frame, data_data_size, System.Text.Encoding.ASCII.GetBytes(config_type), System.Text.Encoding.ASCII.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
+                        ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(data_device_addr, Int_Comm_Frame, data_data_size, System.Text.Encoding.ASCII.GetBytes(config_type), System.Text.Encoding.Default.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
+                        if (ret4 < 0)
+                        {
+                            break;
+                        }
                     }
                 }
                 else
                 {
-                    ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(data_device_addr, Int_Comm_Frame, data_data_size, System.Text.Encoding.ASCII.GetBytes(data_name), System.Text.Encoding.ASCII.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
+                    ret4 = Cls_edriver_fw_dll.Edriver_Fw_Bootloader_Update(data_device_addr, Int_Comm_Frame, data_data_size, System.Text.Encoding.ASCII.GetBytes(data_name), System.Text.Encoding.Default.GetBytes(bl_load_path), out ByteArr_Error, ByteArr_Error.Length);
                 }                
                 if (ret4 < 0)
                 {
@@ -1086,8 +1093,12 @@ namespace Module_Setup
                 // and stops the counters.
                 errorHandle("", empty_error);
             }
-            catch
+            catch (Exception ex)
             {
+                if (!(ex is ThreadAbortException))
+                {
+                    errorHandle("Bootloader process failed: " + ex.Message, empty_error);
+                }
             }
             finally
             {
