@@ -451,7 +451,7 @@ namespace Module_Setup
                                 {
                                     // ByteArr_Error receives the driver's error text, which
                                     // ErrorcodeControl shows when the result is not 1.
-                                    int ss = Cls_edriver_mem_dll.Edriver_Mem_Copy_To_File(Int_I2C_Addr[0], Int_Comm_Frame[0], 0, savenum1, bb, Encoding.ASCII.GetBytes(savepath1), out ByteArr_Error, ByteArr_Error.Length);
+                                    int ss = Cls_edriver_mem_dll.Edriver_Mem_Copy_To_File(Int_I2C_Addr[0], Int_Comm_Frame[0], 0, savenum1, bb, Encoding.Default.GetBytes(savepath1), out ByteArr_Error, ByteArr_Error.Length);
                                     message = "Save to File ";
                                     ErrorcodeControl(message, ss, ByteArr_Error);
                                 }
@@ -498,7 +498,7 @@ namespace Module_Setup
                                 this.Cursor = Cursors.WaitCursor;
                                 if (File.Exists(loadpath1))
                                 {
-                                    int ss = Cls_edriver_mem_dll.Edriver_Load_EEPROM_From_File(Int_I2C_Addr[0], Int_Comm_Frame[0], 0, loadnum1, bb, Encoding.ASCII.GetBytes(loadpath1), out ByteArr_Error, ByteArr_Error.Length);
+                                    int ss = Cls_edriver_mem_dll.Edriver_Load_EEPROM_From_File(Int_I2C_Addr[0], Int_Comm_Frame[0], 0, loadnum1, bb, Encoding.Default.GetBytes(loadpath1), out ByteArr_Error, ByteArr_Error.Length);
                                     message = "Load to Module ";
                                     ErrorcodeControl(message, ss, ByteArr_Error);
                                 }
@@ -565,7 +565,7 @@ namespace Module_Setup
                                 this.Cursor = Cursors.WaitCursor;
                                 if (File.Exists(savepath2))
                                 {
-                                    int ss = Cls_edriver_mem_dll.Edriver_Mem_Copy_To_File(Int_I2C_Addr[1], Int_Comm_Frame[1], 0, savenum2, bb, Encoding.ASCII.GetBytes(savepath2), out ByteArr_Error, ByteArr_Error.Length);
+                                    int ss = Cls_edriver_mem_dll.Edriver_Mem_Copy_To_File(Int_I2C_Addr[1], Int_Comm_Frame[1], 0, savenum2, bb, Encoding.Default.GetBytes(savepath2), out ByteArr_Error, ByteArr_Error.Length);
                                     message = "Save to File ";
                                     ErrorcodeControl(message, ss, ByteArr_Error);
 
@@ -615,7 +615,7 @@ namespace Module_Setup
                                 this.Cursor = Cursors.WaitCursor;
                                 if (File.Exists(loadpath2))
                                 {
-                                    int ss = Cls_edriver_mem_dll.Edriver_Load_EEPROM_From_File(Int_I2C_Addr[1], Int_Comm_Frame[1], 0, loadnum2, bb, Encoding.ASCII.GetBytes(loadpath2), out ByteArr_Error, ByteArr_Error.Length);
+                                    int ss = Cls_edriver_mem_dll.Edriver_Load_EEPROM_From_File(Int_I2C_Addr[1], Int_Comm_Frame[1], 0, loadnum2, bb, Encoding.Default.GetBytes(loadpath2), out ByteArr_Error, ByteArr_Error.Length);
                                     message = "Load to Module ";
                                     ErrorcodeControl(message, ss, ByteArr_Error);
 
