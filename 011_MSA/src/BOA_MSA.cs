@@ -299,7 +299,7 @@ namespace MSA
                     if (str_frm_info != "")
                     {
                         string[] frm_aray = { "---" };
-                        string[] frm_info_array = str_frm_info.Split(frm_aray, StringSplitOptions.RemoveEmptyEntries);
+                        string[] frm_info_array = str_frm_info.Split(frm_aray, StringSplitOptions.None);
                         this.Text = frm_info_array[0].Trim();
                         if (frm_info_array[1].Trim() != "" && frm_info_array[1].Trim() != "0,0")
                         {
@@ -550,7 +550,7 @@ namespace MSA
                         byte_addr_index[i] = Convert.ToByte(str_alm_addr[i]);
                     }
                     byte[] byte_read = new byte[2];
-                    return_code = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_addr, this.Comm_Frame, 1, byte_addr_index, out byte_read, byte_read.Length, out ByteArr_Error, ByteArr_Error.Length);
+                    return_code = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_addr, int_frame, 1, byte_addr_index, out byte_read, byte_read.Length, out ByteArr_Error, ByteArr_Error.Length);
                     // The first returned byte is taken as a digit character; for example, 0x31
                     // ('1') gives 1. Any other byte makes the parse throw before return_code is
                     // checked, and the empty catch then leaves Cf_Mod as it was.
@@ -603,7 +603,7 @@ namespace MSA
                         byte_addr_index[i] = Convert.ToByte(str_alm_addr[i]);
                     }
                     ByteArr_Read = new byte[2];
-                    return_code = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_addr, this.Comm_Frame, 1, byte_addr_index, out ByteArr_Read, ByteArr_Read.Length, out ByteArr_Error, ByteArr_Error.Length);
+                    return_code = Cls_edriver_msa_dll.Edriver_Msa_Get_Control_Alrm(int_addr, int_frame, 1, byte_addr_index, out ByteArr_Read, ByteArr_Read.Length, out ByteArr_Error, ByteArr_Error.Length);
                     int int_read_value = Convert.ToInt32(Convert.ToChar(ByteArr_Read[0]).ToString());
                     if (return_code > 0)
                     {
@@ -631,7 +631,7 @@ namespace MSA
             this.Grb_Rx_Control.Font = new Font("Tahoma", 8, FontStyle.Bold);
             this.Grb_Rx_Control.ForeColor = Color.Black;
             Grb_Rx_Control.Text = info.Split(frm_aray, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_Rx_Control.Height = Convert.ToInt32(info.Split(frm_aray, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_Rx_Control.Height = Convert.ToInt32(info.Split(frm_aray, StringSplitOptions.None)[2].Trim());
             Grb_Rx_Control.Dock = DockStyle.Bottom;
             Tp_MSA.Controls.Add(Grb_Rx_Control);
             this.Pl_Rx_Control.AutoScroll = true;
@@ -650,7 +650,7 @@ namespace MSA
             Pea.AddrType = "Page";
             Pea.Init_Row_Num = Convert.ToInt32(name_aray[4].Trim());
             Pea.Init_Col_Num = Convert.ToInt32(name_aray[5].Trim());
-            if (name_aray[6].Trim() != "" && name_aray[6].Trim() != "0,0")
+            if (name_aray.Length > 6 && name_aray[6].Trim() != "" && name_aray[6].Trim() != "0,0")
             {
                 char[] char_aray = { ',' };
                 Pea.Location = new Point(Convert.ToInt32(name_aray[6].Trim().Split(char_aray)[0]), Convert.ToInt32(name_aray[6].Trim().Split(char_aray)[1]));
@@ -671,7 +671,7 @@ namespace MSA
                 Pea.Str_Comm_Frame = Cls_ReadBOAMSAXmlFile.Str_Rx_Control_Comm_Frame;
                 Pea.Str_Delay = Cls_ReadBOAMSAXmlFile.Str_Rx_Control_Delay;
                 Pl_Rx_Control.Controls.Add(Pea);
-                if (name_aray[6].Trim() != "" && name_aray[6].Trim() != "0,0")
+                if (name_aray.Length > 6 && name_aray[6].Trim() != "" && name_aray[6].Trim() != "0,0")
                 {
                     char[] char_aray = { ',' };
                     Pea.Location = new Point(Convert.ToInt32(name_aray[6].Trim().Split(char_aray)[0]), Convert.ToInt32(name_aray[6].Trim().Split(char_aray)[1]));
@@ -721,7 +721,7 @@ namespace MSA
                 }
                 // Field 6 acts only as a show flag: PRBS_Lanes is added to Tp_MSA only when it is
                 // non-empty and not "0,0".
-                if (name_aray[6].Trim() != "" && name_aray[6].Trim() != "0,0")
+                if (name_aray.Length > 6 && name_aray[6].Trim() != "" && name_aray[6].Trim() != "0,0")
                 {
                     this.PRBS_Lanes.Dock = DockStyle.Bottom;
                     Tp_MSA.Controls.Add(PRBS_Lanes);
@@ -751,7 +751,7 @@ namespace MSA
             Pl_MSA_Table.BackColor = Color.White;
             Pl_MSA_Table.Dock = DockStyle.Fill;
             Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
-            string[] name_aray = func_aray[0].Split(frm_aray, StringSplitOptions.RemoveEmptyEntries);
+            string[] name_aray = func_aray[0].Split(frm_aray, StringSplitOptions.None);
             Mt.IsDoing += new MSA_Table_256Byte.MSA_Table_256Byte.DoingEvent(Mt_IsDoing);
             Mt.IsDone += new MSA_Table_256Byte.MSA_Table_256Byte.DoneEvent(Mt_IsDone);
             Mt.Str_Source_Path = GlobalPaths.MSAFolderFullPath;
