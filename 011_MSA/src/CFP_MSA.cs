@@ -579,7 +579,7 @@ namespace MSA
 
             // Field 0 of the table entry is ignored here. Field 1 holds the table position as
             // "x,y".
-            String[] sArrary_Mt = sArray_Func[0].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+            String[] sArrary_Mt = sArray_Func[0].Split(separator, StringSplitOptions.None);
 
 #region Mt
             #region Origin
@@ -691,6 +691,10 @@ namespace MSA
                             this.Doing("Ctrl_FAWS");
                             ret = Read_Lanes_Ctrl_FAWS();
                             this.Done();
+                            if (ret != 1)
+                            {
+                                Bt_Auto_Update.Text = "Start Auto Update";
+                            }
                         }
                         else
                         {
