@@ -230,7 +230,7 @@ namespace MSA
                     if (str_frm_info != "")
                     {
                         string[] ss1 = { "---" };
-                        string[] info = str_frm_info.Split(ss1, StringSplitOptions.RemoveEmptyEntries);
+                        string[] info = str_frm_info.Split(ss1, StringSplitOptions.None);
                         this.Text = info[0].Trim();
                         // The second info field holds the size as "width,height". An empty value
                         // or "0,0" keeps the designer size.
@@ -504,7 +504,7 @@ namespace MSA
             Grb_Rx_Control.Font = new Font("Tahoma", 8, FontStyle.Bold);
             Grb_Rx_Control.ForeColor = Color.Black;
             Grb_Rx_Control.Text = info.Split(ss1, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_Rx_Control.Height = Convert.ToInt32(info.Split(ss1, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_Rx_Control.Height = Convert.ToInt32(info.Split(ss1, StringSplitOptions.None)[2].Trim());
             Grb_Rx_Control.Dock = DockStyle.Bottom;
             Tp_MSA.Controls.Add(Grb_Rx_Control);
             Pl_Rx_Control.AutoScroll = true;
@@ -522,7 +522,7 @@ namespace MSA
             Pea.AddrType = "Page";
             Pea.Init_Row_Num = Convert.ToInt32(ss_1[4].Trim());
             Pea.Init_Col_Num = Convert.ToInt32(ss_1[5].Trim());
-            if (ss_1[6].Trim() != "" && ss_1[6].Trim() != "0,0")
+            if (ss_1.Length > 6 && ss_1[6].Trim() != "" && ss_1[6].Trim() != "0,0")
             {
                 Pea.Location = new Point(Convert.ToInt32(ss_1[6].Trim().Split(',')[0]), Convert.ToInt32(ss_1[6].Trim().Split(',')[1]));
             }
@@ -542,7 +542,7 @@ namespace MSA
                 // The location is set again after the control is added, because adding it to the
                 // panel can move it.
                 Pl_Rx_Control.Controls.Add(Pea);
-                if (ss_1[6].Trim() != "" && ss_1[6].Trim() != "0,0")
+                if (ss_1.Length > 6 && ss_1[6].Trim() != "" && ss_1[6].Trim() != "0,0")
                 {
                     Pea.Location = new Point(Convert.ToInt32(ss_1[6].Trim().Split(',')[0]), Convert.ToInt32(ss_1[6].Trim().Split(',')[1]));
                 }
@@ -566,7 +566,7 @@ namespace MSA
             Pl_MSA_Table.BackColor = Color.White;
             Pl_MSA_Table.Dock = DockStyle.Fill;
             Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
-            string[] ss_1 = sArr_1[0].Split(ss1, StringSplitOptions.RemoveEmptyEntries);
+            string[] ss_1 = sArr_1[0].Split(ss1, StringSplitOptions.None);
             Mt.IsDoing += new DoingEvent(Mt_IsDoing);
             Mt.IsDone += new DoneEvent(Mt_IsDone);
             Mt.Str_Source_Path = Utility.GlobalPaths.MSAFolderFullPath;
