@@ -229,7 +229,7 @@ namespace MSA
                     int temp = 0;
                     // An empty first cell ends reading, so any rows after the first blank one are
                     // ignored.
-                    if (xnl2[temp].InnerText == null || xnl2[temp].InnerText == "")
+                    if (xnl2[temp] == null || xnl2[temp].InnerText == null || xnl2[temp].InnerText == "")
                         break;
                     string type = xnl2[temp].InnerText.Trim().Trim();
 
@@ -250,12 +250,10 @@ namespace MSA
                         // column, which is the fifth cell, for grouping rows.
                         if (j == i)//[DB2] column & [DB+n] column
                         {
-                            // A name is added only if it is not already a substring of the list,
-                            // ignoring case. One name that is contained in an earlier one, such as
-                            // "Temp" after "Temperature", is therefore skipped along with its
-                            // attribute, dev, frame and threshold entries. The value address is
+                            // A name is added only if it is not already an entry of the list,
+                            // ignoring case. The value address is
                             // still added for every row.
-                            if (Str_DOM_Name.IndexOf(xnl2[temp + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if ((symbol + Str_DOM_Name).IndexOf(symbol + xnl2[temp + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name += xnl2[temp + 1].InnerText.Trim().Trim() + "(" + xnl2[temp + 2].InnerText.Trim().Trim() + ")" + symbol;
                                 Str_DOM_Attrib += xnl2[temp + 3].InnerText.Trim() + symbol;
@@ -275,7 +273,7 @@ namespace MSA
                         else
                         {
                             j = i;
-                            if (Str_DOM_Name.IndexOf(xnl2[temp + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if ((symbol + Str_DOM_Name).IndexOf(symbol + xnl2[temp + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name += xnl2[temp + 1].InnerText.Trim().Trim() + "(" + xnl2[temp + 2].InnerText.Trim().Trim() + ")" + symbol;
                                 Str_DOM_Attrib += xnl2[temp + 3].InnerText.Trim() + symbol;
@@ -342,7 +340,7 @@ namespace MSA
                     XmlNodeList xnl1 = xe.ChildNodes;
 
                     int temp = 0;
-                    if (xnl1[temp].InnerText.Trim() == "" || xnl1[temp].InnerText.Trim() == null)
+                    if (xnl1[temp] == null || xnl1[temp].InnerText.Trim() == "" || xnl1[temp].InnerText.Trim() == null)
                         break;
 
                     if (xnl1[temp].InnerText.Trim() == "setting") continue;     //Earlier row[0][0] is setting, so we find setting and skip it. don't worry that backup
@@ -488,7 +486,7 @@ namespace MSA
                     XmlNodeList xnl1 = xe.ChildNodes;
 
                     int temp = 0;
-                    if (xnl1[temp].InnerText.Trim() == "" || xnl1[temp].InnerText.Trim() == null)
+                    if (xnl1[temp] == null || xnl1[temp].InnerText.Trim() == "" || xnl1[temp].InnerText.Trim() == null)
                         break;
 
                     if (xnl1[temp].InnerText.Trim() == "setting") continue;     //Earlier row[0][0] is setting, so we find setting and skip it. don't worry that backup
@@ -552,6 +550,13 @@ namespace MSA
 
                             }
                         }
+                        else
+                        {
+                            Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + seperate1;
+                            Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + seperate1;
+                            Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + seperate1;
+                            Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + seperate1;
+                        }
                     }
                     else//[DB2] column & [DB+n] column
                     {
@@ -608,6 +613,7 @@ namespace MSA
             string seperate3 = "---";
             string[] cell_type = file_type.Split('#');
             string[] cell_num = file_num.Split('#');
+            string[] cell_name = Str_Ctrl_FAWS_Item_Name.Split('#');
             //split addr and bit by -- in each item, then split data by ,
             for (int i1 = 0; i1 < cell_type.Length; i1++)
             {
@@ -615,11 +621,18 @@ namespace MSA
                 // Num is split in step with Type, so both lists must hold the same number of "#"
                 // items and "---" groups; a shorter Num list throws IndexOutOfRangeException.
                 string[] str_file_num = cell_num[i1].Split(new string[] { seperate3 }, StringSplitOptions.RemoveEmptyEntries);
+                string[] str_file_name = cell_name[i1].Split(new string[] { seperate3 }, StringSplitOptions.RemoveEmptyEntries);
+                int n = 0;
 
                 for (int j1 = 0; j1 < str_file_type.Length; j1++)
                 {
                     string[] temp1 = str_file_type[j1].Split(',');
-                    int row_num = Convert.ToInt32(str_file_num[j1].Trim());
+                    while (n < str_file_name.Length && str_file_name[n].Trim() == "Dummy")
+                    {
+                        n++;
+                    }
+                    int row_num = Convert.ToInt32(str_file_num[n].Trim());
+                    n++;
                     string temp = "";
 
                     for (int k1 = 0; k1 < temp1.Length; k1++)
@@ -635,12 +648,12 @@ namespace MSA
                         {
                             temp += temp1[k1] + ",";
                         }
-                        // This runs on every pass, not once at the end: it strips the leading "s,"
-                        // added when k1 is 0, so only the first group of an item loses its marker.
-                        // Example: values "1,2,3,4" with a row count of 2 give "1,2,s,3,4", each
-                        // later group of row_num values being preceded by "s,".
-                        temp = temp.TrimStart('s').TrimStart(',');
                     }
+                    // This runs once at the end: it strips the leading "s,"
+                    // added when k1 is 0, so only the first group of an item loses its marker.
+                    // Example: values "1,2,3,4" with a row count of 2 give "1,2,s,3,4", each
+                    // later group of row_num values being preceded by "s,".
+                    temp = temp.TrimStart('s').TrimStart(',');
                     file_addr += temp.TrimEnd(',') + seperate3;
                 }
 
@@ -678,7 +691,7 @@ namespace MSA
                     XmlNodeList xnl2 = xe.ChildNodes;
 
                     int temp = 0;
-                    if (xnl2[temp].InnerText == null || xnl2[temp].InnerText == "")
+                    if (xnl2[temp] == null || xnl2[temp].InnerText == null || xnl2[temp].InnerText == "")
                         break;
                     // These labels are compared without trimming, unlike in the other readers, so
                     // stray spaces make a row go unmatched.
@@ -776,7 +789,7 @@ namespace MSA
                     XmlNodeList xnl2 = xe.ChildNodes;
 
                     int temp = 0;
-                    if (xnl2[temp].InnerText == null || xnl2[temp].InnerText == "")
+                    if (xnl2[temp] == null || xnl2[temp].InnerText == null || xnl2[temp].InnerText == "")
                         break;
                     string type = xnl2[temp].InnerText.Trim().Trim();
 
@@ -794,11 +807,11 @@ namespace MSA
                         i = Convert.ToInt32(xnl2[temp + 2].InnerText.Trim());
                         if (j == i)//[DB2] column & [DB+n] column
                         {
-                            // A name already found as a substring of the list is not added again,
+                            // A name already an entry of the list is not added again,
                             // but every row still adds its address, format, length, MSB, LSB, dev,
                             // frame and delay entries. The name list can therefore be shorter than
                             // these lists.
-                            if (Str_Rx_Control_Name.IndexOf(xnl2[temp + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnl2[temp + 1].InnerText.Trim().Trim() + ",", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_Rx_Control_Name += xnl2[temp + 1].InnerText.Trim().Trim() + symbol;
 
@@ -815,7 +828,7 @@ namespace MSA
                         else
                         {
                             j = i;
-                            if (Str_Rx_Control_Name.IndexOf(xnl2[temp + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnl2[temp + 1].InnerText.Trim().Trim() + ",", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_Rx_Control_Name += xnl2[temp + 1].InnerText.Trim().Trim() + symbol;
                             }
