@@ -264,7 +264,7 @@ namespace MSA
                     xe = (XmlElement)xn1;
                     XmlNodeList xnl2 = xe.ChildNodes;
                     int i = 0;
-                    if (null == xnl2[i].InnerText || "" == xnl2[i].InnerText)
+                    if (null == xnl2[i] || null == xnl2[i].InnerText || "" == xnl2[i].InnerText)
                     {                         
                         break;
                     }                    
@@ -288,11 +288,10 @@ namespace MSA
                             temppages = Convert.ToInt32(xnl2[i + 4].InnerText.Trim());
                             if (temppages1 == temppages)
                             {
-                                // The name test is a case-insensitive substring match on the whole
-                                // list. A name that appears inside an earlier name, such as "Temp"
-                                // after "TempHigh", is treated as a duplicate, and its name,
-                                // attribute, device, frame and thresholds are not added.
-                                if (Str_DOM_Name.IndexOf(xnl2[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                                // The name test is a case-insensitive match on whole entries of the
+                                // list. A repeated name adds no name, attribute, device, frame or
+                                // thresholds.
+                                if (("," + Str_DOM_Name).IndexOf("," + xnl2[i + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_DOM_Name = Str_DOM_Name + xnl2[i + 1].InnerText.Trim().Trim() + "(" + xnl2[i + 2].InnerText.Trim().Trim() + ")" + NewLine;
                                     Str_DOM_Attrib = Str_DOM_Attrib + xnl2[i + 3].InnerText.Trim() + NewLine;
@@ -315,7 +314,7 @@ namespace MSA
                             else
                             {
                                 temppages1 = temppages;
-                                if (Str_DOM_Name.IndexOf(xnl2[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                                if (("," + Str_DOM_Name).IndexOf("," + xnl2[i + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_DOM_Name = Str_DOM_Name + xnl2[i + 1].InnerText.Trim().Trim() + "(" + xnl2[i + 2].InnerText.Trim().Trim() + ")" + NewLine;
                                     Str_DOM_Attrib = Str_DOM_Attrib + xnl2[i + 3].InnerText.Trim() + NewLine;
@@ -387,7 +386,7 @@ namespace MSA
                     int i = 0;
                     // The first row with an empty first cell ends parsing. This check runs before
                     // the "setting" and header rows are skipped.
-                    if ((xnl2[i].InnerText.Trim() == "") || (null == xnl2[i].InnerText.Trim()))
+                    if (null == xnl2[i] || (xnl2[i].InnerText.Trim() == "") || (null == xnl2[i].InnerText.Trim()))
                     {
                         break;                       
                     }
@@ -563,7 +562,7 @@ namespace MSA
                     xe = (XmlElement)xn1;
                     XmlNodeList xnl2 = xe.ChildNodes;
                     int i = 0;
-                    if ((xnl2[i].InnerText.Trim() == "") || (null == xnl2[i].InnerText.Trim()))
+                    if (null == xnl2[i] || (xnl2[i].InnerText.Trim() == "") || (null == xnl2[i].InnerText.Trim()))
                     {
                         break;
                     }                    
@@ -621,6 +620,13 @@ namespace MSA
                                         Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type + NewLine + FindStr + xnl2[i + 7].InnerText.Trim();
                                         Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value + NewLine + FindStr + xnl2[i + 6].InnerText.Trim();
                                     }
+                                }
+                                else
+                                {
+                                    Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart('#').TrimStart(FindStr[0]).TrimStart(FindStr[1]).TrimStart(FindStr[2]) + NewLine;
+                                    Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart('#').TrimStart(FindStr[0]).TrimStart(FindStr[1]).TrimStart(FindStr[2]) + NewLine;
+                                    Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart('#').TrimStart(FindStr[0]).TrimStart(FindStr[1]).TrimStart(FindStr[2]) + NewLine;
+                                    Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart('#').TrimStart(FindStr[0]).TrimStart(FindStr[1]).TrimStart(FindStr[2]) + NewLine;
                                 }
                             }
                             else
@@ -683,6 +689,8 @@ namespace MSA
                 // have the same number of '#' groups and "---" items.
                 string[] strNumList = Str_Ctrl_FAWS_Item_Type.Split('#');
                 string[] strtypeList = Str_Ctrl_FAWS_Item_Num.Split('#');
+                // The name list, matched the same way, marks the "Dummy" counts to skip.
+                string[] strNameList = Str_Ctrl_FAWS_Item_Name.Split('#');
 
                 for (int i = 0; i < strNumList.Length; i++)
                 {
@@ -690,13 +698,20 @@ namespace MSA
                     // the pairing of types to counts for the rest of that group.
                     string[] strNumvalueList = strNumList[i].Trim().Split(SplitLine_space, StringSplitOptions.RemoveEmptyEntries);
                     string[] strtypevalueList = strtypeList[i].Split(SplitLine_space, StringSplitOptions.RemoveEmptyEntries);
+                    string[] strNamevalueList = strNameList[i].Split(SplitLine_space, StringSplitOptions.RemoveEmptyEntries);
+                    int n = 0;
 
                     for (int k = 0; k < strNumvalueList.Length; k++)
                     {
                         string[] strList = strNumvalueList[k].Split(',');
                         // The count must be an integer. A count of 0 makes the modulo below throw
                         // DivideByZeroException.
-                        int temp_int = Convert.ToInt32(strtypevalueList[k].Trim());
+                        while (n < strNamevalueList.Length && strNamevalueList[n].Trim() == "Dummy")
+                        {
+                            n++;
+                        }
+                        int temp_int = Convert.ToInt32(strtypevalueList[n].Trim());
+                        n++;
                         string tempstr = "";
 
                         for (int j = 0; j < strList.Length; j++)
@@ -710,10 +725,9 @@ namespace MSA
                             {
                                 tempstr = tempstr + strList[j] + ",";
                             }
-                            // Strips the "s," that was added before the very first value. Because
-                            // TrimStart removes every leading 's', a first value that itself
-                            // begins with 's' loses those characters too.
-                            tempstr = tempstr.TrimStart('s').TrimStart(',');
+                            // Strips the "s," that was added before the very first value. It runs
+                            // on the first pass only, so a first value that begins with 's' is kept.
+                            if (j == 0) tempstr = tempstr.TrimStart('s').TrimStart(',');
 
                         }
                         // Item blocks are rebuilt with "---" and groups with '#', matching the
@@ -756,7 +770,7 @@ namespace MSA
                     XmlNodeList xnl2 = xe.ChildNodes;
 
                     int i = 0;
-                    if (null == xnl2[i].InnerText || "" == xnl2[i].InnerText)
+                    if (null == xnl2[i] || null == xnl2[i].InnerText || "" == xnl2[i].InnerText)
                     {                        
                         break;
                     }
