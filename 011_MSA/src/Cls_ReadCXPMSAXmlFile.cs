@@ -230,7 +230,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                     XmlNodeList xlist = xe.ChildNodes;
                     int i = 0;
                     {
-                        if ((xlist[i].InnerText == null) || (xlist[i].InnerText == "")) break;
+                        if ((xlist[i] == null) || (xlist[i].InnerText == null) || (xlist[i].InnerText == "")) break;
 
                         temp_string = xlist[i].InnerText.Trim().Trim();
 
@@ -252,11 +252,10 @@ internal static class Cls_ReadCXPMSAXmlFile
                             current_num_flag = Convert.ToInt32(xlist[i + 4].InnerText.Trim());
                             if (past_num_flag == current_num_flag)
                             {
-                                // Names are checked by substring, not exact match. A row whose
-                                // name already appears anywhere in the list, even inside a longer
-                                // name, adds no name, attribute, device, frame or threshold
-                                // entries.
-                                if (Str_DOM_Name.IndexOf(xlist[i + 1].InnerText.Trim().Trim(),
+                                // Names are checked by exact match. A row whose name already
+                                // appears as an entry in the list adds no name, attribute, device,
+                                // frame or threshold entries.
+                                if (("," + Str_DOM_Name).IndexOf("," + xlist[i + 1].InnerText.Trim().Trim() + "(",
                                     StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_DOM_Name = Str_DOM_Name + xlist[i + 1].InnerText.Trim().Trim() + "(" +
@@ -279,7 +278,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                                 // Both branches build the same entries; only the remembered group
                                 // number changes here.
                                 past_num_flag = current_num_flag;
-                                if (Str_DOM_Name.IndexOf(xlist[i + 1].InnerText.Trim().Trim(),
+                                if (("," + Str_DOM_Name).IndexOf("," + xlist[i + 1].InnerText.Trim().Trim() + "(",
                                     StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_DOM_Name = Str_DOM_Name + xlist[i + 1].InnerText.Trim().Trim() + "(" +
@@ -348,7 +347,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                     {
                         // Here too the block is not a loop. An empty first cell ends the whole
                         // sheet, and continue skips only the current row.
-                        if (xlist[i].InnerText.Trim() == "" || xlist[i].InnerText.Trim() == null)
+                        if (xlist[i] == null || xlist[i].InnerText.Trim() == "" || xlist[i].InnerText.Trim() == null)
                             break;//if blank line is present,exit loop
                         else if (xlist[i].InnerText.Trim() == "setting" ||
                             xlist[i].InnerText.Trim() == "location(row,column)")
@@ -515,7 +514,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                     XmlNodeList xlist = xe.ChildNodes;
                     int i = 0;
                     {
-                        if (xlist[i].InnerText.Trim() == "" || xlist[i].InnerText.Trim() == null)
+                        if (xlist[i] == null || xlist[i].InnerText.Trim() == "" || xlist[i].InnerText.Trim() == null)
                             break;//if blank line is present,exit loop
                         else if (xlist[i].InnerText.Trim() == "setting" ||
                             xlist[i].InnerText.Trim() == "location(row,column)")
@@ -570,6 +569,13 @@ internal static class Cls_ReadCXPMSAXmlFile
                                     Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type + temp_delimit + delimit2 + xlist[i + 7].InnerText.Trim();
                                     Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value + temp_delimit + delimit2 + xlist[i + 6].InnerText.Trim();
                                 }
+                            }
+                            else
+                            {
+                                Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + temp_delimit;
+                                Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + temp_delimit;
+                                Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + temp_delimit;
+                                Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + temp_delimit;
                             }
                         }
                         else
@@ -640,6 +646,7 @@ internal static class Cls_ReadCXPMSAXmlFile
 
             //Fills enum item with data we had just read
             string[] arr_lane_FAWS_Item_Enum_Num = Str_Ctrl_FAWS_Item_Num.Split(new char[] { '#' });
+            string[] arr_lane_FAWS_Item_Name = Str_Ctrl_FAWS_Item_Name.Split(new char[] { '#' });
             // The type list and the number list must have the same groups and items, because they
             // are indexed in step. A missing entry throws IndexOutOfRangeException.
             int enum_num;
@@ -659,13 +666,20 @@ internal static class Cls_ReadCXPMSAXmlFile
             {
                 temp_split = arr_temp_type[i].Trim().Split(delimit1, StringSplitOptions.RemoveEmptyEntries);
                 arr_temp_num = arr_lane_FAWS_Item_Enum_Num[i].Split(delimit1, StringSplitOptions.RemoveEmptyEntries);
+                string[] arr_temp_name = arr_lane_FAWS_Item_Name[i].Split(delimit1, StringSplitOptions.RemoveEmptyEntries);
+                int n = 0;
 
                 for (int j = 0; j < temp_split.Length; j++)
                 {
                     arr_temp_com = temp_split[j].Split(new char[] { ',' });
                     // A number of 0 makes the modulo below throw DivideByZeroException, and a
                     // non-integer makes Convert throw.
-                    enum_num = Convert.ToInt32(arr_temp_num[j].Trim());
+                    while (n < arr_temp_name.Length && arr_temp_name[n].Trim() == "Dummy")
+                    {
+                        n++;
+                    }
+                    enum_num = Convert.ToInt32(arr_temp_num[n].Trim());
+                    n++;
                     str_temp_com = "";
 
                     for (count_index = 0; count_index < arr_temp_com.Length; count_index++)
@@ -679,9 +693,9 @@ internal static class Cls_ReadCXPMSAXmlFile
                             str_temp_com = str_temp_com + arr_temp_com[count_index] + ",";
                         }
                         
-                        // The trim removes only the marker in front of the first run, because the
-                        // string starts with it only at index 0.
-                        str_temp_com = str_temp_com.TrimStart(new char[] { 's' }).TrimStart(new char[]{','});
+                        // Run on the first pass only, the trim removes the marker in front of the
+                        // first run and nothing of the value itself.
+                        if (count_index == 0) str_temp_com = str_temp_com.TrimStart(new char[] { 's' }).TrimStart(new char[]{','});
                     }
                     // Items are rejoined with "---" and groups with '#', so the result keeps the
                     // shape of the original type list.
@@ -728,7 +742,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                     int i = 0;
                     {
                         // As in Read_DOM, an empty first cell ends the sheet for all later rows.
-                        if ((xlist[i].InnerText == null)||(xlist[i].InnerText == "")) break;
+                        if ((xlist[i] == null) || (xlist[i].InnerText == null)||(xlist[i].InnerText == "")) break;
 
                         temp_string = xlist[i].InnerText.Trim().Trim();
 
@@ -748,10 +762,10 @@ internal static class Cls_ReadCXPMSAXmlFile
                             current_num_flag = Convert.ToInt32(xlist[i + 2].InnerText.Trim());
                             if (past_num_flag == current_num_flag)
                             {
-                                // A name is added only once, tested by substring. Every other
+                                // A name is added only once, tested by exact match. Every other
                                 // column is appended for each row, so a repeated name with several
                                 // register rows gives one name and several addresses.
-                                if (Str_Rx_Control_Name.IndexOf(xlist[i + 1].InnerText.Trim().Trim(),
+                                if (("," + Str_Rx_Control_Name).IndexOf("," + xlist[i + 1].InnerText.Trim().Trim() + ",",
                                     StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_Rx_Control_Name = Str_Rx_Control_Name + xlist[i + 1].InnerText.Trim().Trim() + temp_delimit;
@@ -769,7 +783,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                             else
                             {
                                 past_num_flag = current_num_flag;
-                                if (Str_Rx_Control_Name.IndexOf(xlist[i + 1].InnerText.Trim().Trim(),
+                                if (("," + Str_Rx_Control_Name).IndexOf("," + xlist[i + 1].InnerText.Trim().Trim() + ",",
                                     StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_Rx_Control_Name = Str_Rx_Control_Name + xlist[i + 1].InnerText.Trim().Trim() + temp_delimit;
