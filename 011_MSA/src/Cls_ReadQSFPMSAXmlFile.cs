@@ -298,7 +298,7 @@ namespace MSA
                      int tempint = 0;
                      // The first row whose first cell is empty ends parsing. Rows after a blank
                      // row are ignored.
-                     if ((nls[tempint].InnerText == null) || (nls[tempint].InnerText == ""))
+                     if ((nls[tempint] == null) || (nls[tempint].InnerText == null) || (nls[tempint].InnerText == ""))
                      {
                          break;
                      }
@@ -320,10 +320,9 @@ namespace MSA
                          if (extend_data == text_len)
                          {
                              // A name is added only if it is not already a case-insensitive
-                             // substring of the names collected so far. Rows that repeat a name
-                             // therefore add only a Val_Addr entry. A name contained in an earlier
-                             // one is also treated as a repeat.
-                             if (Str_DOM_Name.IndexOf(nls[tempint + 1].InnerText.Trim().Trim(), 0, StringComparison.OrdinalIgnoreCase) == -1)
+                             // entry of the names collected so far. Rows that repeat a name
+                             // therefore add only a Val_Addr entry.
+                             if (("," + Str_DOM_Name).IndexOf("," + nls[tempint + 1].InnerText.Trim().Trim() + "(", 0, StringComparison.OrdinalIgnoreCase) == -1)
                              {
                                  // Each entry has the form name(cell 2), for example "Temp(C)".
                                  Str_DOM_Name = Str_DOM_Name + nls[tempint + 1].InnerText.Trim().Trim() + "(" + nls[tempint + 2].InnerText.Trim().Trim() + ")" + split_word;
@@ -349,7 +348,7 @@ namespace MSA
                          else
                          {
                              extend_data = text_len;
-                             if (Str_DOM_Name.IndexOf(nls[tempint + 1].InnerText.Trim().Trim(), 0, StringComparison.OrdinalIgnoreCase) == -1)
+                             if (("," + Str_DOM_Name).IndexOf("," + nls[tempint + 1].InnerText.Trim().Trim() + "(", 0, StringComparison.OrdinalIgnoreCase) == -1)
                              {
                                  Str_DOM_Name = Str_DOM_Name + nls[tempint + 1].InnerText.Trim().Trim() + "(" + nls[tempint + 2].InnerText.Trim().Trim() + ")" + split_word;
 
@@ -418,7 +417,7 @@ namespace MSA
                      XmlNodeList nls = xe.ChildNodes;
                      int tempint = 0;
                      // A row with a blank first cell ends parsing.
-                     if (nls[tempint].InnerText.Trim() == "" || nls[tempint].InnerText.Trim() == null)
+                     if (nls[tempint] == null || nls[tempint].InnerText.Trim() == "" || nls[tempint].InnerText.Trim() == null)
                      {
                          break;
                      }
@@ -587,7 +586,7 @@ namespace MSA
                     XmlNodeList nls = xe.ChildNodes;
                     int tempint = 0;
                     // A row with a blank first cell ends parsing.
-                    if (nls[tempint].InnerText.Trim() == "" || nls[tempint].InnerText.Trim() == null)
+                    if (nls[tempint] == null || nls[tempint].InnerText.Trim() == "" || nls[tempint].InnerText.Trim() == null)
                     {
                         break;
                     }
@@ -695,6 +694,13 @@ namespace MSA
                                         Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value + next_title + split_word + nls[tempint + 6].InnerText.Trim();
                                     }
                                 }
+                                else
+                                {
+                                    Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + next_title;
+                                    Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + next_title;
+                                    Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + next_title;
+                                    Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + next_title;
+                                }
                             }
                         }
                     }
@@ -721,16 +727,24 @@ namespace MSA
             string[] arr_split = { split_word };
             string[] temp1 = Str_Ctrl_FAWS_Item_Type.Split('#');
             string[] temp2 = Str_Ctrl_FAWS_Item_Num.Split('#');
+            string[] temp4 = Str_Ctrl_FAWS_Item_Name.Split('#');
             for (int i = 0; i < temp1.Length; i++)
             {
                 string[] temp11 = temp1[i].Trim().Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
                 // Splitting with RemoveEmptyEntries skips empty segments, so item j here lines up
                 // with item j in temp11.
                 string[] temp22 = temp2[i].Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
+                string[] temp44 = temp4[i].Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
+                int n = 0;
                 for (int j = 0; j < temp11.Length; j++)
                 {
                     string[] temp111 = temp11[j].Split(',');           
-                    int temp222 = Convert.ToInt32(temp22[j].Trim());
+                    while (n < temp44.Length && temp44[n].Trim() == "Dummy")
+                    {
+                        n++;
+                    }
+                    int temp222 = Convert.ToInt32(temp22[n].Trim());
+                    n++;
                     string temp3333 = "";
                     for (int k = 0; k < temp111.Length; k++)
                     {
@@ -744,7 +758,7 @@ namespace MSA
                         }
                         // Removes the marker and comma that k = 0 puts at the very start, so
                         // groups are marked only between values.
-                        temp3333 = temp3333.TrimStart('s').TrimStart(',');
+                        if (k == 0) temp3333 = temp3333.Substring(2);
                     }
                     // Items are rejoined with "---" and pages with '#', matching the layout before
                     // regrouping.
@@ -788,7 +802,7 @@ namespace MSA
                     XmlNodeList nls = xe.ChildNodes;
                     int tempint = 0;
                     // The first row with an empty first cell ends parsing.
-                    if ((nls[tempint].InnerText == null) || (nls[tempint].InnerText == ""))
+                    if ((nls[tempint] == null) || (nls[tempint].InnerText == null) || (nls[tempint].InnerText == ""))
                     {
                         break;
                     }
@@ -807,10 +821,10 @@ namespace MSA
                         text_len = Convert.ToInt32(nls[tempint + 2].InnerText.Trim());
                         if (extend_data == text_len)
                         {
-                            // A name is skipped when it is already a substring of the collected
+                            // A name is skipped when it is already an entry of the collected
                             // names. Every other list still gets one entry per row, so Name can be
                             // shorter than Addr.
-                            if (Str_Rx_Control_Name.IndexOf(nls[tempint + 1].InnerText.Trim().Trim(), 0, StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + nls[tempint + 1].InnerText.Trim().Trim() + ",", 0, StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + nls[tempint + 1].InnerText.Trim().Trim() + split_word;
                             }
@@ -826,7 +840,7 @@ namespace MSA
                         else
                         {
                             extend_data = text_len;
-                            if(Str_Rx_Control_Name.IndexOf(nls[tempint + 1].InnerText.Trim().Trim()) == -1)
+                            if(("," + Str_Rx_Control_Name).IndexOf("," + nls[tempint + 1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + nls[tempint + 1].InnerText.Trim().Trim() + split_word;
                             }
