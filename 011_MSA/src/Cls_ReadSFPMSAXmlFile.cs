@@ -303,7 +303,7 @@ namespace MSA
                     int i = 0;
                     // A row with an empty first cell ends the loop, so no data rows may follow a
                     // blank row.
-                    if (xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
+                    if (xnl_cell[i] == null || xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
                     {
                         break;
                     }
@@ -324,11 +324,9 @@ namespace MSA
                         index = System.Convert.ToInt32(xnl_cell[i + 4].InnerText.Trim());
                         if (lastindex == index)
                         {
-                            // An item is added only if its name text does not already appear
-                            // anywhere in the name list. This is a substring test, so a name that
-                            // is contained in an earlier name is skipped. For example, "Temp" is
-                            // skipped after "Temperature(C)" has been added.
-                            if (Str_DOM_Name.IndexOf(xnl_cell[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            // An item is added only if its name is not already an entry of the
+                            // name list, ignoring case.
+                            if (("," + Str_DOM_Name).IndexOf("," + xnl_cell[i + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name = Str_DOM_Name + xnl_cell[i + 1].InnerText.Trim().Trim() + "(" + xnl_cell[i + 2].InnerText.Trim().Trim() + ")" + str;
                                 Str_DOM_Attrib = Str_DOM_Attrib + xnl_cell[i + 3].InnerText.Trim() + str;
@@ -348,7 +346,7 @@ namespace MSA
                         else
                         {
                             lastindex = index;
-                            if (Str_DOM_Name.IndexOf(xnl_cell[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_DOM_Name).IndexOf("," + xnl_cell[i + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name = Str_DOM_Name + xnl_cell[i + 1].InnerText.Trim().Trim() + "(" + xnl_cell[i + 2].InnerText.Trim().Trim() + ")" + str;
                                 Str_DOM_Attrib = Str_DOM_Attrib + xnl_cell[i + 3].InnerText.Trim() + str;
@@ -422,7 +420,7 @@ namespace MSA
                     int i = 0;
                     // The null test runs after Trim, so it can never be true. Only an empty
                     // trimmed first cell ends the loop.
-                    if (xnl_cell[i].InnerText.Trim() == "" || xnl_cell[i].InnerText.Trim() == null)
+                    if (xnl_cell[i] == null || xnl_cell[i].InnerText.Trim() == "" || xnl_cell[i].InnerText.Trim() == null)
                     {
                         break;
                     }
@@ -588,7 +586,7 @@ namespace MSA
                     xe = (XmlElement)node_item;
                     XmlNodeList xnl_cell = xe.ChildNodes; //get cells
                     int i = 0;
-                    if (xnl_cell[i].InnerText.Trim() == "" || xnl_cell[i].InnerText.Trim() == null)
+                    if (xnl_cell[i] == null || xnl_cell[i].InnerText.Trim() == "" || xnl_cell[i].InnerText.Trim() == null)
                     {
                         break;
                     }
@@ -656,6 +654,13 @@ namespace MSA
                                     Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value + str + str_second + xnl_cell[i + 6].InnerText.Trim();
                                 }
                             }
+                            else
+                            {
+                                Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + str;
+                                Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + str;
+                                Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + str;
+                                Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + str;
+                            }
                         }
                         else //if location is the same -> update dummy charactar
                         {
@@ -714,21 +719,29 @@ namespace MSA
             // The type and count lists are assumed to have the same group and item structure. A
             // count of 0, or fewer counts than type items, throws here.
             String[] Str_Ctrl_FAWS_Item_Num_0 = Str_Ctrl_FAWS_Item_Num.Split('#');
+            String[] Str_Ctrl_FAWS_Item_Name_0 = Str_Ctrl_FAWS_Item_Name.Split('#');
             for (int i = 0; i < Str_Ctrl_FAWS_Item_Type_0.Length; i++)
             {
                 // Trim is applied to the type group only. The count group is split as it is, so
                 // counts with spaces rely on the Trim applied further down.
                 string[] str_type_temp = Str_Ctrl_FAWS_Item_Type_0[i].Trim().Split(array_type_0, StringSplitOptions.RemoveEmptyEntries);
                 string[] str_num_temp = Str_Ctrl_FAWS_Item_Num_0[i].Split(array_type_0, StringSplitOptions.RemoveEmptyEntries);
+                string[] str_name_temp = Str_Ctrl_FAWS_Item_Name_0[i].Split(array_type_0, StringSplitOptions.RemoveEmptyEntries);
+                int n = 0;
                 for (j = 0; j < str_type_temp.Length; j++)
                 {
                     string[] str_tdata_type_0 = str_type_temp[j].Split(',');
-                    int num_type_0 = System.Convert.ToInt32(str_num_temp[j].Trim());
+                    while (n < str_name_temp.Length && str_name_temp[n].Trim() == "Dummy")
+                    {
+                        n++;
+                    }
+                    int num_type_0 = System.Convert.ToInt32(str_num_temp[n].Trim());
+                    n++;
                     string ret_data_0 = "";
                     for (int k = 0; k < str_tdata_type_0.Length; ++k)
                     {
                         // k is 0 on the first pass, so an "s," prefix is added there too. It is
-                        // removed again by the TrimStart on the following line.
+                        // removed again on the first pass only, further down.
                         if (k % num_type_0 == 0)
                         {
                             ret_data_0 = ret_data_0 + "s," + str_tdata_type_0[k] + ",";
@@ -737,9 +750,12 @@ namespace MSA
                         {
                             ret_data_0 = ret_data_0 + str_tdata_type_0[k] + ",";
                         }
-                        // TrimStart('s') removes every leading 's', so a first type value that
-                        // begins with 's' is changed.
-                        ret_data_0 = ret_data_0.TrimStart('s').TrimStart(',');
+                        // Only the two characters of the "s," prefix are removed, so a first
+                        // type value that begins with 's' is kept as it is.
+                        if (k == 0)
+                        {
+                            ret_data_0 = ret_data_0.Substring(2).TrimStart(',');
+                        }
                     }
                     ret_init_data = ret_init_data + ret_data_0.TrimEnd(',') + "---";
                 }
@@ -782,7 +798,7 @@ namespace MSA
                     xe = (XmlElement)node_item;
                     XmlNodeList xnl_cell = xe.ChildNodes; //get cells
                     int i = 0;
-                    if (xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
+                    if (xnl_cell[i] == null || xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
                     {
                         break;
                     }
@@ -801,9 +817,9 @@ namespace MSA
                         {
                             // When the index is unchanged, the name test ignores case. When the
                             // index changes (see below), the test is case-sensitive. In both cases
-                            // it is a substring test, and it only decides whether the name is
+                            // it is a whole-entry test, and it only decides whether the name is
                             // added.
-                            if (Str_Ch_Control_Name.IndexOf(xnl_cell[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_Ch_Control_Name).IndexOf("," + xnl_cell[i + 1].InnerText.Trim().Trim() + ",", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_Ch_Control_Name = Str_Ch_Control_Name + xnl_cell[i + 1].InnerText.Trim().Trim() + str;
                             }
@@ -824,7 +840,7 @@ namespace MSA
                         else
                         {
                             lastindex = index;
-                            if (Str_Ch_Control_Name.IndexOf(xnl_cell[i + 1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Ch_Control_Name).IndexOf("," + xnl_cell[i + 1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Ch_Control_Name = Str_Ch_Control_Name + xnl_cell[i + 1].InnerText.Trim().Trim() + str;
                             }
@@ -857,7 +873,7 @@ namespace MSA
 
         /// <summary>
         /// Works the same way as Read_Channel_Controls, except that it has no NominalMin or
-        /// NominalMax columns and both name tests are case-sensitive substring tests.
+        /// NominalMax columns and both name tests are case-sensitive whole-entry tests.
         /// </summary>
         public static void Read_Rx_Control()
         {
@@ -886,7 +902,7 @@ namespace MSA
                     xe = (XmlElement)node_item;
                     XmlNodeList xnl_cell = xe.ChildNodes; //get cells
                     int i = 0;
-                    if (xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
+                    if (xnl_cell[i] == null || xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
                     {
                         break;
                     }
@@ -903,7 +919,7 @@ namespace MSA
                         index = System.Convert.ToInt32(xnl_cell[i + 2].InnerText.Trim());
                         if (lastindex == index)
                         {
-                            if (Str_Rx_Control_Name.IndexOf(xnl_cell[i + 1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnl_cell[i + 1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + xnl_cell[i + 1].InnerText.Trim().Trim() + str;
                             }
@@ -919,7 +935,7 @@ namespace MSA
                         else
                         {
                             lastindex = index;
-                            if (Str_Rx_Control_Name.IndexOf(xnl_cell[i + 1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnl_cell[i + 1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + xnl_cell[i + 1].InnerText.Trim().Trim() + str;
                             }
@@ -971,7 +987,7 @@ namespace MSA
                     xe = (XmlElement)node_item;
                     XmlNodeList xnl_cell = xe.ChildNodes; //get cells
                     int i = 0;
-                    if (xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
+                    if (xnl_cell[i] == null || xnl_cell[i].InnerText == null || xnl_cell[i].InnerText == "")
                     {
                         break;
                     }
