@@ -271,7 +271,7 @@ namespace MSA
                     int index = 0;
                     // The first row whose first cell is empty ends the whole sheet. Rows after it
                     // are never read, even if they hold data.
-                    if (xnl2[index].InnerText == null || xnl2[index].InnerText == "")
+                    if (xnl2[index] == null || xnl2[index].InnerText == null || xnl2[index].InnerText == "")
                     {
                         break;
                     }
@@ -294,12 +294,11 @@ namespace MSA
                             if (Int_Rxcontrol_Index_temp == Int_Rxcontrol_Index1)
                             {
 
-                                // A name is added only if its text is not already inside the name
-                                // list, as a case-insensitive substring. A name that is part of an
-                                // earlier name is therefore also skipped. Attribute, device, frame
+                                // A name is added only if it is not already an entry of the name
+                                // list, ignoring case. Attribute, device, frame
                                 // and threshold addresses follow the same rule, so they stay
                                 // aligned with the names.
-                                if (Str_DOM_Name.IndexOf(xnl2[index + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                                if (("," + Str_DOM_Name).IndexOf("," + xnl2[index + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                                 {
 
                                     // Each entry is "name(column 2)", for example "Temp(C)".
@@ -324,7 +323,7 @@ namespace MSA
 
                                 Int_Rxcontrol_Index_temp = Int_Rxcontrol_Index1;
 
-                                if (Str_DOM_Name.IndexOf(xnl2[index + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                                if (("," + Str_DOM_Name).IndexOf("," + xnl2[index + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                                 {
                                     Str_DOM_Name = Str_DOM_Name + xnl2[index + 1].InnerText.Trim().Trim() + "(" + xnl2[index + 2].InnerText.Trim().Trim() + ")" + Str_split;
                                     Str_DOM_Attrib = Str_DOM_Attrib + xnl2[index + 3].InnerText.Trim() + Str_split; ;
@@ -394,7 +393,7 @@ namespace MSA
                     XmlNodeList xnl2 = xe.ChildNodes;
                     int index = 0;
                     // The first row with an empty first cell ends the sheet.
-                    if (xnl2[index].InnerText.Trim() == "" || xnl2[index].InnerText.Trim() == null)
+                    if (xnl2[index] == null || xnl2[index].InnerText.Trim() == "" || xnl2[index].InnerText.Trim() == null)
                     {
                         break;
                     }
@@ -591,7 +590,7 @@ namespace MSA
                     xe = (XmlElement)xn1;
                     XmlNodeList xnl2 = xe.ChildNodes;
                     int index = 0;
-                    if (xnl2[index].InnerText.Trim() == "" || xnl2[index].InnerText.Trim() == null)
+                    if (xnl2[index] == null || xnl2[index].InnerText.Trim() == "" || xnl2[index].InnerText.Trim() == null)
                     {
                         break;
                     }
@@ -641,8 +640,8 @@ namespace MSA
                             }
 
 
-                            // A "Dummy" name adds nothing to Addr, Bit, Type or Init_Value, so at
-                            // a group start those lists get no '#' for this row.
+                            // A "Dummy" name adds nothing to Addr, Bit, Type or Init_Value; at a
+                            // group start those lists still get their '#' (else below).
                             if ((xnl2[index + 1].InnerText.Trim() != "Dummy"))
                             {
                                 if ((xnl2[index + 1].InnerText.Trim() != "non"))
@@ -671,6 +670,13 @@ namespace MSA
                                     Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type + delimStr1 + delimStr2 + xnl2[index + 7].InnerText.Trim();
                                     Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value + delimStr1 + delimStr2 + xnl2[index + 6].InnerText.Trim();
                                 }
+                            }
+                            else
+                            {
+                                Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + delimStr1;
+                                Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + delimStr1;
+                                Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + delimStr1;
+                                Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + delimStr1;
                             }
 
                         }
@@ -742,15 +748,23 @@ namespace MSA
                 string[] Delimiters1 = { "---" };
                 string[] str1 = Str_Ctrl_FAWS_Item_Type.Split(new char[] { '#' });
                 string[] str2 = Str_Ctrl_FAWS_Item_Num.Split(new char[] { '#' });
+                string[] str7 = Str_Ctrl_FAWS_Item_Name.Split(new char[] { '#' });
 
                 for (int i = 0; i < str1.Length; i++)
                 {
                     string[] str3 = str1[i].Trim().Split(Delimiters1, StringSplitOptions.RemoveEmptyEntries);
                     string[] str4 = str2[i].Split(Delimiters1, StringSplitOptions.RemoveEmptyEntries);
+                    string[] str8 = str7[i].Split(Delimiters1, StringSplitOptions.RemoveEmptyEntries);
+                    int n = 0;
                     for (int j = 0; j < str3.Length; j++)
                     {
                         string[] str5 = (str3[j].Split(new char[] { ',' }));
-                        int PackedNum = System.Convert.ToInt32(str4[j].Trim());
+                        while (n < str8.Length && str8[n].Trim() == "Dummy")
+                        {
+                            n++;
+                        }
+                        int PackedNum = System.Convert.ToInt32(str4[n].Trim());
+                        n++;
                         string str6 = ""; // header
                         for (int k = 0; k < str5.Length; k++)
                         {
@@ -760,9 +774,10 @@ namespace MSA
                                 str6 = str6 + "s," + str5[k] + ",";
                             else
                                 str6 = str6 + str5[k] + ",";
-                            // Run after every step, this only strips the "s," placed before the
-                            // first type, because later markers are not at the start.
-                            str6 = str6.TrimStart(new char[]{'s'}).TrimStart(new char[] { ',' });
+                            // Run only after the first step, this strips the "s," placed before
+                            // the first type and nothing of the type itself.
+                            if (k == 0)
+                                str6 = str6.TrimStart(new char[]{'s'}).TrimStart(new char[] { ',' });
                         }
                         Item_Type_New = Item_Type_New + str6.TrimEnd(new char[] { ',' }) + "---";
                     }
@@ -807,7 +822,7 @@ namespace MSA
                     XmlNodeList xnl2 = xe.ChildNodes;
                     int index = 0;
                     // The first row with an empty first cell ends the sheet.
-                    if (xnl2[index].InnerText == null || xnl2[index].InnerText == "")
+                    if (xnl2[index] == null || xnl2[index].InnerText == null || xnl2[index].InnerText == "")
                     {
                         break;
                     }
@@ -827,10 +842,10 @@ namespace MSA
                             int Int_Rxcontrol_Index1 = System.Convert.ToInt32(xnl2[index + 2].InnerText.Trim());
                             if (Int_Rxcontrol_Index_temp == Int_Rxcontrol_Index1)
                             {
-                                // This dedupe is a case-sensitive substring test, so the name list
+                                // This dedupe is a case-sensitive whole-entry test, so the name list
                                 // can be shorter than the per-row lists below, which grow by one
                                 // entry per row.
-                                if (Str_Rx_Control_Name.IndexOf(xnl2[index + 1].InnerText.Trim().Trim()) == -1)
+                                if (("," + Str_Rx_Control_Name).IndexOf("," + xnl2[index + 1].InnerText.Trim().Trim() + ",") == -1)
                                 {
                                     Str_Rx_Control_Name = Str_Rx_Control_Name + xnl2[index + 1].InnerText.Trim().Trim() + Str_split;
                                 }
@@ -847,7 +862,7 @@ namespace MSA
                             {
                                 Int_Rxcontrol_Index_temp = Int_Rxcontrol_Index1;
 
-                                if (Str_Rx_Control_Name.IndexOf(xnl2[index + 1].InnerText.Trim().Trim()) == -1)
+                                if (("," + Str_Rx_Control_Name).IndexOf("," + xnl2[index + 1].InnerText.Trim().Trim() + ",") == -1)
                                 {
                                     Str_Rx_Control_Name = Str_Rx_Control_Name + xnl2[index + 1].InnerText.Trim().Trim() + Str_split;
                                 }
