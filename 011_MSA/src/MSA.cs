@@ -309,18 +309,21 @@ namespace MSA
                         SFP_PLUS_MSA spConn = (SFP_PLUS_MSA)msaConn;
                         spConn.Bt_Refresh_MSA_Click(null, null);
                         spConn.Refresh();
+                        ret = 0;
                         break;
 
                     case TWControl.TWControl.Module.SFP_PLUS_GENERIC:
                         SFP_PLUS_GENERIC_MSA gpConn = (SFP_PLUS_GENERIC_MSA)msaConn;
                         gpConn.Bt_Refresh_MSA_Click(null, null);
                         gpConn.Refresh();
+                        ret = 0;
                         break;
 
                     case TWControl.TWControl.Module.BOA:
                         BOA_MSA boConn = (BOA_MSA)msaConn;
                         boConn.Bt_Refresh_MSA_Click(null, null);
                         boConn.Refresh();
+                        ret = 0;
                         break;
 
                     default:
@@ -520,9 +523,10 @@ namespace MSA
         {
             if (string.IsNullOrEmpty(inputString)) return string.Empty;
 
-            // Only tabs separate fields; spaces inside a field are kept after trimming each part.
+            // Runs of spaces or tabs, and commas with any blanks around them, separate fields; an
+            // empty field between two commas is kept.
             // Example: "A0\t 02 " becomes "A0,02".
-            string[] inputStringArr = inputString.Trim().Split('\t');
+            string[] inputStringArr = System.Text.RegularExpressions.Regex.Split(inputString.Trim(), @"\s*,\s*|\s+");
 
             string s = string.Join(",", inputStringArr.Select(r => r.Trim()));
 
