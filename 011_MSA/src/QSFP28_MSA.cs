@@ -271,10 +271,9 @@ namespace MSA
                     
                     if (str_frm_info != "")
                     {
-                        // Info holds "title---width,height"; RemoveEmptyEntries drops empty
-                        // pieces, so an info string with no "---" leaves only index 0 and the size
-                        // lookup below throws.
-                        string[] str_arr_info_separate = str_frm_info.Split(new string[] { "---" }, StringSplitOptions.RemoveEmptyEntries);
+                        // Info holds "title---width,height"; an info string with no "---" leaves
+                        // only index 0 and the size lookup below throws.
+                        string[] str_arr_info_separate = str_frm_info.Split(new string[] { "---" }, StringSplitOptions.None);
 
                         this.Text = str_arr_info_separate[0].Trim();
 
@@ -591,7 +590,7 @@ namespace MSA
 
             // Info for channel controls is "title---x---height"; the height is the third piece and
             // must be an integer.
-            Grb_Ch_Control.Height = Convert.ToInt32(info.Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_Ch_Control.Height = Convert.ToInt32(info.Split(str_arr_p, StringSplitOptions.None)[2].Trim());
 
             Grb_Ch_Control.Dock = DockStyle.Bottom;
             Tp_MSA.Controls.Add(Grb_Ch_Control);
@@ -619,7 +618,7 @@ namespace MSA
                 ChControls.Init_Row_Num = Convert.ToInt32(str_arr_func_list[4].Trim());
                 ChControls.Init_Col_Num = Convert.ToInt32(str_arr_func_list[5].Trim());
 
-                if (str_arr_func_list[6].Trim() != "" && str_arr_func_list[6].Trim() != "0,0")
+                if (str_arr_func_list.Length > 6 && str_arr_func_list[6].Trim() != "" && str_arr_func_list[6].Trim() != "0,0")
                 {
                     ChControls.Location = new Point(Convert.ToInt32(str_arr_func_list[6].Trim().Split(',')[0]), Convert.ToInt32(str_arr_func_list[6].Trim().Split(',')[1]));
                 }
@@ -648,7 +647,7 @@ namespace MSA
 
                         // Location is applied again after the control is added to the panel, so
                         // the configured position is the one that holds.
-                        if (str_arr_func_list[6].Trim() != "" && str_arr_func_list[6].Trim() != "0,0")
+                        if (str_arr_func_list.Length > 6 && str_arr_func_list[6].Trim() != "" && str_arr_func_list[6].Trim() != "0,0")
                         {
                             ChControls.Location = new Point(Convert.ToInt32(str_arr_func_list[6].Trim().Split(',')[0]), Convert.ToInt32(str_arr_func_list[6].Trim().Split(',')[1]));
                         }
@@ -680,7 +679,7 @@ namespace MSA
             Pl_MSA_Table.Dock = DockStyle.Fill;
             Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
 
-            string[] str_arr_func_list = str_arr_func_info[0].Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries);
+            string[] str_arr_func_list = str_arr_func_info[0].Split(str_arr_p, StringSplitOptions.None);
 
             Mt.IsDoing += new DoingEvent(Mt_IsDoing);
             Mt.IsDone += new DoneEvent(Mt_IsDone);
@@ -858,6 +857,11 @@ namespace MSA
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                timer_autoupdate.Stop();
+                timer_autoupdate.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
