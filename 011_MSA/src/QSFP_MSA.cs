@@ -753,9 +753,9 @@ namespace MSA
 
         #region "Auto Update"
         /// <summary>
-        /// Runs on the UI thread until the button text changes back. The loop only ends when a read
-        /// step fails or the text is reset elsewhere, because nothing in the loop lets the Stop
-        /// click be handled while it spins.
+        /// Runs on the UI thread until the button text changes back. The loop ends when a read
+        /// step fails or the text is reset by the Stop click, which is taken while the host
+        /// processes messages at each Doing notice.
         /// </summary>
         void Autoupdating()
         {
