@@ -189,7 +189,7 @@ namespace MSA
                         // Info string format is "title---width,height". For example,
                         // "SFP---800,600" sets Text to "SFP" and Size to 800x600. An empty size or
                         // "0,0" keeps the current size.
-                        string[] substr1 = str_frm_info.Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+                        string[] substr1 = str_frm_info.Split(seperator, StringSplitOptions.None);
                         this.Text = substr1[0].Trim();
                         if (substr1[1].Trim() != "" && substr1[1].Trim() != "0,0")
                         {
@@ -310,7 +310,7 @@ namespace MSA
             string[] seperator = { "---" };
             // Info format is "title---x,y---height". The location applies only when it is neither
             // empty nor "0,0".
-            string[] substr = info.Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+            string[] substr = info.Split(seperator, StringSplitOptions.None);
 
             Grb_Tunning.BackColor = Color.White;
             Grb_Tunning.Font = new Font("Tahoma", 8, FontStyle.Bold);
@@ -343,7 +343,7 @@ namespace MSA
             }
             // Only the first table function entry is used; its second "---" field is the table
             // location.
-            string[] substr = arr_func_info[0].Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+            string[] substr = arr_func_info[0].Split(seperator, StringSplitOptions.None);
             Tp_MSA_Table.BackColor = Color.White;
             Tp_MSA_Table.ForeColor = Color.Black;
             Tp_MSA_Table.Text = info.Split(seperator, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
@@ -404,7 +404,7 @@ namespace MSA
             string[] seperator = { "---" };
             // Info format matches the tuning part, "title---x,y---height"; the third field becomes
             // the group height.
-            string[] substr1 = info.Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+            string[] substr1 = info.Split(seperator, StringSplitOptions.None);
 
             Tp_MSA.BackColor = Color.White;
             Tp_MSA.ForeColor = Color.Black;
@@ -441,7 +441,7 @@ namespace MSA
             Dom_Mod.AddrType = "Page";
             Dom_Mod.Init_Row_Num = Convert.ToInt32(arr_dom_setting[4].Trim());
             Dom_Mod.Init_Col_Num = Convert.ToInt32(arr_dom_setting[5].Trim());
-            if (arr_dom_setting[6].Trim() != "" && arr_dom_setting[6].Trim() != "0,0")
+            if (arr_dom_setting.Length > 6 && arr_dom_setting[6].Trim() != "" && arr_dom_setting[6].Trim() != "0,0")
             {
                 Dom_Mod.Location = new Point(Convert.ToInt32(arr_dom_setting[6].Trim().Split(',')[0]), Convert.ToInt32(arr_dom_setting[6].Trim().Split(',')[1]));
             }
@@ -464,7 +464,7 @@ namespace MSA
 
                 //Set DOM Location
                 
-                    if (arr_dom_setting[6].Trim() != "" && arr_dom_setting[6].Trim() != "0,0")
+                    if (arr_dom_setting.Length > 6 && arr_dom_setting[6].Trim() != "" && arr_dom_setting[6].Trim() != "0,0")
                     {
                         // The location is applied again after Dom_Mod joins Pl_DOM, so it holds
                         // relative to the panel.
@@ -520,7 +520,7 @@ namespace MSA
             string[] arr_func_info = func_info.Split(new char[] { '#' });
 
             string[] seperator = { "---" };
-            string[] substr1 = info.Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+            string[] substr1 = info.Split(seperator, StringSplitOptions.None);
 
             Grb_Wavelength.BackColor = Color.White;
             Grb_Wavelength.Font = new Font("Tahoma", 8, FontStyle.Bold);
