@@ -199,7 +199,7 @@ namespace MSA
                         // The info string must contain at least two "---" fields, a title and a
                         // "width,height" size; otherwise indexing [1] throws. A size of "0,0" or
                         // empty keeps the current size.
-                        String[] str_sFrmInfo = str_frm_info.Split(str_Split, System.StringSplitOptions.RemoveEmptyEntries);
+                        String[] str_sFrmInfo = str_frm_info.Split(str_Split, System.StringSplitOptions.None);
                         this.Text = str_sFrmInfo[0].Trim();
 
                         if ((str_sFrmInfo[1].Trim() != "") && (str_sFrmInfo[1].Trim() != "0,0"))
@@ -364,7 +364,7 @@ namespace MSA
             Grb_Ch_Control.Text = info.Split(str_SplitTable, System.StringSplitOptions.RemoveEmptyEntries)[0].Trim();
             // The info string needs at least three "---" fields; the third one is the group box
             // height in pixels.
-            Grb_Ch_Control.Height = Convert.ToInt32(info.Split(str_SplitTable, System.StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_Ch_Control.Height = Convert.ToInt32(info.Split(str_SplitTable, System.StringSplitOptions.None)[2].Trim());
             Grb_Ch_Control.Dock = DockStyle.Fill;
             tableLayoutPanel1.Controls.Add(Grb_Ch_Control, 0, 1);
 
@@ -387,7 +387,7 @@ namespace MSA
             ChControls.AddrType = "Page";
             ChControls.Init_Row_Num = Convert.ToInt32(func_sInfo[4].Trim());
             ChControls.Init_Col_Num = Convert.ToInt32(func_sInfo[5].Trim());
-            if ((func_sInfo[6].Trim() != "") && (func_sInfo[6].Trim() != "0,0"))
+            if ((func_sInfo.Length > 6 && func_sInfo[6].Trim() != "") && (func_sInfo[6].Trim() != "0,0"))
             {
                 ChControls.Location = new Point(Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[1]));
             }
@@ -409,7 +409,7 @@ namespace MSA
                 this.Pl_Ch_Control.AutoScroll = true;
                 // The location is applied again after the control is added to the panel, so it
                 // takes effect once the control is parented.
-                if (func_sInfo[6].Trim() != "" && func_sInfo[6].Trim() != "0,0")
+                if (func_sInfo.Length > 6 && func_sInfo[6].Trim() != "" && func_sInfo[6].Trim() != "0,0")
                 {
                     ChControls.Location = new Point(Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[1]));
                 }
@@ -437,7 +437,7 @@ namespace MSA
             Pl_MSA_Table.BackColor = System.Drawing.Color.White;
             Pl_MSA_Table.Dock = DockStyle.Fill;
             Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
-            string[] sinfo = str_FuncInfo[0].Split(str_SplitTable, StringSplitOptions.RemoveEmptyEntries);
+            string[] sinfo = str_FuncInfo[0].Split(str_SplitTable, StringSplitOptions.None);
             Mt.IsDoing += new DoingEvent(Mt_IsDoing);
             Mt.IsDone += new DoneEvent(Mt_IsDone);
             Mt.Str_Source_Path = GlobalPaths.MSAFolderFullPath;
@@ -491,7 +491,7 @@ namespace MSA
             Grb_DOM.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
             Grb_DOM.ForeColor = System.Drawing.Color.Black;
             Grb_DOM.Text = info.Split(str_SplitTable, System.StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_DOM.Height = Convert.ToInt32(info.Split(str_SplitTable, System.StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_DOM.Height = Convert.ToInt32(info.Split(str_SplitTable, System.StringSplitOptions.None)[2].Trim());
             Grb_DOM.Width = 150;
             Grb_DOM.Dock = DockStyle.Fill;
             tableLayoutPanel1.Controls.Add(Grb_DOM, 0, 0);
@@ -521,7 +521,7 @@ namespace MSA
             Dom_Mod.AddrType = "Page";
             Dom_Mod.Init_Row_Num = Convert.ToInt32(func_sInfo[4].Trim());
             Dom_Mod.Init_Col_Num = Convert.ToInt32(func_sInfo[5].Trim());
-            if ((func_sInfo[6].Trim() != "") && (func_sInfo[6].Trim() != "0,0"))
+            if ((func_sInfo.Length > 6 && func_sInfo[6].Trim() != "") && (func_sInfo[6].Trim() != "0,0"))
             {
                 Dom_Mod.Location = new Point(Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[1]));
             }
@@ -535,7 +535,7 @@ namespace MSA
                 Dom_Mod.Str_DOM_Dev = Cls_ReadSFPMSAXmlFile.Str_DOM_Dev;
                 Dom_Mod.Str_DOM_Comm_Frame = Cls_ReadSFPMSAXmlFile.Str_DOM_Comm_Frame;
                 this.Pl_DOM.Controls.Add(Dom_Mod);
-                if (func_sInfo[6].Trim() != "" && func_sInfo[6].Trim() != "0,0")
+                if (func_sInfo.Length > 6 && func_sInfo[6].Trim() != "" && func_sInfo[6].Trim() != "0,0")
                 {
                     Dom_Mod.Location = new Point(Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[1]));
                 }
@@ -665,7 +665,7 @@ namespace MSA
                  pohDisplayControl.Size = new Size(Convert.ToInt32(func_sInfo[2].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(func_sInfo[2].Trim().Split(new char[] { ',' })[1]));
             }
 
-            if ((func_sInfo[6].Trim() != "") && (func_sInfo[6].Trim() != "0,0"))
+            if ((func_sInfo.Length > 6 && func_sInfo[6].Trim() != "") && (func_sInfo[6].Trim() != "0,0"))
             {
                 pohDisplayControl.Location = new Point(Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(func_sInfo[6].Trim().Split(new char[] { ',' })[1]));
             }
@@ -787,6 +787,11 @@ namespace MSA
         /// <param name="disposing">如果應該處置 Managed 資源則為 true，否則為 false。</param> 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                timer_autoupdate.Stop();
+                timer_autoupdate.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
