@@ -184,7 +184,7 @@ namespace MSA
                         string[] spliter = { "---" };
                         // The info string is "title---width,height". A size of "" or "0,0" keeps
                         // the current size.
-                        string[] info_Array = str_frm_info.Split(spliter, StringSplitOptions.RemoveEmptyEntries);
+                        string[] info_Array = str_frm_info.Split(spliter, StringSplitOptions.None);
                         this.Text = info_Array[0].Trim();
                         if (info_Array[1].Trim() != "" && info_Array[1].Trim() != "0,0")
                         {
@@ -309,10 +309,10 @@ namespace MSA
             Grb_Tunning.Font = new Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
             Grb_Tunning.ForeColor = System.Drawing.Color.Black;
             Grb_Tunning.Text = info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_Tunning.Height = Convert.ToInt32(info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
-            if (info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[1].Trim() != "" && info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[1].Trim() != "0,0")
+            Grb_Tunning.Height = Convert.ToInt32(info.Split(spliter, StringSplitOptions.None)[2].Trim());
+            if (info.Split(spliter, StringSplitOptions.None)[1].Trim() != "" && info.Split(spliter, StringSplitOptions.None)[1].Trim() != "0,0")
             {
-                string[] splitLocation = info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[1].Trim().Split(',');
+                string[] splitLocation = info.Split(spliter, StringSplitOptions.None)[1].Trim().Split(',');
                 Grb_Tunning.Location = new Point(Convert.ToInt32(splitLocation[0]), Convert.ToInt32(splitLocation[1]));
             }
 
@@ -350,7 +350,7 @@ namespace MSA
 
             // Field 1 of the first function entry holds the table location as "x,y". A value of ""
             // or "0,0" keeps the default location.
-            string[] location_Array = func_component_Array[0].Split(spliter, StringSplitOptions.RemoveEmptyEntries);
+            string[] location_Array = func_component_Array[0].Split(spliter, StringSplitOptions.None);
 
             //Retrieve the DoingEvent
             ((TWControl.TWControl)Mt).IsDoing += new TWControl.TWControl.DoingEvent(Mt_IsDoing);
@@ -418,7 +418,7 @@ namespace MSA
             Grb_DOM.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
             Grb_DOM.ForeColor = System.Drawing.Color.Black;
             Grb_DOM.Text = info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_DOM.Height = Convert.ToInt32(info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_DOM.Height = Convert.ToInt32(info.Split(spliter, StringSplitOptions.None)[2].Trim());
             Grb_DOM.Width = 150;
             Grb_DOM.Dock = DockStyle.Top;
             this.Tp_MSA.Controls.Add(Grb_DOM);
@@ -443,7 +443,7 @@ namespace MSA
             Dom_Mod.Init_Col_Num = Convert.ToInt32(location_Array[5].Trim());
             
 
-            if (location_Array[6].Trim() != "" && location_Array[6].Trim() != "0,0")
+            if (location_Array.Length > 6 && location_Array[6].Trim() != "" && location_Array[6].Trim() != "0,0")
             {
                 int int_temp = Convert.ToInt32(location_Array[6].Trim().Split(',')[0]);
                 Dom_Mod.Location = new Point(int_temp, Convert.ToInt32(location_Array[6].Trim().Split(',')[1]));
@@ -463,7 +463,7 @@ namespace MSA
                 Pl_DOM.Controls.Add(Dom_Mod);
 
                 // The location is applied again after the control is added to the panel.
-                if (location_Array[6].Trim() != "" && location_Array[6].Trim() != "0,0")
+                if (location_Array.Length > 6 && location_Array[6].Trim() != "" && location_Array[6].Trim() != "0,0")
                 {
                     int int_temp = Convert.ToInt32(location_Array[6].Trim().Split(',')[0]);
                     Dom_Mod.Location = new Point(int_temp, Convert.ToInt32(location_Array[6].Trim().Split(',')[1]));
@@ -522,7 +522,7 @@ namespace MSA
             Grb_Wavelength.Font = new Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
             Grb_Wavelength.ForeColor = System.Drawing.Color.Black;
             Grb_Wavelength.Text = info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_Wavelength.Height = Convert.ToInt32(info.Split(spliter, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_Wavelength.Height = Convert.ToInt32(info.Split(spliter, StringSplitOptions.None)[2].Trim());
             Grb_Wavelength.Dock = DockStyle.Top;
             this.Tp_MSA.Controls.Add(Grb_Wavelength);
 
