@@ -151,8 +151,7 @@ namespace MSA
                         string[] sep = { "---" };
 
                         // The form info needs at least two "---" fields, a name and then a size.
-                        // Empty fields are dropped before indexing.
-                        string[] arr_str_form_info_temp = str_frm_info.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                        string[] arr_str_form_info_temp = str_frm_info.Split(sep, StringSplitOptions.None);
                         /*
                          arr_str_form_info[0]=Name
                          arr_str_form_info[1]=width,height
@@ -378,11 +377,11 @@ namespace MSA
             // The tuning info uses "---" fields: title, location "x,y", then height. Three fields
             // are required.
             Grb_Tunning.Text = info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb_Tunning.Height = Convert.ToInt32(info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb_Tunning.Height = Convert.ToInt32(info.Split(sep, StringSplitOptions.None)[2].Trim());
 
-            if (info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[1].Trim() != "" && info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[1].Trim() != "0,0")
+            if (info.Split(sep, StringSplitOptions.None)[1].Trim() != "" && info.Split(sep, StringSplitOptions.None)[1].Trim() != "0,0")
             {
-                string[] s1 = info.Split(sep, StringSplitOptions.RemoveEmptyEntries)[1].Trim().Split(',');
+                string[] s1 = info.Split(sep, StringSplitOptions.None)[1].Trim().Split(',');
                 Grb_Tunning.Location = new Point(Convert.ToInt32(s1[0]), Convert.ToInt32(s1[1]));
             }
 
@@ -408,7 +407,7 @@ namespace MSA
         void CreateMSATable(string info, string func_info)
         {
             string[] sep = { "---" };
-            string[] arr_func = func_info.Split('#')[0].Split(sep, StringSplitOptions.RemoveEmptyEntries);
+            string[] arr_func = func_info.Split('#')[0].Split(sep, StringSplitOptions.None);
 
             Tp_MSA_Table.BackColor = Color.White;
             Tp_MSA_Table.ForeColor = Color.Black;
@@ -494,8 +493,9 @@ namespace MSA
         {
             int intResult = 0;
 
-            // The loop keeps going as long as the button reads "Stop Auto Update". Inside the
-            // loop, only a failed read changes that text and ends it.
+            // The loop keeps going as long as the button reads "Stop Auto Update". A failed read
+            // or the Stop click, taken while the host processes messages at each Doing notice,
+            // changes that text and ends it.
             do
             {
                 base.Doing("DOM");
