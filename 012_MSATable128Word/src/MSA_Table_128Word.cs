@@ -2037,10 +2037,15 @@ namespace MSA_Table_128Word
                 if (tb.Enabled)
                 {
                     e.Handled = true;
+                    TabPage selected_tab = Tab_Tables[Convert.ToInt32(tb.Name.Split(',')[0])].SelectedTab;
+                    if (selected_tab == null)
+                    {
+                        return;
+                    }
                     string[] sep = new string[1] { "---" };
-                    string[] attri = Tab_Tables[Convert.ToInt32(tb.Name.Split(',')[0])].SelectedTab.Name.Split(sep, StringSplitOptions.RemoveEmptyEntries);
+                    string[] attri = selected_tab.Name.Split(sep, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (e.KeyChar == 13)
+                    if (e.KeyChar == 13 && Rb_HEX[Convert.ToInt32(tb.Name.Split(',')[0])].Checked)
                     {
                         if (tb.Text != "")
                         {
@@ -2573,7 +2578,7 @@ namespace MSA_Table_128Word
             Zoom_Factor = Convert.ToSingle(1.2);
             this.ResizeTables(flt_zoom_factor);
             // Zooming in floats the hosting dock content, and zooming out docks it right again.
-            DockContent dockContent = (DockContent)base.Parent;
+            DockContent dockContent = base.Parent as DockContent;
             if (dockContent != null)
             {
                 dockContent.DockAreas = DockAreas.Float | DockAreas.DockRight;
@@ -2596,7 +2601,7 @@ namespace MSA_Table_128Word
             this.Hide();
             Zoom_Factor = 1f;
             this.ResizeTables(flt_zoom_factor);
-            DockContent dockContent = (DockContent)base.Parent;
+            DockContent dockContent = base.Parent as DockContent;
             if (dockContent != null)
             {
                 dockContent.DockAreas = DockAreas.Float | DockAreas.DockRight;
@@ -3131,6 +3136,10 @@ namespace MSA_Table_128Word
             {
                 for (int k = 0; k < Int_MSA_Table_Tab_Num; k++)
                 {
+                    if (Tab_Table_Group[k].SelectedIndex < 0 || Tab_Tables[k].SelectedIndex < 0 || StrArr_Read_Compare_Buffer[k, Tab_Table_Group[k].SelectedIndex] == null)
+                    {
+                        continue;
+                    }
                     for (int i = 0; i < Tb_Data[k].GetLength(0); i++)
                     {
                         for (int j = 0; j < Tb_Data[k].GetLength(1); j++)
