@@ -256,6 +256,11 @@ namespace MSA_Table_256Byte
             #endregion
             return result;
         }
+        private static string CellText(XmlNodeList cells, int index)
+        {
+            XmlNode cell = cells[index];
+            return cell == null ? "" : cell.InnerText.Trim();
+        }
         public static void CloseFile()
         {
             // Drops the parsed document so it can be collected; filetabindex and the Str_* results
@@ -297,24 +302,24 @@ namespace MSA_Table_256Byte
                     XmlNodeList xnl2 = xe.ChildNodes;
 
                     int j = 0;
-                    // Reading stops at the first row with an empty first cell, so later rows are
-                    // ignored. A row with no cells throws here.
-                    if (xnl2[j].InnerText == null || xnl2[j].InnerText == "") break;
+                    // Reading stops at the first row with no cells or an empty first cell, so later
+                    // rows are ignored.
+                    if (xnl2[j] == null || xnl2[j].InnerText == null || xnl2[j].InnerText == "") break;
                     string Temp = xnl2[j].InnerText.Trim().Trim();
                     // "setting" and "index" mark header rows. Column 0 is only used for this
                     // filter and is not stored.
                     if (Temp != "setting" && Temp != "index")
                     {
-                        // Needs at least 9 cells in the row. A sparse row (a skipped empty cell)
-                        // shifts the columns, and a short row throws a NullReferenceException.
-                        Str_Table_Dev = Str_Table_Dev + xnl2[j + 1].InnerText.Trim() + str;
-                        Str_Table_Comm_Frame = Str_Table_Comm_Frame + xnl2[j + 2].InnerText.Trim() + str;
-                        Str_Table_Addr = Str_Table_Addr + xnl2[j + 3].InnerText.Trim() + str;
-                        Str_Table_Data_Length = Str_Table_Data_Length + xnl2[j + 4].InnerText.Trim() + str;
-                        Str_Table_Data_Format = Str_Table_Data_Format + xnl2[j + 5].InnerText.Trim() + str;
-                        Str_Table_Name = Str_Table_Name + xnl2[j + 6].InnerText.Trim() + str;
-                        Str_Table_Description = Str_Table_Description + xnl2[j + 7].InnerText.Trim() + str;
-                        Str_Table_Delay = Str_Table_Delay + xnl2[j + 8].InnerText.Trim() + str;
+                        // A sparse row (a skipped empty cell) shifts the columns; missing
+                        // trailing cells are read as empty.
+                        Str_Table_Dev = Str_Table_Dev + CellText(xnl2, j + 1) + str;
+                        Str_Table_Comm_Frame = Str_Table_Comm_Frame + CellText(xnl2, j + 2) + str;
+                        Str_Table_Addr = Str_Table_Addr + CellText(xnl2, j + 3) + str;
+                        Str_Table_Data_Length = Str_Table_Data_Length + CellText(xnl2, j + 4) + str;
+                        Str_Table_Data_Format = Str_Table_Data_Format + CellText(xnl2, j + 5) + str;
+                        Str_Table_Name = Str_Table_Name + CellText(xnl2, j + 6) + str;
+                        Str_Table_Description = Str_Table_Description + CellText(xnl2, j + 7) + str;
+                        Str_Table_Delay = Str_Table_Delay + CellText(xnl2, j + 8) + str;
                     }
                 }
             }
@@ -382,21 +387,21 @@ namespace MSA_Table_256Byte
                     int j = 0;
                     // Same stop rule as the table: the first row with an empty first cell ends the
                     // scan.
-                    if (xnl2[j].InnerText == null || xnl2[j].InnerText == "") break;
+                    if (xnl2[j] == null || xnl2[j].InnerText == null || xnl2[j].InnerText == "") break;
                     string Temp = xnl2[j].InnerText.Trim().Trim();
                     // The header markers here are "setting" and "type". Unlike the table file,
                     // column 0 is the name and is stored.
                     if (Temp != "setting" && Temp != "type")
                     {
-                        // Needs at least 8 cells per data row.
+                        // Missing trailing cells are read as empty.
                         Str_Info_Name = Str_Info_Name + xnl2[j].InnerText.Trim() + str;
-                        Str_Info_Dev = Str_Info_Dev + xnl2[j + 1].InnerText.Trim() + str;
-                        Str_Info_Comm_Frame = Str_Info_Comm_Frame + xnl2[j + 2].InnerText.Trim() + str;
-                        Str_Info_Attri = Str_Info_Attri + xnl2[j + 3].InnerText.Trim() + str;
-                        Str_Info_Addr = Str_Info_Addr + xnl2[j + 4].InnerText.Trim() + str;
-                        Str_Info_Data_Format = Str_Info_Data_Format + xnl2[j + 5].InnerText.Trim() + str;
-                        Str_Info_Data_Length = Str_Info_Data_Length + xnl2[j + 6].InnerText.Trim() + str;
-                        Str_Info_Delay = Str_Info_Delay + xnl2[j + 7].InnerText.Trim() + str;
+                        Str_Info_Dev = Str_Info_Dev + CellText(xnl2, j + 1) + str;
+                        Str_Info_Comm_Frame = Str_Info_Comm_Frame + CellText(xnl2, j + 2) + str;
+                        Str_Info_Attri = Str_Info_Attri + CellText(xnl2, j + 3) + str;
+                        Str_Info_Addr = Str_Info_Addr + CellText(xnl2, j + 4) + str;
+                        Str_Info_Data_Format = Str_Info_Data_Format + CellText(xnl2, j + 5) + str;
+                        Str_Info_Data_Length = Str_Info_Data_Length + CellText(xnl2, j + 6) + str;
+                        Str_Info_Delay = Str_Info_Delay + CellText(xnl2, j + 7) + str;
                     }
                 }
             }
@@ -455,7 +460,7 @@ namespace MSA_Table_256Byte
                     XmlNodeList xnl2 = xe.ChildNodes;
 
                     int j = 0;
-                    if (xnl2[j].InnerText == null || xnl2[j].InnerText == "") break;
+                    if (xnl2[j] == null || xnl2[j].InnerText == null || xnl2[j].InnerText == "") break;
 
                     string Temp = xnl2[j].InnerText.Trim().Trim();
                     // "checksum" is matched exactly. Any first cell containing "flash" counts as a
@@ -464,35 +469,35 @@ namespace MSA_Table_256Byte
                     {
                         if (Temp == "checksum")      
                         {
-                            // Uses fixed cells 2–12, so cell 1 is skipped and the row needs at
-                            // least 13 cells. Each checksum row is prefixed with '#', so several
+                            // Uses fixed cells 2–12 (cell 1 is the row index and is not stored);
+                            // missing trailing cells are read as empty. Each checksum row is prefixed with '#', so several
                             // rows end up '#'-separated once the leading '#' is trimmed.
-                            Str_Checksum = Str_Checksum + "#" +  // "#InputMask1---InputMask2---OutputMask---Invert1---Invert2---CheckOrder---Table 0 addr--- Table 0 length ---Table 1 addr---Table 1 length---Table 2 addr---Table 2 length"
-                                                         xnl2[2].InnerText.Trim() + str +
-                                                         xnl2[3].InnerText.Trim() + str +
-                                                         xnl2[4].InnerText.Trim() + str +
-                                                         xnl2[5].InnerText.Trim() + str +
-                                                         xnl2[6].InnerText.Trim() + str +
-                                                         xnl2[7].InnerText.Trim() + str +
-                                                         xnl2[8].InnerText.Trim() + str +
-                                                         xnl2[9].InnerText.Trim() + str +
-                                                         xnl2[10].InnerText.Trim() + str +
-                                                         xnl2[11].InnerText.Trim() + str +
-                                                         xnl2[12].InnerText.Trim();
+                            Str_Checksum = Str_Checksum + "#" +  // "#Name---Dev---Comm_Frame---Start_Addr---End_Addr---Checksum_Addr---Data_Format---Data_Length---Bit_MSB---Bit_LSB---Delay"
+                                                         CellText(xnl2, 2) + str +
+                                                         CellText(xnl2, 3) + str +
+                                                         CellText(xnl2, 4) + str +
+                                                         CellText(xnl2, 5) + str +
+                                                         CellText(xnl2, 6) + str +
+                                                         CellText(xnl2, 7) + str +
+                                                         CellText(xnl2, 8) + str +
+                                                         CellText(xnl2, 9) + str +
+                                                         CellText(xnl2, 10) + str +
+                                                         CellText(xnl2, 11) + str +
+                                                         CellText(xnl2, 12);
                         }
                         else if (Temp.IndexOf("flash") != -1)       
                         {
-                            // Takes cells 1–9, so the row needs at least 10 cells. Each row ends
+                            // Takes cells 1–9; missing trailing cells are read as empty. Each row ends
                             // with '#' so it becomes one entry after the split.
-                            checksum_str = checksum_str + xnl2[j + 1].InnerText.Trim() + str +
-                                                          xnl2[j + 2].InnerText.Trim() + str +
-                                                          xnl2[j + 3].InnerText.Trim() + str +
-                                                          xnl2[j + 4].InnerText.Trim() + str +
-                                                          xnl2[j + 5].InnerText.Trim() + str +
-                                                          xnl2[j + 6].InnerText.Trim() + str +
-                                                          xnl2[j + 7].InnerText.Trim() + str +
-                                                          xnl2[j + 8].InnerText.Trim() + str +
-                                                          xnl2[j + 9].InnerText.Trim() + "#";
+                            checksum_str = checksum_str + CellText(xnl2, j + 1) + str +
+                                                          CellText(xnl2, j + 2) + str +
+                                                          CellText(xnl2, j + 3) + str +
+                                                          CellText(xnl2, j + 4) + str +
+                                                          CellText(xnl2, j + 5) + str +
+                                                          CellText(xnl2, j + 6) + str +
+                                                          CellText(xnl2, j + 7) + str +
+                                                          CellText(xnl2, j + 8) + str +
+                                                          CellText(xnl2, j + 9) + "#";
                         }
                     }
                 }
