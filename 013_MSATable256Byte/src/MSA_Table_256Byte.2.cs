@@ -91,6 +91,7 @@ namespace MSA_Table_256Byte
                     this.int_ver_tab_width * this.flt_zoom_factor +
                     this.int_ver_lb_width * this.flt_zoom_factor + 5),
                     Convert.ToInt32(
+                    (this.int_title_height_comp * this.flt_zoom_factor + 12) +
                     ((this.int_row - 1) * (this.int_base_height * this.flt_zoom_factor - 2) +
                     this.int_base_height * this.flt_zoom_factor +
                     this.int_hor_tab_height * this.flt_zoom_factor +
