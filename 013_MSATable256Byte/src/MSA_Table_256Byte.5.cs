@@ -88,9 +88,14 @@ namespace MSA_Table_256Byte
 
                     // Sender names are "tab,row,column". The selected page name is split on "---",
                     // and field 4 holds the byte count per cell.
-                    string[] filterStr = Tab_Tables[Convert.ToInt32(tb.Name.Split(',')[0])].SelectedTab.Name.Split(filter, StringSplitOptions.RemoveEmptyEntries);
+                    TabPage selected_tab = Tab_Tables[Convert.ToInt32(tb.Name.Split(',')[0])].SelectedTab;
+                    if (selected_tab == null)
+                    {
+                        return;
+                    }
+                    string[] filterStr = selected_tab.Name.Split(filter, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (e.KeyChar == 13)
+                    if (e.KeyChar == 13 && Rb_HEX[Convert.ToInt32(tb.Name.Split(',')[0])].Checked)
                     {
                         if (tb.Text != "")
                         {
@@ -761,7 +766,7 @@ namespace MSA_Table_256Byte
 
             // Floating needs the hosting DockContent. When hosted elsewhere the cast yields null
             // and only the resize applies.
-            WeifenLuo.WinFormsUI.Docking.DockContent f = (WeifenLuo.WinFormsUI.Docking.DockContent)this.Parent;
+            WeifenLuo.WinFormsUI.Docking.DockContent f = this.Parent as WeifenLuo.WinFormsUI.Docking.DockContent;
 
             if (f != null)
             {
@@ -791,7 +796,7 @@ namespace MSA_Table_256Byte
 
             ResizeTables(flt_zoom_factor);
 
-            WeifenLuo.WinFormsUI.Docking.DockContent f = (WeifenLuo.WinFormsUI.Docking.DockContent)this.Parent;
+            WeifenLuo.WinFormsUI.Docking.DockContent f = this.Parent as WeifenLuo.WinFormsUI.Docking.DockContent;
 
             if (f != null)
             {
