@@ -35,7 +35,7 @@ namespace MSA_Table_256Byte
                 // Any other row count stacks two grid blocks, so their combined height is doubled.
                 // The vertical tab strip width is also added here because the grid sits to the
                 // right of it.
-                this.Size = new Size(Convert.ToInt32(((int_column - 1) * (int_base_width * f * int_cell_byte - 2) + int_base_width * f * int_cell_byte + int_ver_tab_width * f + int_ver_lb_width * f + 5)), Convert.ToInt32(((int_row - 1) * (int_base_height * f - 2) + int_base_height * f + int_hor_tab_height * f + int_hor_lb_height * f + int_title_height * f + int_control_base_height * f + 10) * 2 + (int_info_base_height * f * int_info_item_num + 12)));
+                this.Size = new Size(Convert.ToInt32(((int_column - 1) * (int_base_width * f * int_cell_byte - 2) + int_base_width * f * int_cell_byte + int_ver_tab_width * f + int_ver_lb_width * f + 5)), Convert.ToInt32(((int_row - 1) * (int_base_height * f - 2) + int_base_height * f + int_hor_tab_height * f + int_hor_lb_height * f + int_title_height * f + int_control_base_height * f + 10) * 2 + (int_title_height_comp * f + 12) + (int_info_base_height * f * int_info_item_num + 12)));
             }
 
           
