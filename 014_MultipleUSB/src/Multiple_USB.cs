@@ -321,8 +321,7 @@ namespace Multiple_USB
             int rowIndex = e.RowIndex;
             if (rowIndex < 0)
                 return;
-            selected_index = rowIndex;
-            ShowProperties(selected_index);
+            ShowProperties(rowIndex);
         }
 
         /// <summary>
@@ -350,8 +349,6 @@ namespace Multiple_USB
             if (rowIndex < 0 || colIndex < 0)
                 return;
 
-            selected_index = rowIndex;
-
             // Only clicks in the check box column change the selection.
             if (dgv.Columns[colIndex].CellType.ToString().IndexOf("CheckBox") != -1)
             {
@@ -361,6 +358,7 @@ namespace Multiple_USB
                 bool value = Convert.ToBoolean(dgv.Rows[rowIndex].Cells[colIndex].EditedFormattedValue);
                 if (!dgv.Rows[rowIndex].ReadOnly)
                 {
+                    selected_index = rowIndex;
                     Select_Device(selected_index, value);
                 }
             }
@@ -401,6 +399,7 @@ namespace Multiple_USB
         /// </summary>
         private void ReadUSBNum()
         {
+            device_num = 0;
             int result = Cls_eui.Eui_Usb_Ini(out ByteArr_Num, ByteArr_Num.Length, out ByteArr_Error, ByteArr_Error.Length);
             ErrorcodeControl("Read USB Num(eui): ", result, ByteArr_Error);
             if (result == 1)
@@ -462,6 +461,7 @@ namespace Multiple_USB
         /// </summary>
         private void ReadUSBDevice()
         {
+            device_num = 0;
             int result = Cls_eui.Eui_Usb_Devices(out ByteArr_Devices, ByteArr_Devices.Length, out ByteArr_Error, ByteArr_Error.Length);
             ErrorcodeControl("Read USB Devices: ", result, ByteArr_Error);
             if (result == 1)
@@ -474,8 +474,8 @@ namespace Multiple_USB
                         readbuffer += Convert.ToChar(ByteArr_Devices[i]).ToString();
                     }
                 }
-                // With an empty reply, device_info stays the array of nulls from ReadUSBNum, and
-                // ShowProperties and Select_Device skip those entries.
+                // With an empty reply, device_info stays the array of nulls from ReadUSBNum and
+                // device_num stays zero, so no grid row is accessed.
                 if (readbuffer != "")
                 {
                     device_info = readbuffer.Split(',');
@@ -500,6 +500,7 @@ namespace Multiple_USB
             // adapter matches.
             str_current_pid = "";
             str_current_sn = "";
+            selected_index = 0;
             for (int i = 0; i < dgv.RowCount; i++)
             {
                 // Rows alternate colours, for example row 0 steel blue and row 1 white.
