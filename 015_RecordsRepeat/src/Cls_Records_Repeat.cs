@@ -69,10 +69,10 @@ namespace Records_Repeat
                 if (!bl_tabTemp)
                 {
                     XmlEle = XmlDoc_File.DocumentElement;
-                    XmlElement XE_tab = XmlDoc_File.CreateElement("Worksheet");
+                    XmlElement XE_tab = XmlDoc_File.CreateElement("Worksheet", "urn:schemas-microsoft-com:office:spreadsheet");
                     XE_tab.SetAttribute("Name", "urn:schemas-microsoft-com:office:spreadsheet", "Command_Records");
                     XE_tab.SetAttribute("xmlns", "urn:schemas-microsoft-com:office:spreadsheet");
-                    XmlElement XE_rowTable = XmlDoc_File.CreateElement("Table");
+                    XmlElement XE_rowTable = XmlDoc_File.CreateElement("Table", "urn:schemas-microsoft-com:office:spreadsheet");
                     // WriteDownCommand reads these by position (attribute 0 as the column count,
                     // attribute 1 as the row count), so this order must be kept.
                     XE_rowTable.SetAttribute("ExpandedColumnCount", "urn:schemas-microsoft-com:office:spreadsheet", "1");
@@ -80,7 +80,7 @@ namespace Records_Repeat
                     XE_rowTable.SetAttribute("FullColumns", "urn:schemas-microsoft-com:office:excel", "1");
                     XE_rowTable.SetAttribute("FullRows", "urn:schemas-microsoft-com:office:excel", "1");
                     XE_rowTable.SetAttribute("DefaultRowHeight", "urn:schemas-microsoft-com:office:spreadsheet", "15");
-                    XmlElement XE_row = XmlDoc_File.CreateElement("Row");
+                    XmlElement XE_row = XmlDoc_File.CreateElement("Row", "urn:schemas-microsoft-com:office:spreadsheet");
                     XE_row.SetAttribute("AutoFitHeight", "urn:schemas-microsoft-com:office:spreadsheet", "0");
                     XE_row.SetAttribute("xmlns", "urn:schemas-microsoft-com:office:spreadsheet");
                     XE_rowTable.AppendChild(XE_row);
@@ -142,11 +142,11 @@ namespace Records_Repeat
                     XmlElement XE_row_del = (XmlElement)XN_table.ChildNodes[0];
                     XN_table.RemoveChild(XE_row_del);
                 }
-                XmlElement XE_row = XmlDoc_File.CreateElement("Row");
+                XmlElement XE_row = XmlDoc_File.CreateElement("Row", "urn:schemas-microsoft-com:office:spreadsheet");
                 XE_row.SetAttribute("AutoFitHeight", "urn:schemas-microsoft-com:office:spreadsheet", "0");
                 XE_row.SetAttribute("xmlns", "urn:schemas-microsoft-com:office:spreadsheet");
-                XmlElement XE_cell = XmlDoc_File.CreateElement("Cell");
-                XmlElement XE_data = XmlDoc_File.CreateElement("Data");
+                XmlElement XE_cell = XmlDoc_File.CreateElement("Cell", "urn:schemas-microsoft-com:office:spreadsheet");
+                XmlElement XE_data = XmlDoc_File.CreateElement("Data", "urn:schemas-microsoft-com:office:spreadsheet");
                 XE_data.SetAttribute("Type", "urn:schemas-microsoft-com:office:spreadsheet", "String");
                 // "#" marks a header row and "&" a value row; each command adds both rows, so the
                 // total row count stays even.
@@ -155,8 +155,8 @@ namespace Records_Repeat
                 XE_row.AppendChild(XE_cell);
                 for (int i = 0; i < title.Length; i++)
                 {
-                    XE_cell = XmlDoc_File.CreateElement("Cell");
-                    XE_data = XmlDoc_File.CreateElement("Data");
+                    XE_cell = XmlDoc_File.CreateElement("Cell", "urn:schemas-microsoft-com:office:spreadsheet");
+                    XE_data = XmlDoc_File.CreateElement("Data", "urn:schemas-microsoft-com:office:spreadsheet");
                     XE_data.SetAttribute("Type", "urn:schemas-microsoft-com:office:spreadsheet", "String");
                     XE_data.InnerText = title[i].Trim();
                     XE_cell.AppendChild(XE_data);
@@ -165,19 +165,19 @@ namespace Records_Repeat
                 XN_table.AppendChild(XE_row);
                 myRow += 1;
 
-                XE_row = XmlDoc_File.CreateElement("Row");
+                XE_row = XmlDoc_File.CreateElement("Row", "urn:schemas-microsoft-com:office:spreadsheet");
                 XE_row.SetAttribute("AutoFitHeight", "urn:schemas-microsoft-com:office:spreadsheet", "0");
                 XE_row.SetAttribute("xmlns", "urn:schemas-microsoft-com:office:spreadsheet");
-                XE_cell = XmlDoc_File.CreateElement("Cell");
-                XE_data = XmlDoc_File.CreateElement("Data");
+                XE_cell = XmlDoc_File.CreateElement("Cell", "urn:schemas-microsoft-com:office:spreadsheet");
+                XE_data = XmlDoc_File.CreateElement("Data", "urn:schemas-microsoft-com:office:spreadsheet");
                 XE_data.SetAttribute("Type", "urn:schemas-microsoft-com:office:spreadsheet", "String");
                 XE_data.InnerText = "&";
                 XE_cell.AppendChild(XE_data);
                 XE_row.AppendChild(XE_cell);
                 for (int i = 0; i < info.Length; i++)
                 {
-                    XE_cell = XmlDoc_File.CreateElement("Cell");
-                    XE_data = XmlDoc_File.CreateElement("Data");
+                    XE_cell = XmlDoc_File.CreateElement("Cell", "urn:schemas-microsoft-com:office:spreadsheet");
+                    XE_data = XmlDoc_File.CreateElement("Data", "urn:schemas-microsoft-com:office:spreadsheet");
                     XE_data.SetAttribute("Type", "urn:schemas-microsoft-com:office:spreadsheet", "String");
                     XE_data.InnerText = info[i].Trim();
                     XE_cell.AppendChild(XE_data);
