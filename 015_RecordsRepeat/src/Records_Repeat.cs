@@ -211,9 +211,11 @@ namespace Records_Repeat
                 dlg.AddExtension = true;
                 dlg.Filter = "XML File(*.xml)|*.xml|All Files(*.*)|*.*";
                 dlg.CreatePrompt = true;
-                dlg.ShowDialog();
-                // This assignment happens even when the dialog is cancelled. A cancel returns the
-                // previous FileName, so the path stays the same.
+                if (dlg.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                // The path is taken only when the dialog is confirmed.
                 str_record_file_path = dlg.FileName;
                 if (dlg.FileName != "")
                 {
@@ -577,7 +579,7 @@ namespace Records_Repeat
 
         public void WriteCommand(string[] command)
         {
-            int int_item_count = ListB_Command.Items.Count;
+            int int_item_count = str_temp_command.Split(new string[] { "///" }, StringSplitOptions.RemoveEmptyEntries).Length;
             // The list text is the zero-based arrival index padded to width 4, then a comma, then
             // command[1]. Example: the fourth command gives "   3,...". SaveRecords parses this
             // prefix back to find the stored record, so the format must stay in step with that
@@ -844,7 +846,7 @@ namespace Records_Repeat
 
             string chkNum = "0123456789";
             // Only digits and backspace (8) get through; Enter (13) is swallowed as well. Pasted
-            // text can get past this filter, and Convert.ToInt32 below would then throw on it.
+            // text can get past this filter; the text-changed handler then rejects it.
             if ((chkNum.IndexOf(e.KeyChar.ToString()) == -1) && (e.KeyChar != 8) || (e.KeyChar == 13))
             {
                 e.Handled = true;
@@ -867,13 +869,13 @@ namespace Records_Repeat
                 Tb_Breakpoint.Focus();
                 return;
             }
-            // Values of 10 or more digits can overflow Int32 in Convert.ToInt32 and throw.
-            // MaxLength 10 still allows 10-digit input.
-            int_repeat_breakpoint = Convert.ToInt32((Tb_Breakpoint.Text.Trim()));
+            // Text that does not parse as an Int32 (pasted text or a 10-digit value above the
+            // maximum) is rejected in the same way as an out-of-range value.
+            bool bl_parsed = int.TryParse(Tb_Breakpoint.Text.Trim(), out int_repeat_breakpoint);
             // The breakpoint has to be a real step index, from 1 to count-1. A value equal to or
             // above the row count is rejected and the box is cleared, which fires this handler
             // again with empty text and resets the breakpoint to -1.
-            if (int_repeat_breakpoint >= ListB_Command.Items.Count)
+            if (!bl_parsed || int_repeat_breakpoint >= ListB_Command.Items.Count)
             {
                 MessageBox.Show("Breakpoint is overflow !", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 Tb_Breakpoint.Text = "";
@@ -909,9 +911,14 @@ namespace Records_Repeat
                 int_repeat_delay = 0;
                 return;
             }
-            // Any other value becomes the timer delay in milliseconds. A value over Int32.MaxValue
-            // makes Convert throw.
-            int_repeat_delay = Convert.ToInt32((Tb_Delay.Text.Trim()));
+            // Any other value becomes the timer delay in milliseconds. Text that does not parse as
+            // an Int32 (pasted text or a 10-digit value above the maximum) is rejected and cleared.
+            if (!int.TryParse(Tb_Delay.Text.Trim(), out int_repeat_delay))
+            {
+                MessageBox.Show("Delay Time is overflow !", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                Tb_Delay.Text = "";
+                Tb_Delay.Focus();
+            }
         }
 
         private void StartRepeat()
@@ -940,8 +947,8 @@ namespace Records_Repeat
                 // Timed mode. Step 0 runs now and each later step runs on a Timer_Repeat tick,
                 // with the interval set to the delay plus 50 ms. Example: a delay of 200 gives a
                 // 250 ms interval, and the inner timer gets 100.
-                Timer_Repeat.Interval = int_repeat_delay + 50;
-                Timer_Repeat_Inner.Interval = int_repeat_delay / 2;
+                Timer_Repeat.Interval = (int)Math.Min((long)int_repeat_delay + 50, int.MaxValue);
+                Timer_Repeat_Inner.Interval = Math.Max(int_repeat_delay / 2, 1);
                 ListB_Command.SelectedIndex = 0;
 
                 // Arguments come from Cls_Records_Repeat.StrArr_Command, not from the list text.
@@ -1080,8 +1087,8 @@ namespace Records_Repeat
             int index = ListB_Command.SelectedIndex;
             if (int_repeat_delay != 0)
             {
-                Timer_Repeat.Interval = int_repeat_delay + 50;
-                Timer_Repeat_Inner.Interval = int_repeat_delay / 2;
+                Timer_Repeat.Interval = (int)Math.Min((long)int_repeat_delay + 50, int.MaxValue);
+                Timer_Repeat_Inner.Interval = Math.Max(int_repeat_delay / 2, 1);
                 ListB_Command.SelectedIndex = index + 1;
                 int_return = Cls_Command_List.RunCommand(Cls_Records_Repeat.StrArr_Command[index + 1].Split(','));
                 string repeat_data = Cls_Command_List.SetRepeatData(Cls_Records_Repeat.StrArr_Title[index + 1].Split(','), Cls_Records_Repeat.StrArr_Command[index + 1].Split(','))[1];
