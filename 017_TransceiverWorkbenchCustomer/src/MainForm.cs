@@ -1861,6 +1861,17 @@ namespace Transceiver_Workbench_Customer
         {
             this.Invoke(new MethodInvoker(RecheckInfo));
         }
+        private void usb_plugin_reinit()
+        {
+            if (this.Init_Edriver() == 1)
+            {
+                usb_detect_recheckinfo.BeginInvoke(null, null);
+                if (bl_need_check_eui)
+                {
+                    CheckDeviceNum();
+                }
+            }
+        }
 
         void USBEventHandler(object sender, EventArrivedEventArgs e)
         {
@@ -1887,28 +1898,14 @@ namespace Transceiver_Workbench_Customer
                             usb_detect_msgbox.BeginInvoke(null, null);
                             // On plug-in the drivers are initialised again, and the info refresh
                             // and device-count check follow only if that succeeds.
-                            if (this.Init_Edriver() == 1)
-                            {
-                                usb_detect_recheckinfo.BeginInvoke(null, null);
-                                if (bl_need_check_eui)
-                                {
-                                    CheckDeviceNum();
-                                }
-                            }
+                            this.Invoke(new MethodInvoker(usb_plugin_reinit));
 
                         }
                         catch
                         {
                             str_msg_usb_detect = "USB Plug-In：" + DateTime.Now + "\r\nDependent：" + device.Dependent;
                             usb_detect_msgbox.BeginInvoke(null, null);
-                            if (this.Init_Edriver() == 1)
-                            {
-                                usb_detect_recheckinfo.BeginInvoke(null, null);
-                                if (bl_need_check_eui)
-                                {
-                                    CheckDeviceNum();
-                                }
-                            }
+                            this.Invoke(new MethodInvoker(usb_plugin_reinit));
                         }
                     }
                 }
