@@ -365,7 +365,8 @@ namespace TWControl
             string str_decdata = "";
             string str_hexdata = CustomizeFormatString_To_HEXString(str_format_word, str_formatdata);
             // Parses the looked-up hex as base 16, e.g. "01F4" gives "500".
-            str_decdata = Convert.ToInt32(str_hexdata, 16).ToString();
+            if (str_hexdata != "")
+                str_decdata = Convert.ToInt32(str_hexdata, 16).ToString();
             return str_decdata;
         }
 
@@ -379,7 +380,7 @@ namespace TWControl
 
             if (str_msa_format_word.IndexOf("hex", StringComparison.OrdinalIgnoreCase) != -1)
             {
-                for (int i = 0; i < byarr_hexdata.Length; i++)
+                for (int i = int_startbyte; i < int_startbyte + int_bytecount && i < byarr_hexdata.Length; i++)
                 {
                     str_msadata += byarr_hexdata[i].ToString("X2");
                 }
