@@ -160,6 +160,10 @@ namespace MSA_Table_256Byte
             {
                 for (int int_Page = 0; int_Page < Int_MSA_Table_Tab_Num; int_Page++)
                 {
+                    if (Tab_Table_Group[int_Page].SelectedIndex < 0 || Tab_Tables[int_Page].SelectedIndex < 0 || StrArr_Read_Compare_Buffer[int_Page, Tab_Table_Group[int_Page].SelectedIndex] == null)
+                    {
+                        continue;
+                    }
                     for (int int_row = 0; int_row < Tb_Data[int_Page].GetLength(0); int_row++)
                     {
                         for (int int_column = 0; int_column < Tb_Data[int_Page].GetLength(1); int_column++)
