@@ -235,7 +235,7 @@ namespace MSA
                         // The info string must hold at least two "---" segments: the title, then a
                         // "width,height" size. An empty size or "0,0" keeps the current size, and
                         // "800,600", for example, sets an 800 by 600 control.
-                        string[] info = str_frm_info.Split(commaDelimiter, StringSplitOptions.RemoveEmptyEntries);
+                        string[] info = str_frm_info.Split(commaDelimiter, StringSplitOptions.None);
                         this.Text = info[0].Trim();
 
                         if (info[1].Trim() != "" && info[1].Trim() != "0,0")
@@ -543,7 +543,7 @@ namespace MSA
             // The '---' segments of info are the group title, then one unused segment, then the
             // group height in pixels, which must be an integer.
             this.Grb_Rx_Control.Text = info.Split(commaDelimiter, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            this.Grb_Rx_Control.Height = Convert.ToInt32(info.Split(commaDelimiter, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            this.Grb_Rx_Control.Height = Convert.ToInt32(info.Split(commaDelimiter, StringSplitOptions.None)[2].Trim());
             this.Grb_Rx_Control.Dock = DockStyle.Bottom;
             this.Tp_MSA.Controls.Add(Grb_Rx_Control);
 
@@ -568,7 +568,7 @@ namespace MSA
             this.Pea.AddrType = "Page";
             this.Pea.Init_Row_Num = Convert.ToInt32(general[4].Trim());
             this.Pea.Init_Col_Num = Convert.ToInt32(general[5].Trim());
-            if (general[6].Trim() != "" && general[6].Trim() != "0,0")
+            if (general.Length > 6 && general[6].Trim() != "" && general[6].Trim() != "0,0")
                 this.Pea.Location = new Point(Convert.ToInt32(general[6].Trim().Split(',')[0]), Convert.ToInt32(general[6].Trim().Split(',')[1]));
 
 
@@ -591,7 +591,7 @@ namespace MSA
 
                 // The location is applied again after Pea is added to the panel, so the configured
                 // position holds after the control becomes part of the layout.
-                if (general[6].Trim() != "" && general[6].Trim() != "0,0")
+                if (general.Length > 6 && general[6].Trim() != "" && general[6].Trim() != "0,0")
                     this.Pea.Location = new Point(Convert.ToInt32(general[6].Trim().Split(',')[0]), Convert.ToInt32(general[6].Trim().Split(',')[1]));
             }
         }
@@ -617,7 +617,7 @@ namespace MSA
             this.Tp_MSA_Table.Controls.Add(Pl_MSA_Table);
 
             //將MSA_Table里的组件添加到集成组件
-            string[] general = func[0].Split(commaDelimiter, StringSplitOptions.RemoveEmptyEntries);
+            string[] general = func[0].Split(commaDelimiter, StringSplitOptions.None);
             ((TWControl.TWControl)this.Mt).IsDoing += new DoingEvent(Mt_IsDoing);
             ((TWControl.TWControl)this.Mt).IsDone += new DoneEvent(Mt_IsDone);
 

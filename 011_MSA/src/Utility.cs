@@ -163,7 +163,7 @@ namespace MSA
             Grb.Font = new Font("Tahoma", 8, FontStyle.Bold);
             Grb.ForeColor = Color.Black;
             Grb.Text = info.Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-            Grb.Height = Convert.ToInt32(info.Split(str_arr_p, StringSplitOptions.RemoveEmptyEntries)[2].Trim());
+            Grb.Height = Convert.ToInt32(info.Split(str_arr_p, StringSplitOptions.None)[2].Trim());
             Grb.Dock = DockStyle.Top;
             Tp_MSA.Controls.Add(Grb);
 
@@ -201,7 +201,7 @@ namespace MSA
             Dom.Str_DOM_Comm_Frame = comm_frame;
             Pl.Controls.Add(Dom);
 
-            if (setting[6].Trim() != "" && setting[6].Trim() != "0,0")
+            if (setting.Length > 6 && setting[6].Trim() != "" && setting[6].Trim() != "0,0")
             {
                 Dom.Location = new Point(Convert.ToInt32(setting[6].Trim().Split(',')[0]), Convert.ToInt32(setting[6].Trim().Split(',')[1]));
             }
@@ -214,7 +214,7 @@ namespace MSA
         internal static void AddCf(Normal[] Cf, Panel Pl, string[] setting, Normal.CheckedChangedEvent handler)
         {
             int x = 0, y = 0;
-            if (setting[6].Trim() != "" && setting[6].Trim() != "0,0")
+            if (setting.Length > 6 && setting[6].Trim() != "" && setting[6].Trim() != "0,0")
             {
                 x = Convert.ToInt32(setting[6].Trim().Split(',')[0]);
                 y = Convert.ToInt32(setting[6].Trim().Split(',')[1]);
