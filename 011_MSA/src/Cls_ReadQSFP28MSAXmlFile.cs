@@ -293,7 +293,7 @@ namespace MSA
 
                     // The first Row whose first cell is empty ends the sheet. Rows after a blank
                     // row are never read.
-                    if (xnl11[0].InnerText == null || xnl11[0].InnerText == "") break;
+                    if (xnl11[0] == null || xnl11[0].InnerText == null || xnl11[0].InnerText == "") break;
 
                     // The "setting" row holds the channel count in column 4. Header rows named
                     // "type" are skipped. Any other row must have a numeric column 4, or Convert
@@ -310,9 +310,8 @@ namespace MSA
                         if (oldnumber == mynumber)
                         {
                             // A name is added only if it is not already a case-insensitive
-                            // substring of the accumulated list. A name contained in an earlier
-                            // one, such as "Temp" after "TempHigh", is therefore not added again.
-                            if (Str_DOM_Name.IndexOf(xnl11[1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            // entry of the accumulated list.
+                            if (("," + Str_DOM_Name).IndexOf("," + xnl11[1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 // Each name is stored as "name(col2)". Attrib, Dev and Comm_Frame
                                 // are appended in the same step, so these four lists stay the same
@@ -333,7 +332,7 @@ namespace MSA
                         else
                         {
                             oldnumber = mynumber;
-                            if (Str_DOM_Name.IndexOf(xnl11[1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_DOM_Name).IndexOf("," + xnl11[1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name = Str_DOM_Name + xnl11[1].InnerText.Trim().Trim() + "(" + xnl11[2].InnerText.Trim().Trim() + ")" + co;
                                 Str_DOM_Attrib = Str_DOM_Attrib + xnl11[3].InnerText.Trim() + co;
@@ -398,7 +397,7 @@ namespace MSA
 
                     // A blank first cell ends the sheet. The null test never fires, because Trim
                     // returns a string.
-                    if (xnl11[0].InnerText.Trim() == "" || xnl11[0].InnerText.Trim() == null) break;
+                    if (xnl11[0] == null || xnl11[0].InnerText.Trim() == "" || xnl11[0].InnerText.Trim() == null) break;
                     // Header rows are skipped without counting as data rows.
                     if (xnl11[0].InnerText.Trim() == "setting" || xnl11[0].InnerText.Trim() == "location(row,column)") continue;
 
@@ -560,7 +559,7 @@ namespace MSA
                     xe = (XmlElement)xn1;
                     XmlNodeList xnl11 = xe.ChildNodes;
 
-                    if (xnl11[0].InnerText.Trim() == "" || xnl11[0].InnerText.Trim() == null) break;
+                    if (xnl11[0] == null || xnl11[0].InnerText.Trim() == "" || xnl11[0].InnerText.Trim() == null) break;
                     if (xnl11[0].InnerText.Trim() == "setting" || xnl11[0].InnerText.Trim() == "location(row,column)") continue;
 
                     if (xnl11[6].InnerText.Trim() == "ASSERT_TITLE")
@@ -625,6 +624,13 @@ namespace MSA
                                     Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value + "#" + "---" + xnl11[6].InnerText.Trim();
                                 }
                             }
+                            else
+                            {
+                                Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + "#";
+                                Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + "#";
+                                Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + "#";
+                                Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart(new char[] { '#' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }).TrimStart(new char[] { '-' }) + "#";
+                            }
                         }
                         else
                         {
@@ -682,6 +688,7 @@ namespace MSA
                 // have the same group layout, or numGroups[groupIndex] can fall out of range.
                 string[] typeGroups = Str_Ctrl_FAWS_Item_Type.Split(new char[] { '#' });
                 string[] numGroups = Str_Ctrl_FAWS_Item_Num.Split(new char[] { '#' });
+                string[] nameGroups = Str_Ctrl_FAWS_Item_Name.Split(new char[] { '#' });
                 for (int groupIndex = 0; groupIndex < typeGroups.Length; groupIndex++)
                 {
                     // Type items are split on "---", and empty entries are dropped. Each remaining
@@ -689,13 +696,21 @@ namespace MSA
                     // rows.
                     string[] typeItems = typeGroups[groupIndex].Trim().Split(separator, StringSplitOptions.RemoveEmptyEntries);
                     string[] numItems = numGroups[groupIndex].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                    string[] nameItems = nameGroups[groupIndex].Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                    int n = 0;
                     for (int itemIndex = 0; itemIndex < typeItems.Length; itemIndex++)
                     {
                         string[] typeValues = typeItems[itemIndex].Split(new char[] { ',' });
-                        // The count for each item comes from the Num group at the same index. A
+                        // The count for each item comes from the Num group, skipping the counts of
+                        // "Dummy" names, which have no type item. A
                         // count of zero throws DivideByZeroException at the modulo below. A
                         // missing or non-numeric Num entry throws before the loop starts.
-                        int count = Convert.ToInt32(numItems[itemIndex].Trim());
+                        while (n < nameItems.Length && nameItems[n].Trim() == "Dummy")
+                        {
+                            n++;
+                        }
+                        int count = Convert.ToInt32(numItems[n].Trim());
+                        n++;
                         string s2 = "";
                         for (int i = 0; i < typeValues.Length; i++)
                         {
@@ -709,9 +724,9 @@ namespace MSA
 
                             // This strips only the marker and comma at the very start, so the
                             // first value never gets an "s" prefix. Markers later in the string
-                            // stay. This also strips a leading 's' that belongs to the first value
-                            // itself.
-                            s2 = s2.TrimStart(new char[] { 's' }).TrimStart(new char[] { ',' });
+                            // stay. It runs on the first pass only, so a leading 's' of the first
+                            // value itself is kept.
+                            if (i == 0) s2 = s2.TrimStart(new char[] { 's' }).TrimStart(new char[] { ',' });
                         }
                         // Each rebuilt item ends with "---" and each group ends with "#". The
                         // final TrimEnd removes only the trailing '#', so the last item keeps its
@@ -760,7 +775,7 @@ namespace MSA
                     xe = (XmlElement)xn1;
                     XmlNodeList xnl11 = xe.ChildNodes;
 
-                    if (xnl11[0].InnerText == null || xnl11[0].InnerText == "") break;
+                    if (xnl11[0] == null || xnl11[0].InnerText == null || xnl11[0].InnerText == "") break;
 
                     if (xnl11[0].InnerText.Trim().Trim() == "setting")
                     {
@@ -776,7 +791,7 @@ namespace MSA
                             // Name is searched case-insensitively here. The branch at 678 uses the
                             // default culture-sensitive, case-sensitive search. The two can
                             // disagree on whether a name is already present.
-                            if (Str_Ch_Control_Name.IndexOf(xnl11[1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_Ch_Control_Name).IndexOf("," + xnl11[1].InnerText.Trim().Trim() + ",", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_Ch_Control_Name = Str_Ch_Control_Name + xnl11[1].InnerText.Trim().Trim() + co;
                             }
@@ -796,7 +811,7 @@ namespace MSA
                         else
                         {
                             oldnumber = mynumber;
-                            if (Str_Ch_Control_Name.IndexOf(xnl11[1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Ch_Control_Name).IndexOf("," + xnl11[1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Ch_Control_Name = Str_Ch_Control_Name + xnl11[1].InnerText.Trim().Trim() + co;
                             }
@@ -861,7 +876,7 @@ namespace MSA
                     xe = (XmlElement)xn1;
                     XmlNodeList xnl11 = xe.ChildNodes;
 
-                    if (xnl11[0].InnerText == null || xnl11[0].InnerText == "") break;
+                    if (xnl11[0] == null || xnl11[0].InnerText == null || xnl11[0].InnerText == "") break;
 
                     if (xnl11[0].InnerText.Trim().Trim() == "setting")
                     {
@@ -874,7 +889,7 @@ namespace MSA
                         mynumber = Convert.ToInt32(xnl11[2].InnerText.Trim());
                         if (oldnumber == mynumber)
                         {
-                            if (Str_Rx_Control_Name.IndexOf(xnl11[1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnl11[1].InnerText.Trim().Trim() + ",", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + xnl11[1].InnerText.Trim().Trim() + co;
                             }
@@ -892,7 +907,7 @@ namespace MSA
                             oldnumber = mynumber;
                             // This existence check is case-sensitive, unlike the one in the
                             // matching branch above.
-                            if (Str_Rx_Control_Name.IndexOf(xnl11[1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnl11[1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + xnl11[1].InnerText.Trim().Trim() + co;
                             }

@@ -253,7 +253,7 @@ namespace MSA
                     XmlNodeList xnll = xe.ChildNodes;
                     int i = 0;
                     //if no setting or comment
-                    if (xnll[i].InnerText == null || xnll[i].InnerText == "") break;
+                    if (xnll[i] == null || xnll[i].InnerText == null || xnll[i].InnerText == "") break;
                     String stringtemp = xnll[i].InnerText.Trim().Trim();
                     if (stringtemp == "setting")
                     {
@@ -273,10 +273,9 @@ namespace MSA
                         // one does not update oldrowno.
                         if (oldrowno == rowno)
                         {
-                            // A name is added only once. The check is a substring match ignoring
-                            // case, so a name that is contained in an earlier name is skipped,
-                            // along with its attribute, device, frame and threshold columns.
-                            if (Str_DOM_Name.IndexOf(xnll[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            // A name is added only once. The check matches whole entries ignoring
+                            // case.
+                            if (("," + Str_DOM_Name).IndexOf("," + xnll[i + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name = Str_DOM_Name + xnll[i + 1].InnerText.Trim().Trim() + "(" + xnll[i + 2].InnerText.Trim().Trim() + ")" + delimStr;
                                 Str_DOM_Attrib = Str_DOM_Attrib + xnll[i + 3].InnerText.Trim() + delimStr;
@@ -298,7 +297,7 @@ namespace MSA
                         else
                         {
                             oldrowno = rowno;
-                            if (Str_DOM_Name.IndexOf(xnll[i + 1].InnerText.Trim().Trim(), StringComparison.OrdinalIgnoreCase) == -1)
+                            if (("," + Str_DOM_Name).IndexOf("," + xnll[i + 1].InnerText.Trim().Trim() + "(", StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 Str_DOM_Name = Str_DOM_Name + xnll[i + 1].InnerText.Trim().Trim() + "(" + xnll[i + 2].InnerText.Trim().Trim() + ")" + delimStr;
                                 Str_DOM_Attrib = Str_DOM_Attrib + xnll[i + 3].InnerText.Trim() + delimStr;
@@ -356,7 +355,7 @@ namespace MSA
 
                     // The null test never matches because Trim would already have thrown on null;
                     // a first cell that is blank or only whitespace ends the scan.
-                    if (xnll[i].InnerText.Trim() == "" || xnll[i].InnerText.Trim() == null) break; ;
+                    if (xnll[i] == null || xnll[i].InnerText.Trim() == "" || xnll[i].InnerText.Trim() == null) break; ;
 
                     if (xnll[i].InnerText.Trim() == "setting")
                     { }
@@ -510,7 +509,7 @@ namespace MSA
                     XmlNodeList xnll = xe.ChildNodes;
                     int i = 0;
 
-                    if (xnll[i].InnerText.Trim() == "" || xnll[i].InnerText.Trim() == null) break;
+                    if (xnll[i] == null || xnll[i].InnerText.Trim() == "" || xnll[i].InnerText.Trim() == null) break;
 
                     if (xnll[i].InnerText.Trim() == "setting")
                     { }
@@ -573,6 +572,13 @@ namespace MSA
 
                                     }
                                 }
+                                else
+                                {
+                                    Str_Ctrl_FAWS_Item_Addr = Str_Ctrl_FAWS_Item_Addr.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + delimStr;
+                                    Str_Ctrl_FAWS_Item_Bit = Str_Ctrl_FAWS_Item_Bit.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + delimStr;
+                                    Str_Ctrl_FAWS_Item_Type = Str_Ctrl_FAWS_Item_Type.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + delimStr;
+                                    Str_Ctrl_FAWS_Item_Init_Value = Str_Ctrl_FAWS_Item_Init_Value.TrimStart('#').TrimStart('-').TrimStart('-').TrimStart('-') + delimStr;
+                                }
                             }
                             else
                             {
@@ -629,6 +635,7 @@ namespace MSA
             // "non" rows become the values that get re-chunked below.
             string[] delimStr4 = tempStr1.Split('#');
             string[] delimStr5 = tempStr2.Split('#');
+            string[] delimStr9 = Str_Ctrl_FAWS_Item_Name.Split('#');
 
             // This pass depends on Type and Num having the same "#" and "---" layout; if Num has
             // fewer groups or entries than Type, indexing delimStr5 or delimStr7 throws
@@ -639,6 +646,8 @@ namespace MSA
                 // RemoveEmptyEntries means an empty Num entry shifts later entries left, so Type
                 // and Num entries can pair up wrongly.
                 string[] delimStr7 = delimStr5[j].Split(trnsDelimStr, StringSplitOptions.RemoveEmptyEntries);
+                string[] delimStr10 = delimStr9[j].Split(trnsDelimStr, StringSplitOptions.RemoveEmptyEntries);
+                int n = 0;
 
                 for (int k = 0; k < delimStr6.Length; k++)
                 {
@@ -646,7 +655,12 @@ namespace MSA
                     // Each group's Num entry gives how many comma-separated Type values form one
                     // sub-group; for example Type "1,0,1,0" with Num 2 becomes "1,0,s,1,0", so an
                     // "s," marker is inserted before every second value after the first.
-                    int interval = Convert.ToInt32(delimStr7[k].Trim());
+                    while (n < delimStr10.Length && delimStr10[n].Trim() == "Dummy")
+                    {
+                        n++;
+                    }
+                    int interval = Convert.ToInt32(delimStr7[n].Trim());
+                    n++;
                     string tempStr3 = "";
                     for (int l = 0; l < delimStr8.Length; l++)
                     {
@@ -657,9 +671,8 @@ namespace MSA
                         else
                             tempStr3 = tempStr3 + delimStr8[l] + ",";
                         // This strips the leading "s," that the first value of each group would
-                        // otherwise carry; it runs after every append but only affects the start
-                        // of the string.
-                        tempStr3 = tempStr3.TrimStart('s').TrimStart(',');
+                        // otherwise carry; it runs on the first pass only.
+                        if (l == 0) tempStr3 = tempStr3.TrimStart('s').TrimStart(',');
 
                     }
                     tempStr = tempStr + (tempStr3.TrimEnd(','))+ "---";
@@ -701,7 +714,7 @@ namespace MSA
                     XmlNodeList xnll = xe.ChildNodes;
                     int i = 0;
                     //if no setting or comment
-                    if (xnll[i].InnerText == null || xnll[i].InnerText == "") break;
+                    if (xnll[i] == null || xnll[i].InnerText == null || xnll[i].InnerText == "") break;
                     String stringtemp = xnll[i].InnerText.Trim().Trim();
                     if (stringtemp == "setting")
                     {
@@ -716,9 +729,9 @@ namespace MSA
                         rowno = Convert.ToInt32(xnll[i + 2].InnerText.Trim());
                         if (oldrowno == rowno)
                         {
-                            // This substring check is case-sensitive, unlike the one in Read_DOM,
+                            // This whole-entry check is case-sensitive, unlike the one in Read_DOM,
                             // and names are the only field that is deduplicated.
-                            if (Str_Rx_Control_Name.IndexOf(xnll[i + 1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnll[i + 1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + xnll[i + 1].InnerText.Trim().Trim() + delimStr;
                             }
@@ -734,7 +747,7 @@ namespace MSA
                         else
                         {
                             oldrowno = rowno;
-                            if (Str_Rx_Control_Name.IndexOf(xnll[i + 1].InnerText.Trim().Trim()) == -1)
+                            if (("," + Str_Rx_Control_Name).IndexOf("," + xnll[i + 1].InnerText.Trim().Trim() + ",") == -1)
                             {
                                 Str_Rx_Control_Name = Str_Rx_Control_Name + xnll[i + 1].InnerText.Trim().Trim() + delimStr;
                             }
