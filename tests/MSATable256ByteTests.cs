@@ -103,10 +103,18 @@ namespace Workbench.Tests
                 Assert.Empty(Ui.Boxes(() => Click(F<Button[]>(mt, "Bt_Write")[0])));
                 Assert.Equal(0x5A, Peek(0xA0, 0x0280));
 
-                Cell(mt, 8, 1).Text = "A5";
-                mt.GetType().GetMethod("Tb_Data_KeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mt, new object[] { Cell(mt, 8, 1), new KeyPressEventArgs('\r') });
-                Assert.Equal(0xA5, Peek(0xA0, 0x0281));
+                Cell(mt, 8, 1).Text = "44";
+                MethodInfo enter = mt.GetType().GetMethod("Tb_Data_KeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+                enter.Invoke(mt, new object[] { Cell(mt, 8, 1), new KeyPressEventArgs('\r') });
+                Assert.Equal(0x44, Peek(0xA0, 0x0281));
                 Assert.Equal(System.Drawing.Color.Gold, Cell(mt, 8, 1).BackColor);
+
+                // In DEC view Enter writes nothing: the cell's "68" is not hex.
+                ReadTab(mt, 3);
+                Click(F<RadioButton[]>(mt, "Rb_DEC")[0]);
+                Assert.Equal("68", Cell(mt, 8, 1).Text);
+                Assert.Empty(Ui.Boxes(() => enter.Invoke(mt, new object[] { Cell(mt, 8, 1), new KeyPressEventArgs('\r') })));
+                Assert.Equal(0x44, Peek(0xA0, 0x0281));
             }
             finally { Close(mt); Poke(0xA0, 0x0280, 0); Poke(0xA0, 0x0281, 0); Poke(0xA0, 0x7F, 0); }
         }

@@ -102,6 +102,15 @@ namespace Workbench.Tests
             Assert.Equal(new[] { ": Set Device, USB Index: 1" }, Click(mu, "Set"));
             Assert.Equal(1, set);
             Assert.Equal("EUI-B_v0200_SNB", Served());
+
+            // A third adapter chosen, then unplugged: Refresh lists the two left.
+            File.WriteAllText(Ini, Two + "3:EUI-C:0483:5742:0200:SNC\n");
+            Click(mu, "Refresh");
+            Tick(mu, 2);
+            Click(mu, "Set");
+            File.WriteAllText(Ini, Two);
+            Click(mu, "Refresh");
+            Assert.Equal("|0|1|EUI-A,|1|2|EUI-B", Rows(mu));
         }
 
         [Fact]

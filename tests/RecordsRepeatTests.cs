@@ -31,7 +31,7 @@ namespace Workbench.Tests
 
         static string[] Items(Control rr) => Ctl<ListBox>(rr, "ListB_Command").Items.Cast<object>().Select(o => o.ToString()).ToArray();
 
-        /// <summary>Clicks a button, types path into any file dialog it shows and answers its message boxes.</summary>
+        /// <summary>Clicks a button, types path into any file dialog it shows (or cancels it when path is null) and answers its message boxes.</summary>
         static string Click(Control rr, string button, string path = null, DialogResult answer = DialogResult.OK)
         {
             var timer = new Timer { Interval = 50 };
@@ -39,6 +39,7 @@ namespace Workbench.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm" && f.Visible).ToList())
                 {
+                    if (path == null) { f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick(); continue; }
                     f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
                     f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
                 }
@@ -138,6 +139,10 @@ namespace Workbench.Tests
                 Click(rr, "Bt_Move_Up");
                 Click(rr, "Bt_Save_Records");
                 Assert.Equal(new[] { "Save Done!" }, Items(rr));
+                // Browse cancelled keeps the chosen file and what it holds.
+                Click(rr, "Bt_Browse");
+                Assert.Equal(file, Ctl<TextBox>(rr, "Tb_Path").Text);
+                Assert.Contains("Tx_Disable", File.ReadAllText(file));
                 rr.FindForm().Close();
 
                 string[] items = Items(Loaded(file));
