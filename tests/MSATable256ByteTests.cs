@@ -11,13 +11,13 @@ using MT = TWControl.TWControl;
 namespace Workbench.Tests
 {
     /// <summary>
-    /// 013 on the MSA Table tab of the window the MSA program's Program builds (QSFP28: Data/QSFP28/MSA holds
+    /// MSA_Table_256Byte on the MSA Table tab of the window the MSA program's Program builds (QSFP28: Data/QSFP28/MSA holds
     /// its lower page and pages 00h-03h), against the device stand-in. The plug-in's own types are reached by
     /// reflection only: xunit reads the test signatures before Plugins.cs can resolve them from bin/Lib.
     /// </summary>
     public class MSATable256ByteTests
     {
-        /// <summary>Selects the tab of an MSA program window that holds 013 and returns the table.</summary>
+        /// <summary>Selects the tab of an MSA program window that holds MSA_Table_256Byte and returns the table.</summary>
         internal static MT Table(Form form)
         {
             TabControl tabs = MsaTests.All<TabControl>(form).First();

@@ -27,7 +27,7 @@ namespace Workbench.Tests
         {
             Field<NavigationPane>(f, "Np").Dispose();
             f.Dispose();
-            // The customer mode its constructor set ends with it (010's tests see the engineering parts).
+            // The customer mode its constructor set ends with it (Module_Setup's tests see the engineering parts).
             TWControl.TWControl.IsGUICustomerMode = false;
         }
 

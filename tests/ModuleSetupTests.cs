@@ -11,7 +11,7 @@ using MT = TWControl.TWControl;
 namespace Workbench.Tests
 {
     /// <summary>
-    /// 010's forms opened from the buttons of 013 on the MSA program's table tab (its Bt_Module_Setup_Click and Bt_FwImage_Control_Click),
+    /// Module_Setup's forms opened from the buttons of MSA_Table_256Byte on the MSA program's table tab (its Bt_Module_Setup_Click and Bt_FwImage_Control_Click),
     /// run against the device stand-in.
     /// </summary>
     public class ModuleSetupTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Workbench.Tests
 {
     /// <summary>
-    /// The MSA program (011) through the window its Program.Main runs, on the device stand-in. The tests
+    /// The MSA program through the window its Program.Main runs, on the device stand-in. The tests
     /// run for QSFP28 (bin/edriver_config.ini); another module type runs in its own app domain, started
     /// as the README's Run line says (its edriver_config.ini and module in bin/).
     /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace Workbench.Tests
 {
     /// <summary>
-    /// 014's adapter chooser on the device stand-in with two adapters (its eui_adapters.ini), as a plug-in
+    /// Multiple_USB's adapter chooser on the device stand-in with two adapters (its eui_adapters.ini), as a plug-in
     /// and as the tool form NavigationPane's Tool menu opens. Each test puts back the stand-in's adapters
     /// and selection and the remembered PID/SN it found.
     /// </summary>

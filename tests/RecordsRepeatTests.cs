@@ -10,7 +10,7 @@ using Xunit;
 namespace Workbench.Tests
 {
     /// <summary>
-    /// 015's Records_Repeat created through its Cls_Interface.Create() and hosted in a Form as the host's tab
+    /// Records_Repeat created through its Cls_Interface.Create() and hosted in a Form as the host's tab
     /// hosts it, run against the device stand-in with the shipped records workbook.
     /// </summary>
     public class RecordsRepeatTests

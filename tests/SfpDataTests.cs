@@ -52,7 +52,7 @@ namespace Workbench.Tests
                     texts.Add(Field("Str_Ch_Control_Name"));
                     texts.Add(Name(functions.First(f => f.ToLower().Contains("time"))));
                 }
-                // The MSA table (013, which reads its own files) from the first MSA entry.
+                // The MSA table (MSA_Table_256Byte, which reads its own files) from the first MSA entry.
                 texts.Add(Name(functions.First(f => f.IndexOf("MSA", StringComparison.OrdinalIgnoreCase) != -1)));
             }));
             AppDomain.CurrentDomain.SetData("result", string.Join("|", texts));
