@@ -486,8 +486,8 @@ namespace FileIO
 						{
 							// Each line shows the address in four hex digits and then 16 bytes, so
 							// the output matches the "AAAA:" form that ReadFile parses.
-							sw.WriteLine(WriteLine(Addr, 16));
-							Addr = Addr + 16;
+							sw.WriteLine(WriteLine(Addr, MAX_DATA_PER_LINE));
+							Addr = Addr + MAX_DATA_PER_LINE;
 						}
 					}
 				}
@@ -518,9 +518,9 @@ namespace FileIO
 			{
 				// Clamped so one line never holds more than the 16 bytes ReadFile accepts per
 				// line.
-				if (NumBytes > 16)
+				if (NumBytes > MAX_DATA_PER_LINE)
 				{
-					NumBytes = 16;
+					NumBytes = MAX_DATA_PER_LINE;
 					ErrMsg("Internal error.  NumBytes is too big; forced to " + global::Microsoft.VisualBasic.Strings.Format(NumBytes, "00") + ".");
 				}
 

@@ -450,8 +450,7 @@ namespace MSA
             {
                 Mt.Location = new Point(Convert.ToInt32(sinfo[1].Trim().Split(new char[] { ',' })[0]), Convert.ToInt32(sinfo[1].Trim().Split(new char[] { ',' })[1]));
             }
-            // Module code 3 is cast straight to the TWControl.Module enum.
-            Mt.connectedModule = (TWControl.TWControl.Module)Convert.ToInt32(3);
+            Mt.connectedModule = TWControl.TWControl.Module.SFP_PLUS_GENERIC;
             // The tab indexes and the page-select byte index must be set on Mt before it is added
             // to the panel.
             InitializeTableParameters();

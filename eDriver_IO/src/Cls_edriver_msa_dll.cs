@@ -12,78 +12,78 @@ namespace eDriver_IO
     public static class Cls_edriver_msa_dll
     {
         private const string dllPath = "edriver_msa_dll.dll";
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_eqm_eye_contour_ini")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_eqm_eye_contour_ini")]
         public static extern int edriver_eqm_eye_contour_ini(int num, byte[] eqm_eye_contour_ini, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_eqm_eye_contour")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_eqm_eye_contour")]
         public static extern int edriver_eqm_eye_contour(int i2c, int comm_frame, int x_point, int y_min, int y_max, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_config")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_config")]
         public static extern int edriver_msa_config(byte[] pro, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_dom_msa")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_dom_msa")]
         public static extern int edriver_dom_msa(int i2c_addr, int communication_frame, int num, byte[] ini, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_dom_value")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_dom_value")]
         public static extern int edriver_dom_value(int i2c_addr, int communication_frame, int num, byte[] ini, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_module_info")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_module_info")]
         public static extern int edriver_msa_module_info(int i2c_addr, int communication_frame, int num, byte[] ini, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_get_control_alrm")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_get_control_alrm")]
         public static extern int edriver_msa_get_control_alrm(int i2c_addr, int communication_frame, int num, byte[] ini, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_set_control_alrm")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_set_control_alrm")]
         public static extern int edriver_msa_set_control_alrm(int i2c_addr, int communication_frame, int num, int value, byte[] ini, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_set_prbs_pattern")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_set_prbs_pattern")]
         public static extern int edriver_set_prbs_pattern(int i2c_addr, int communication_frame, int addr, int msbit, int bit_count, int pattern_value, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_get_prbs_pattern")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_get_prbs_pattern")]
         public static extern int edriver_get_prbs_pattern(int i2c_addr, int communication_frame, int addr, int msbit, int bit_count, byte[] pattern_value, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_en_prbs")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_en_prbs")]
         public static extern int edriver_en_prbs(int i2c_addr, int communication_frame, int addr, int msbit, int bit_count, int pattern_value, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_get_en_prbs")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_get_en_prbs")]
         public static extern int edriver_get_en_prbs(int i2c_addr, int communication_frame, int addr, int msbit, int bit_count, byte[] prbs_en_value, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_prbs_ini")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_prbs_ini")]
         public static extern int edriver_prbs_ini(int num, byte[] prbs_ini, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_get_prbs_bit_count")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_get_prbs_bit_count")]
         public static extern int edriver_get_prbs_bit_count(int i2c_addr, int communication_frame, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_get_prbs_error_count")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_get_prbs_error_count")]
         public static extern int edriver_get_prbs_error_count(int i2c_addr, int communication_frame, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_get_prbs_ber")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_get_prbs_ber")]
         public static extern int edriver_get_prbs_ber(int i2c_addr, int communication_frame, byte[] data, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_version")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_version")]
         public static extern int version(byte[] buf);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_eui_usb_select_en")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_eui_usb_select_en")]
         public static extern int edriver_msa_eui_usb_select_en(int usb_address, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_eui_usb_ini")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_eui_usb_ini")]
         public static extern int edriver_msa_eui_usb_ini(byte[] num, byte[] error);
 
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_msa_checksum_cali")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_msa_checksum_cali")]
         public static extern int edriver_msa_checksum_cal(int i2c_addr, int comm_frame, int addr_ini, int addr_end, int data_format, byte[] data, byte[] error);
 
         /// <summary>
         /// Binds the same native entry point as edriver_eqm_eye_contour_ini, with the same
         /// parameters. Edriver_EQM_Ini calls through this name.
         /// </summary>
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_eqm_eye_contour_ini")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_eqm_eye_contour_ini")]
         public static extern int dll_edriver_eqm_eye_contour_ini(int num, byte[] eqm_eye_contour_ini, byte[] error);
 
         /// <summary>
         /// Binds the same native entry point as edriver_eqm_eye_contour but passes an extra step
         /// argument. Only Edriver_EQM uses this declaration, so the two are not interchangeable.
         /// </summary>
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "dll_edriver_eqm_eye_contour")]
+        [DllImport(dllPath, EntryPoint = "dll_edriver_eqm_eye_contour")]
         public static extern int dll_edriver_eqm_eye_contour(int i2c_addr, int communication_frame, int x_point, int y_min, int y_max, int step, byte[] data, byte[] error);
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace eDriver_IO
         /// t for later calls, the caller must hold its own reference to the delegate while
         /// callbacks are enabled, or the garbage collector may reclaim it.
         /// </summary>
-        [DllImport("edriver_msa_dll.dll", EntryPoint = "edriver_msa_api_callback", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(dllPath, EntryPoint = "edriver_msa_api_callback", CallingConvention = CallingConvention.Cdecl)]
         public static extern int edriver_msa_api_callback(bool callback_en, Cls_Common.CallbackDelegate t);
 
         /// <summary>

@@ -10,25 +10,25 @@ namespace eDriver_IO
     {
         private const string dllPath = "eui.dll";
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_config")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_config")]
         public static extern int eui_config(byte[] error);
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_usb_ini")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_usb_ini")]
         public static extern int eui_usb_ini(byte[] num, byte[] error);
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_usb_devices")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_usb_devices")]
         public static extern int eui_usb_devices(byte[] device_information, byte[] error);
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_usb_select_en")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_usb_select_en")]
         public static extern int eui_usb_select_en(int usb_address, byte[] error);
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_usb_verify")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_usb_verify")]
         public static extern int eui_usb_verify(int usb_address, byte[] error);
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_usb_reset")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_usb_reset")]
         public static extern int eui_usb_reset(int usb_address, byte[] error);
 
-        [DllImport("eui.dll", EntryPoint = "dll_eui_driver_version")]
+        [DllImport(dllPath, EntryPoint = "dll_eui_driver_version")]
         public static extern int version(byte[] buf);
 
         public static int Eui_Config(out byte[] error, int errorlength)
