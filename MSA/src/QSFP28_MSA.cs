@@ -346,7 +346,7 @@ namespace MSA
 
                             str_MSA_Table = str_MSA_Table.TrimEnd('#');
 
-                            Tab.Font = new Font("Tahoma", (float)8, FontStyle.Bold);
+                            Tab.Font = new Font("Tahoma", 8, FontStyle.Bold);
                             Tab.Dock = DockStyle.Fill;
                             
                             this.Controls.Add(Tab);
@@ -401,7 +401,7 @@ namespace MSA
                             Bt_Refresh_MSA.Text = "Test MSA Info";
                         }
 
-                        Bt_Refresh_MSA.Font = new Font("Tahoma", (float)8);
+                        Bt_Refresh_MSA.Font = new Font("Tahoma", 8);
                         Bt_Refresh_MSA.Width = 115;
                         // Both buttons dock right, and the one added later sits further left,
                         // giving Auto Update then Refresh from left to right.
@@ -411,7 +411,7 @@ namespace MSA
 
                         Bt_Auto_Update.BackColor = Color.White;
                         Bt_Auto_Update.Text = "Start Auto Update";
-                        Bt_Auto_Update.Font = new Font("Tahoma", (float)8);
+                        Bt_Auto_Update.Font = new Font("Tahoma", 8);
                         Bt_Auto_Update.Width = 115;
                         Bt_Auto_Update.Dock = DockStyle.Right;
                         Pl_Top.Controls.Add(Bt_Auto_Update);
@@ -582,7 +582,7 @@ namespace MSA
 
             this.Grb_Ch_Control.BackColor = Color.White;
 
-            Grb_Ch_Control.Font = new Font("Tahoma", (float)8, FontStyle.Bold);
+            Grb_Ch_Control.Font = new Font("Tahoma", 8, FontStyle.Bold);
 
             Grb_Ch_Control.ForeColor = Color.Black;
 

@@ -47,7 +47,7 @@ namespace MSA_Table_128Word
         private Font ft_base = new System.Drawing.Font("Tahoma", 8);
         private Font ft1_base = new System.Drawing.Font("Tahoma", 8);
         private Font ft = new System.Drawing.Font("Tahoma", 8);
-        private Font ft1 = new System.Drawing.Font("Tahoma", Convert.ToSingle(8));
+        private Font ft1 = new System.Drawing.Font("Tahoma", 8);
 
         private int int_title_height_comp = 22;
         private int int_title_chk_width = 70;

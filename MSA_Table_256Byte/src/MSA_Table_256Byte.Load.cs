@@ -45,8 +45,8 @@ namespace MSA_Table_256Byte
                     this.ft1_base = new Font("Tahoma", 8);
                     this.ft2_base = new Font("Tahoma", 8);
                     this.ft = new Font("Tahoma", 8);
-                    this.ft1 = new Font("Tahoma", Convert.ToSingle(8));
-                    this.ft2 = new Font("Tahoma", Convert.ToSingle(9));
+                    this.ft1 = new Font("Tahoma", 8);
+                    this.ft2 = new Font("Tahoma", 9);
 
                 }
                 else if (TWControl.TWControl.IsGUICustomerMode == true)

@@ -267,10 +267,9 @@ namespace MSA_Table_256Byte
         /// </summary>
         public int CheckIfMatch()
         {
-            int res0 = 0;
             try
             {               
-                return res0;
+                return 0;
             }
             catch
             {

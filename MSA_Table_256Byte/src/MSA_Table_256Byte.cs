@@ -75,8 +75,8 @@ namespace MSA_Table_256Byte
         private Font ft1_base = new Font("Tahoma", 8);
         private Font ft2_base = new Font("Tahoma", 8);
         private Font ft = new Font("Tahoma", 8);
-        private Font ft1 = new Font("Tahoma", System.Convert.ToSingle(8));
-        private Font ft2 = new Font("Tahoma", System.Convert.ToSingle(8));
+        private Font ft1 = new Font("Tahoma", 8);
+        private Font ft2 = new Font("Tahoma", 8);
         private System.Windows.Forms.CheckBox[] Chk_Checksum;
         private System.Windows.Forms.TextBox[] Tb_Addr_Init;
         private System.Windows.Forms.TextBox[] Tb_Addr_End;

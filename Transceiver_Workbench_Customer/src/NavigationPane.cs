@@ -174,7 +174,7 @@ namespace Transceiver_Workbench_Customer
             Ms.Items.Add(tsm1);
             tsm1.DropDownItems.Add("Import and Export");
             tsm1.AutoSize = false;
-            tsm1.Size = new Size(Convert.ToInt32(50), 25);
+            tsm1.Size = new Size(50, 25);
             tsm1.Font = new Font("Tahoma", 8F);
             tsm1.ForeColor = Color.White;
             tsm1.DropDownItems[0].Click += new EventHandler(Menu_ImportExport_Click);
@@ -184,7 +184,7 @@ namespace Transceiver_Workbench_Customer
             tsm2.DropDownItems.Add("Multiple USB Tool");
             Ms.Items.Add(tsm2);
             tsm2.AutoSize = false;
-            tsm2.Size = new Size(Convert.ToInt32(50), 25);
+            tsm2.Size = new Size(50, 25);
             tsm2.Font = new Font("Tahoma", 8F);
             tsm2.ForeColor = Color.White;
             tsm2.DropDownItems[0].Click += new EventHandler(Menu_Tool_MultiUSB_Click);
@@ -193,7 +193,7 @@ namespace Transceiver_Workbench_Customer
             this.Ms.Items.Add("&About");
             // Index 2 refers to the About item only because File and Tool are added before it.
             this.Ms.Items[2].AutoSize = false;
-            this.Ms.Items[2].Size = new Size(Convert.ToInt32(50), 25);
+            this.Ms.Items[2].Size = new Size(50, 25);
             this.Ms.Items[2].Font = new Font("Tahoma", 8F);
             this.Ms.Items[2].ForeColor = Color.White;
             this.Ms.Items[2].Click += new EventHandler(Menu_About_Click);
