@@ -723,50 +723,50 @@ namespace MSA
             // becomes "a,b,s,c,d". Item_Num must have at least as many pages and items as
             // Item_Type, and every N must be a nonzero integer. Otherwise this code throws an
             // index, format or divide-by-zero exception.
-            string temp3 = "";
+            string str_result = "";
             string[] arr_split = { split_word };
-            string[] temp1 = Str_Ctrl_FAWS_Item_Type.Split('#');
-            string[] temp2 = Str_Ctrl_FAWS_Item_Num.Split('#');
-            string[] temp4 = Str_Ctrl_FAWS_Item_Name.Split('#');
-            for (int i = 0; i < temp1.Length; i++)
+            string[] arr_group_type = Str_Ctrl_FAWS_Item_Type.Split('#');
+            string[] arr_group_num = Str_Ctrl_FAWS_Item_Num.Split('#');
+            string[] arr_group_name = Str_Ctrl_FAWS_Item_Name.Split('#');
+            for (int i = 0; i < arr_group_type.Length; i++)
             {
-                string[] temp11 = temp1[i].Trim().Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
-                // Splitting with RemoveEmptyEntries skips empty segments, so item j here lines up
-                // with item j in temp11.
-                string[] temp22 = temp2[i].Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
-                string[] temp44 = temp4[i].Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
+                string[] arr_item_type = arr_group_type[i].Trim().Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
+                // Splitting with RemoveEmptyEntries skips empty segments. Counts line up with the
+                // names, so a "Dummy" name's count is passed over.
+                string[] arr_item_num = arr_group_num[i].Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
+                string[] arr_item_name = arr_group_name[i].Split(arr_split, StringSplitOptions.RemoveEmptyEntries);
                 int n = 0;
-                for (int j = 0; j < temp11.Length; j++)
+                for (int j = 0; j < arr_item_type.Length; j++)
                 {
-                    string[] temp111 = temp11[j].Split(',');           
-                    while (n < temp44.Length && temp44[n].Trim() == "Dummy")
+                    string[] arr_type = arr_item_type[j].Split(',');           
+                    while (n < arr_item_name.Length && arr_item_name[n].Trim() == "Dummy")
                     {
                         n++;
                     }
-                    int temp222 = Convert.ToInt32(temp22[n].Trim());
+                    int int_group_size = Convert.ToInt32(arr_item_num[n].Trim());
                     n++;
-                    string temp3333 = "";
-                    for (int k = 0; k < temp111.Length; k++)
+                    string str_marked = "";
+                    for (int k = 0; k < arr_type.Length; k++)
                     {
-                        if (k % temp222 == 0)
+                        if (k % int_group_size == 0)
                         {
-                            temp3333 = temp3333 + "s," + temp111[k] + ",";
+                            str_marked = str_marked + "s," + arr_type[k] + ",";
                         }
                         else
                         {
-                            temp3333 = temp3333 + temp111[k] + ",";
+                            str_marked = str_marked + arr_type[k] + ",";
                         }
                         // Removes the marker and comma that k = 0 puts at the very start, so
                         // groups are marked only between values.
-                        if (k == 0) temp3333 = temp3333.Substring(2);
+                        if (k == 0) str_marked = str_marked.Substring(2);
                     }
                     // Items are rejoined with "---" and pages with '#', matching the layout before
                     // regrouping.
-                    temp3 = temp3 + temp3333.TrimEnd(',') + "---";
+                    str_result = str_result + str_marked.TrimEnd(',') + "---";
                 }
-                temp3 = temp3 + "#";
+                str_result = str_result + "#";
             }
-            Str_Ctrl_FAWS_Item_Type = temp3.TrimEnd('#');
+            Str_Ctrl_FAWS_Item_Type = str_result.TrimEnd('#');
         }
         /// <summary>
         /// 读取Rx Control
