@@ -618,8 +618,8 @@ namespace MSA
             for (int i1 = 0; i1 < cell_type.Length; i1++)
             {
                 string[] str_file_type = cell_type[i1].Trim().Split(new string[] { seperate3 }, StringSplitOptions.RemoveEmptyEntries);
-                // Num is split in step with Type, so both lists must hold the same number of "#"
-                // items and "---" groups; a shorter Num list throws IndexOutOfRangeException.
+                // Num is split like Type and paired with the names: each Type item takes the next
+                // count that is not a "Dummy" name's; a shorter Num list throws IndexOutOfRangeException.
                 string[] str_file_num = cell_num[i1].Split(new string[] { seperate3 }, StringSplitOptions.RemoveEmptyEntries);
                 string[] str_file_name = cell_name[i1].Split(new string[] { seperate3 }, StringSplitOptions.RemoveEmptyEntries);
                 int n = 0;

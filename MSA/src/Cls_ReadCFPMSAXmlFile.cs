@@ -685,8 +685,8 @@ namespace MSA
             {
                 string[] SplitLine_space = new string[] { "---" };                
                 // Despite the names, strNumList holds the type values and strtypeList holds the
-                // counts. The two lists are matched by group index and item index, so they must
-                // have the same number of '#' groups and "---" items.
+                // counts. The two lists are matched by group index; within a group each type item
+                // takes the next count that does not belong to a "Dummy" name.
                 string[] strNumList = Str_Ctrl_FAWS_Item_Type.Split('#');
                 string[] strtypeList = Str_Ctrl_FAWS_Item_Num.Split('#');
                 // The name list, matched the same way, marks the "Dummy" counts to skip.

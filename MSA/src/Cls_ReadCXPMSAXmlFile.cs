@@ -647,8 +647,8 @@ internal static class Cls_ReadCXPMSAXmlFile
             //Fills enum item with data we had just read
             string[] arr_lane_FAWS_Item_Enum_Num = Str_Ctrl_FAWS_Item_Num.Split(new char[] { '#' });
             string[] arr_lane_FAWS_Item_Name = Str_Ctrl_FAWS_Item_Name.Split(new char[] { '#' });
-            // The type list and the number list must have the same groups and items, because they
-            // are indexed in step. A missing entry throws IndexOutOfRangeException.
+            // The number list is paired with the names: each type item takes the next count that
+            // is not a "Dummy" name's. A missing entry throws IndexOutOfRangeException.
             int enum_num;
             string[] arr_temp_type, arr_temp_num, temp_split, arr_temp_com;
             int count_index;
