@@ -627,12 +627,7 @@ namespace MSA
                 for (int j1 = 0; j1 < str_file_type.Length; j1++)
                 {
                     string[] temp1 = str_file_type[j1].Split(',');
-                    while (n < str_file_name.Length && str_file_name[n].Trim() == "Dummy")
-                    {
-                        n++;
-                    }
-                    int row_num = Convert.ToInt32(str_file_num[n].Trim());
-                    n++;
+                    int row_num = Cls_Utility.NextItemCount(str_file_name, str_file_num, ref n);
                     string temp = "";
 
                     for (int k1 = 0; k1 < temp1.Length; k1++)

@@ -706,12 +706,7 @@ namespace MSA
                         string[] strList = strNumvalueList[k].Split(',');
                         // The count must be an integer. A count of 0 makes the modulo below throw
                         // DivideByZeroException.
-                        while (n < strNamevalueList.Length && strNamevalueList[n].Trim() == "Dummy")
-                        {
-                            n++;
-                        }
-                        int temp_int = Convert.ToInt32(strtypevalueList[n].Trim());
-                        n++;
+                        int temp_int = Cls_Utility.NextItemCount(strNamevalueList, strtypevalueList, ref n);
                         string tempstr = "";
 
                         for (int j = 0; j < strList.Length; j++)

@@ -674,12 +674,7 @@ internal static class Cls_ReadCXPMSAXmlFile
                     arr_temp_com = temp_split[j].Split(new char[] { ',' });
                     // A number of 0 makes the modulo below throw DivideByZeroException, and a
                     // non-integer makes Convert throw.
-                    while (n < arr_temp_name.Length && arr_temp_name[n].Trim() == "Dummy")
-                    {
-                        n++;
-                    }
-                    enum_num = Convert.ToInt32(arr_temp_num[n].Trim());
-                    n++;
+                    enum_num = Cls_Utility.NextItemCount(arr_temp_name, arr_temp_num, ref n);
                     str_temp_com = "";
 
                     for (count_index = 0; count_index < arr_temp_com.Length; count_index++)

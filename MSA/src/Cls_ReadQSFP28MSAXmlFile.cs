@@ -705,12 +705,7 @@ namespace MSA
                         // "Dummy" names, which have no type item. A
                         // count of zero throws DivideByZeroException at the modulo below. A
                         // missing or non-numeric Num entry throws before the loop starts.
-                        while (n < nameItems.Length && nameItems[n].Trim() == "Dummy")
-                        {
-                            n++;
-                        }
-                        int count = Convert.ToInt32(numItems[n].Trim());
-                        n++;
+                        int count = Cls_Utility.NextItemCount(nameItems, numItems, ref n);
                         string s2 = "";
                         for (int i = 0; i < typeValues.Length; i++)
                         {

@@ -739,12 +739,7 @@ namespace MSA
                 for (int j = 0; j < arr_item_type.Length; j++)
                 {
                     string[] arr_type = arr_item_type[j].Split(',');           
-                    while (n < arr_item_name.Length && arr_item_name[n].Trim() == "Dummy")
-                    {
-                        n++;
-                    }
-                    int int_group_size = Convert.ToInt32(arr_item_num[n].Trim());
-                    n++;
+                    int int_group_size = Cls_Utility.NextItemCount(arr_item_name, arr_item_num, ref n);
                     string str_marked = "";
                     for (int k = 0; k < arr_type.Length; k++)
                     {

@@ -731,12 +731,7 @@ namespace MSA
                 for (j = 0; j < str_type_temp.Length; j++)
                 {
                     string[] str_tdata_type_0 = str_type_temp[j].Split(',');
-                    while (n < str_name_temp.Length && str_name_temp[n].Trim() == "Dummy")
-                    {
-                        n++;
-                    }
-                    int num_type_0 = System.Convert.ToInt32(str_num_temp[n].Trim());
-                    n++;
+                    int num_type_0 = Cls_Utility.NextItemCount(str_name_temp, str_num_temp, ref n);
                     string ret_data_0 = "";
                     for (int k = 0; k < str_tdata_type_0.Length; ++k)
                     {

@@ -655,12 +655,7 @@ namespace MSA
                     // Each group's Num entry gives how many comma-separated Type values form one
                     // sub-group; for example Type "1,0,1,0" with Num 2 becomes "1,0,s,1,0", so an
                     // "s," marker is inserted before every second value after the first.
-                    while (n < delimStr10.Length && delimStr10[n].Trim() == "Dummy")
-                    {
-                        n++;
-                    }
-                    int interval = Convert.ToInt32(delimStr7[n].Trim());
-                    n++;
+                    int interval = Cls_Utility.NextItemCount(delimStr10, delimStr7, ref n);
                     string tempStr3 = "";
                     for (int l = 0; l < delimStr8.Length; l++)
                     {

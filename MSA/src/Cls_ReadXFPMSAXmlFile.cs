@@ -759,12 +759,7 @@ namespace MSA
                     for (int j = 0; j < str3.Length; j++)
                     {
                         string[] str5 = (str3[j].Split(new char[] { ',' }));
-                        while (n < str8.Length && str8[n].Trim() == "Dummy")
-                        {
-                            n++;
-                        }
-                        int PackedNum = System.Convert.ToInt32(str4[n].Trim());
-                        n++;
+                        int PackedNum = Cls_Utility.NextItemCount(str8, str4, ref n);
                         string str6 = ""; // header
                         for (int k = 0; k < str5.Length; k++)
                         {

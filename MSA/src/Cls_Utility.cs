@@ -11,6 +11,19 @@ namespace MSA
 {
     public static class Cls_Utility
     {
+        /// <summary>
+        /// The count of the next Ctrl_FAWS type item in a group. Counts are listed for every name,
+        /// "Dummy" names too, but Dummy names have no type item, so their counts are passed over.
+        /// </summary>
+        internal static int NextItemCount(string[] names, string[] counts, ref int n)
+        {
+            while (n < names.Length && names[n].Trim() == "Dummy")
+            {
+                n++;
+            }
+            return Convert.ToInt32(counts[n++].Trim());
+        }
+
         internal static void UpdateCfModValues(string info, int value, Normal[] Cf_Mod)
         {
             // A value of -1 means there is nothing to write, and the stored values are left
