@@ -1208,18 +1208,10 @@ namespace Module_Setup
         {
         	int value = GetDenumValue(mdTopName, FullEntryName, EnumData);
         	int index = GetNameIndex(mdTopName, FullEntryName);
-        	bool known = false;
         	DfmtData = value.ToString();
         	// -1 is also the value of non-numeric keys such as "others", so the name itself is checked.
-        	if(value == -1)
-        	{
-        		if(index > -1)
-        			for(int i = 0; i < md[index].denum.Count; i++)
-        				if(md[index].denum[i].s == EnumData)
-        					known = true;
-        		if(!known)
-        			return(MdValueINVALID_err);
-        	}
+        	if(value == -1 && (index < 0 || !md[index].denum.Exists(d => d.s == EnumData)))
+        		return(MdValueINVALID_err);
         	return(0);
         }
         // Take as input data in masked format (MfmtData), normalized data in standard format, (DfmtData)
