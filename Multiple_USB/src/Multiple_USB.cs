@@ -449,8 +449,7 @@ namespace Multiple_USB
             }
             else
             {
-                // A failed first call forces the zero-device state for the caller.
-                device_num = 0;
+                // A failed first call leaves the zero-device state set above and disables Set.
                 bt_set.Enabled = false;
             }
         }
