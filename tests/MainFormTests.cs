@@ -50,6 +50,7 @@ namespace Workbench.Tests
                 Assert.Equal("Transceiver Workbench™ Customer " + Application.ProductVersion + " QSFP28_DEMO", f.Text);
                 Assert.Equal(new[] { "A0", "A1", "A2" }, I2C(f).Items.Cast<string>());
                 Assert.Equal("A0", I2C(f).SelectedItem);
+                Assert.Equal(Path.Combine(GlobalPaths.DataFolderFullPath, "Alignment", "RX_Alignment", "RX_Alignment.xml"), GlobalPaths.RxAlignmentXmlFileFullPath);
                 foreach (string name in new[] { "MSA Table 256Byte", "Multiple USB", "Records Repeat", "Simulation Configuration" })
                 {
                     Assert.NotNull(f.Ts_Navi.Items[name]);

@@ -358,6 +358,27 @@ namespace Utility
             // Generate a filepath to the ADC Ini file
             ADCIniFileFullPath = GetADCIniFileFullPath(ADCDataFolderFullPath, ADCIniFileName);
 
+            // Generate the alignment folder name
+            AlignmentFolderName = GetAlignmentFolderName();
+            // Generate a filepath to the alignment folder
+            AlignmentFolderFullPath = GetAlignmentFolderFullPath(DataFolderFullPath, AlignmentFolderName);
+            // Generate the Tx alignment folder name
+            TxAlignmentFolderName = GetTxAlignmentFolderName();
+            // Generate a filepath to the Tx alignment folder
+            TxAlignmentFolderFullPath = GetTxAlignmentFolderFullPath(AlignmentFolderFullPath, TxAlignmentFolderName);
+            // Generate the Tx alignment xml file name
+            TxAlignmentXmlFileName = GetTxAlignmentXmlFileName();
+            // Generate a filepath to the Tx alignment xml file
+            TxAlignmentXmlFileFullPath = GetTxAlignmentXmlFileFullPath(TxAlignmentFolderFullPath, TxAlignmentXmlFileName);
+            // Generate the Rx alignment folder name
+            RxAlignmentFolderName = GetRxAlignmentFolderName();
+            // Generate a filepath to the Rx alignment folder
+            RxAlignmentFolderFullPath = GetRxAlignmentFolderFullPath(AlignmentFolderFullPath, RxAlignmentFolderName);
+            // Generate the Rx alignment xml file name
+            RxAlignmentXmlFileName = GetRxAlignmentXmlFileName();
+            // Generate a filepath to the Rx alignment xml file
+            RxAlignmentXmlFileFullPath = GetRxAlignmentXmlFileFullPath(RxAlignmentFolderFullPath, RxAlignmentXmlFileName);
+
             // Generate the authentication data folder name
             AuthenticationDataFolderName = GetAuthenticationDataFolderName();
             // Generate a filepath to the authentication data folder
