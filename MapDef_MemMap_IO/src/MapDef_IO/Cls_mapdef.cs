@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 
 
@@ -59,14 +60,14 @@ namespace MapDef_IO
                                                    out int int_Bytes);
 
             /// <summary>
-            /// The type text comes back as a char array of at most int_OutStringSize characters, as
-            /// declared here.
+            /// The native side writes the type text into the caller's char array of int_OutStringSize
+            /// characters.
             /// </summary>
             [DllImport("mapdef.dll", EntryPoint = "mapd_GetType")]
             public extern static int mapd_GetType(int int_MapDefPtr,
                                                   string str_MdtopName,
                                                   string str_QualEntryName,
-                                                  out char[] chrArr_Out_Type,
+                                                  [Out] char[] chrArr_Out_Type,
                                                   int int_OutStringSize);
 
             [DllImport("mapdef.dll", EntryPoint = "mapd_GetRdModifyWr")]
@@ -77,26 +78,22 @@ namespace MapDef_IO
 
             /// <summary>
             /// The int_...Size argument gives the buffer length that the native side may write into
-            /// the out string.
+            /// the StringBuilder.
             /// </summary>
             [DllImport("mapdef.dll", EntryPoint = "mapd_CvtMfmt2Dfmt")]
             public extern static int mapd_CvtMfmt2Dfmt(int int_MapDefPtr,
                                                        string str_MdtopName,
                                                        string str_QualEntryName,
                                                        string str_MfmtData,
-                                                       out string str_OutDfmtData,
+                                                       StringBuilder str_OutDfmtData,
                                                        int int_DfmtDataSize);
 
-            /// <summary>
-            /// The managed name is mapd_CvtDfmt2Enum, but it binds to the native export named in
-            /// EntryPoint. Renaming the method does not change which export is called.
-            /// </summary>
-            [DllImport("mapdef.dll", EntryPoint = "mapd_CvtDfmt2Enumr")]
+            [DllImport("mapdef.dll", EntryPoint = "mapd_CvtDfmt2Enum")]
             public extern static int mapd_CvtDfmt2Enum(int int_MapDefPtr,
                                                        string str_MdtopName,
                                                        string str_QualEntryName,
                                                        string str_DfmtData,
-                                                       out string str_OutEnumData,
+                                                       StringBuilder str_OutEnumData,
                                                        int int_OutEnumDataSize);
 
 
@@ -105,7 +102,7 @@ namespace MapDef_IO
                                                        string str_MdtopName,
                                                        string str_QualEntryName,
                                                        string str_EnumData,
-                                                       out string str_DfmtData,
+                                                       StringBuilder str_DfmtData,
                                                        int int_DfmtDataSize);
 
 
@@ -114,12 +111,12 @@ namespace MapDef_IO
                                                        string str_MdtopName,
                                                        string str_QualEntryName,
                                                        string str_DfmtData,
-                                                       out string str_OutMfmtData,
+                                                       StringBuilder str_OutMfmtData,
                                                        int int_OutMfmtDataSize);
 
             /// <summary>
             /// This takes both the existing Mfmt data and the new Dfmt data, and returns merged
-            /// Mfmt data in the out string.
+            /// Mfmt data in the StringBuilder.
             /// </summary>
             [DllImport("mapdef.dll", EntryPoint = "mapd_MrgDfmt2Mfmt")]
             public extern static int mapd_MrgDfmt2Mfmt(int int_MapDefPtr,
@@ -127,7 +124,7 @@ namespace MapDef_IO
                                                        string str_QualEntryName,
                                                        string str_DfmtData,
                                                        string str_MfmtData,
-                                                       out string str_OutMfmtData,
+                                                       StringBuilder str_OutMfmtData,
                                                        int int_OutMfmtDataSize);
         #endregion
 
@@ -218,10 +215,11 @@ namespace MapDef_IO
                                            out char[] chrArr_Out_Type,
                                            int int_OutStringSize)
             {
+                chrArr_Out_Type = new char[int_OutStringSize];
                 int int_Out = mapd_GetType(int_MapDefPtr,
                                            str_MdtopName,
                                            str_QualEntryName,
-                                           out chrArr_Out_Type,
+                                           chrArr_Out_Type,
                                            int_OutStringSize);
 
                 return int_Out;
@@ -251,12 +249,14 @@ namespace MapDef_IO
                                                  out string str_OutDfmtData,
                                                  int int_DfmtDataSize)
             {
+                StringBuilder sb_Out = new StringBuilder(int_DfmtDataSize);
                 int int_Out = mapd_CvtMfmt2Dfmt(int_MapDefPtr,
                                               str_MdtopName,
                                               str_QualEntryName,
                                               str_MfmtData,
-                                              out str_OutDfmtData,
+                                              sb_Out,
                                               int_DfmtDataSize);
+                str_OutDfmtData = sb_Out.ToString();
                 return int_Out;
             }
 
@@ -267,12 +267,14 @@ namespace MapDef_IO
                                                 out string str_OutEnumData,
                                                 int int_OutEnumDataSize)
             {
+                StringBuilder sb_Out = new StringBuilder(int_OutEnumDataSize);
                 int int_Out = mapd_CvtDfmt2Enum(int_MapDefPtr,
                                             str_MdtopName,
                                             str_QualEntryName,
                                             str_DfmtData,
-                                            out str_OutEnumData,
+                                            sb_Out,
                                             int_OutEnumDataSize);
+                str_OutEnumData = sb_Out.ToString();
                 return int_Out;
             }
 
@@ -283,12 +285,14 @@ namespace MapDef_IO
                                                 out string str_OutDfmtData,
                                                 int int_OutDfmtDataSize)
             {
+                StringBuilder sb_Out = new StringBuilder(int_OutDfmtDataSize);
                 int int_Out = mapd_CvtEnum2Dfmt(int_MapDefPtr,
                                             str_MdtopName,
                                             str_QualEntryName,
                                             str_EnumData,
-                                            out str_OutDfmtData,
+                                            sb_Out,
                                             int_OutDfmtDataSize);
+                str_OutDfmtData = sb_Out.ToString();
                 return int_Out;
             }
 
@@ -299,12 +303,14 @@ namespace MapDef_IO
                                                 out string str_OutMfmtData,
                                                 int int_OutMfmtDataSize)
             {
+                StringBuilder sb_Out = new StringBuilder(int_OutMfmtDataSize);
                 int int_Out = mapd_CvtDfmt2Mfmt(int_MapDefPtr,
                                                str_MdtopName,
                                                str_QualEntryName,
                                                str_DfmtData,
-                                               out str_OutMfmtData,
+                                               sb_Out,
                                                int_OutMfmtDataSize);
+                str_OutMfmtData = sb_Out.ToString();
 
                 return int_Out;
             }
@@ -317,13 +323,15 @@ namespace MapDef_IO
                                                 out string str_OutMfmtData,
                                                 int int_OutMfmtDataSize)
             {
+                StringBuilder sb_Out = new StringBuilder(int_OutMfmtDataSize);
                 int int_Out = mapd_MrgDfmt2Mfmt(int_MapDefPtr,
                                                 str_MdtopName,
                                                 str_QualEntryName,
                                                 str_DfmtData,
                                                 str_MfmtData,
-                                                out str_OutMfmtData,
+                                                sb_Out,
                                                 int_OutMfmtDataSize);
+                str_OutMfmtData = sb_Out.ToString();
 
                 return int_Out;
             }
