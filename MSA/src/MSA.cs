@@ -797,15 +797,15 @@ namespace MSA
         private void ModifyCheckbox(string info)
         {
             // Fields are address, comm frame, register, value and write length; the first two and
-            // the value are read as hex. The value is re-sent as "0x" followed by its decimal
-            // form, for example "1F" becomes "0x31", and the bytes are the ASCII characters of
-            // "register,0x31".
+            // the value are read as hex. The value is re-sent as "0x" followed by its hex digits,
+            // for example "1f" becomes "0x1F", and the bytes are the ASCII characters of
+            // "register,0x1F".
             string[] i2C_addr_str = info.Split(',');
 
             int i2c_addr = Convert.ToInt32(i2C_addr_str[0].Trim(), 16);
             int com_frame = Convert.ToInt32(i2C_addr_str[1].Trim(), 16);
 
-            string str_hex = i2C_addr_str[2] + "," + string.Format("0x{0}", Convert.ToInt32(i2C_addr_str[3], 16));
+            string str_hex = i2C_addr_str[2] + "," + string.Format("0x{0:X}", Convert.ToInt32(i2C_addr_str[3], 16));
 
             byte[] str_w_buf = new byte[str_hex.Length];
 
