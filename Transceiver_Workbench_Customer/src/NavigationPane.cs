@@ -811,9 +811,9 @@ namespace Transceiver_Workbench_Customer
                         else
                         {
                             readouts = ErrorMessage(this.ByteArr_Error);
-                            // On failure the error text, minus its first 15 characters, is
-                            // appended to the label's current text rather than replacing it.
-                            label_Edriver_Version.Text += readouts.Substring(15, readouts.Length - 15);                            
+                            // On failure the label shows the error text minus its first 15
+                            // characters, and is left empty when the text is no longer than that.
+                            label_Edriver_Version.Text = readouts.Substring(Math.Min(15, readouts.Length));                            
                         }
                     }
                     else if (c.Name.IndexOf("GUI Version") != -1)
